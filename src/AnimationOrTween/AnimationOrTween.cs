@@ -1,0 +1,28 @@
+using UnityEngine;
+
+namespace AnimationOrTween
+{
+	public enum Direction
+	{
+		/// <summary>
+		/// Reverse and Forward are opposite signs; DisableCondition uses the same -1/0/1 values.
+		/// </summary>
+		Reverse = -1,
+		Toggle = 0,
+		Forward = 1,
+	}
+
+	public enum DisableCondition
+	{
+		DisableAfterReverse = -1,
+		DoNotDisable = 0,
+		DisableAfterForward = 1,
+	}
+
+	public enum EnableCondition
+	{
+		DoNothing = 0,
+		EnableThenPlay = 1,
+		IgnoreDisabledState = 2,
+	}
+}

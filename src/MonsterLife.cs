@@ -1,0 +1,369 @@
+using System;
+using UnityEngine;
+/// <summary>
+/// Monster health, health bar, death handling and item drops.
+/// </summary>
+public class MonsterLife : MonoBehaviour
+{
+    public enum MonsterType
+    {
+        Monster,
+        Boss
+    }
+    [SerializeField]
+    private int maxhp;
+    [SerializeField]
+    private int curhp;
+    [SerializeField]
+    private int Monsterid;
+    [SerializeField]
+    private GameObject DeathEffect;
+    public Transform head;
+    private GameObject hud;
+    public Animator anim;
+    private int temp;
+    private bool isdeath;
+    public GameObject Hud;
+    private GameObject Hudsprite;
+    private MonsterAI monsterAI;
+    private int TaskID;
+    [HideInInspector]
+    public bool IsDeath;
+    public MonsterLife.MonsterType monstertype;
+    private int dmage;
+    private bool startdemage;
+    private void Start()
+    {
+        this.Hudsprite = this.Hud.transform.Find("hud").gameObject;
+        this.monsterAI = base.GetComponent<MonsterAI>();
+    }
+    public void Init(float MonsterHpAddPer)
+    {
+        // Health comes from the id table times a multiplier; 200 with 1.25 gives 250.
+        this.maxhp = (int)((float)Player.GetInstance().GetMonsterHPById(this.Monsterid) * MonsterHpAddPer);
+        this.curhp = this.maxhp;
+    }
+    public int GetId()
+    {
+        return this.Monsterid;
+    }
+    public int getHud()
+    {
+        return this.curhp;
+    }
+    public void BeATK(int dmage)
+    {
+        // The health bar appears on the first hit and stays hidden after death.
+        if (!this.Hud.activeInHierarchy && this.curhp > 0)
+        {
+            this.Hud.SetActive(true);
+        }
+        int num = this.curhp - dmage;
+        this.temp = dmage;
+        // temp is the damage that actually landed: with 30 hp and a 50 hit it counts 30.
+        if (num < 0)
+        {
+            this.temp = this.curhp;
+        }
+        // The floating number shows ten times the raw damage, not the capped value.
+        CenterFPU.Getinstance.CreateHurtNum(this.head, dmage * 10);
+        this.curhp -= dmage;
+        CenterFPU.Getinstance.hurtoutUpdate(this.temp);
+        if (this.monstertype == MonsterLife.MonsterType.Boss)
+        {
+            // Boss bar update runs before clamping, so the ratio can be negative on the killing
+            // hit.
+            CenterFPU.Getinstance.BossHudUpdate((float)this.curhp / (float)this.maxhp);
+        }
+        if (this.curhp < 0)
+        {
+            this.curhp = 0;
+        }
+        this.Hudsprite.transform.localScale = new Vector3((float)this.curhp / (float)this.maxhp, 1f, 1f);
+        CenterFPU.Getinstance.ComboStart();
+        // isdeath guards death so extra hits on a dead monster do not repeat kill counts or drops.
+        if (this.curhp <= 0 && !this.isdeath)
+        {
+            this.death();
+        }
+        this.dmage += this.temp;
+        // startdemage starts false, so this Invoke never runs unless something sets it true.
+        if (this.startdemage)
+        {
+            this.startdemage = false;
+            base.Invoke("dmagelog", 1f);
+        }
+    }
+    /// <summary>
+    /// Death by damage: counts the kill, drops items, plays effects, then either knocks the body
+    /// away or destroys it.
+    /// </summary>
+    private void death()
+    {
+        this.IsDeath = true;
+        if (this.TaskID != -1)
+        {
+            TimeHelper.GetInstance.DelTimer(this.TaskID);
+        }
+        // Ids 1 to 4 keep the body for one second so the knock-back plays; Test destroys it
+        // afterwards.
+        if (this.Monsterid <= 4 && base.gameObject != null)
+        {
+            base.Invoke("Test", 1f);
+        }
+        this.isdeath = true;
+        if (this.Monsterid == 3 || this.Monsterid == 4)
+        {
+            this.monsterAI.DestoryAttackEffect();
+            this.monsterAI.CanATKState(false);
+        }
+        if (this.Monsterid == 8)
+        {
+            CenterFPU.Getinstance.voiddel = null;
+        }
+        if (this.monstertype == MonsterLife.MonsterType.Monster)
+        {
+            CenterFPU.Getinstance.monsterkillUpdate(1, this.Monsterid);
+            CenterFPU.Getinstance.enemyReduce(base.gameObject);
+            this.dropitem_monster();
+        }
+        else
+        {
+            // Endless mode counts boss kills; other modes report a single boss kill.
+            if (Player.GetInstance().GameModel == "UnlimitedModel")
+            {
+                CenterFPU.Getinstance.BossKillNumUpdate(1);
+            }
+            else
+            {
+                CenterFPU.Getinstance.BosskillUpdate(true);
+            }
+            CenterFPU.Getinstance.enemyReduce(base.gameObject);
+            this.dropitem_boss();
+        }
+        if (this.hud != null)
+        {
+            UnityEngine.Object.Destroy(this.hud);
+        }
+        if (this.DeathEffect != null)
+        {
+            GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.DeathEffect);
+            gameObject.transform.position = new Vector3(base.transform.position.x, this.DeathEffect.transform.position.y, base.transform.position.z);
+            gameObject.SetActive(true);
+        }
+        Player.GetInstance().shengjiaudioplay("guaishousiwang");
+        this.Hud.SetActive(false);
+        this.anim.SetBool("Death", true);
+        // enemyReduce runs again here after the call above, so it sees the same object twice per
+        // death.
+        if (this.Monsterid <= 4)
+        {
+            base.GetComponent<MonsterAI>().GameStopState(true);
+            base.GetComponent<MonsterControl>().GameStopState(true);
+            base.GetComponent<MonsterControl>().DestoryPlayerPoint();
+            Rigidbody component = base.GetComponent<Rigidbody>();
+            // Launches the body upward and forward with force (0, 1100, 5000).
+            component.AddForce(new Vector3(0f, 1.1f, 5f) * 1000f);
+            if (this.monstertype == MonsterLife.MonsterType.Monster)
+            {
+                CenterFPU.Getinstance.enemyReduce(base.gameObject);
+                return;
+            }
+            CenterFPU.Getinstance.enemyReduce(base.gameObject);
+            return;
+        }
+        else
+        {
+            if (this.monstertype == MonsterLife.MonsterType.Monster)
+            {
+                CenterFPU.Getinstance.enemyReduce(base.gameObject);
+            }
+            else
+            {
+                CenterFPU.Getinstance.enemyReduce(base.gameObject);
+            }
+            UnityEngine.Object.Destroy(base.gameObject);
+            return;
+        }
+    }
+    private void Test()
+    {
+        if (base.gameObject != null)
+        {
+            UnityEngine.Object.Destroy(base.gameObject);
+        }
+    }
+    /// <summary>
+    /// Removal without reward: no kill count, drops or sound, and the object is destroyed at once.
+    /// </summary>
+    public void Death()
+    {
+        this.IsDeath = true;
+        if (this.hud != null)
+        {
+            UnityEngine.Object.Destroy(this.hud);
+        }
+        if (this.DeathEffect != null)
+        {
+            GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.DeathEffect);
+            gameObject.transform.position = new Vector3(base.transform.position.x, this.DeathEffect.transform.position.y, base.transform.position.z);
+            gameObject.SetActive(true);
+        }
+        if (this.Monsterid == 8)
+        {
+            CenterFPU.Getinstance.voiddel = null;
+        }
+        if (this.monstertype == MonsterLife.MonsterType.Monster)
+        {
+            CenterFPU.Getinstance.enemyReduce(base.gameObject);
+        }
+        if (this.TaskID != -1)
+        {
+            TimeHelper.GetInstance.DelTimer(this.TaskID);
+        }
+        if (this.Monsterid == 3 || this.Monsterid == 4)
+        {
+            this.monsterAI.DestoryAttackEffect();
+        }
+        UnityEngine.Object.Destroy(base.gameObject);
+    }
+    public void HudHide()
+    {
+    }
+    private void dropitem_monster()
+    {
+        // Roll 0..999: 0-500 nothing, 501-900 gold, 901-940 skill3, 941-960 gem, 961-999 skill4.
+        int num = UnityEngine.Random.Range(0, 1000);
+        if (num <= 500)
+        {
+            return;
+        }
+        if (500 < num && num <= 900)
+        {
+            // Range excludes 5, so 1 to 4 coins spaced 2 units apart starting 20 ahead.
+            int num2 = UnityEngine.Random.Range(1, 5);
+            for (int i = 0; i < num2; i++)
+            {
+                GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(CenterFPU.Getinstance.jinbi);
+                gameObject.transform.position = new Vector3(base.transform.position.x, gameObject.transform.position.y, base.transform.position.z + 20f + (float)(i * 2));
+                if (Player.GetInstance().item1xiaogouhave)
+                {
+                    gameObject.GetComponent<DropItem>().init("gold", 1);
+                }
+                else
+                {
+                    gameObject.GetComponent<DropItem>().init("gold", 1);
+                }
+                gameObject.isStatic = true;
+                gameObject.SetActive(true);
+            }
+            return;
+        }
+        if (num <= 940 && num > 900)
+        {
+            GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(CenterFPU.Getinstance.item3);
+            gameObject2.transform.position = new Vector3(base.transform.position.x, gameObject2.transform.position.y, base.transform.position.z + 20f);
+            gameObject2.GetComponent<DropItem>().init("skill3", 1);
+            gameObject2.isStatic = true;
+            gameObject2.SetActive(true);
+            return;
+        }
+        if (num <= 960 && num > 940)
+        {
+            GameObject gameObject3 = UnityEngine.Object.Instantiate<GameObject>(CenterFPU.Getinstance.zuanshi);
+            gameObject3.transform.position = new Vector3(base.transform.position.x, gameObject3.transform.position.y, base.transform.position.z + 20f);
+            gameObject3.GetComponent<DropItem>().init("zuanshi", 1);
+            gameObject3.isStatic = true;
+            gameObject3.SetActive(true);
+            return;
+        }
+        if (num <= 1000 && num > 960)
+        {
+            GameObject gameObject4 = UnityEngine.Object.Instantiate<GameObject>(CenterFPU.Getinstance.item4);
+            gameObject4.transform.position = new Vector3(base.transform.position.x, gameObject4.transform.position.y, base.transform.position.z + 20f);
+            gameObject4.GetComponent<DropItem>().init("skill4", 1);
+            gameObject4.isStatic = true;
+            gameObject4.SetActive(true);
+        }
+    }
+    private void dropitem_boss()
+    {
+        // Boss roll 0..999: 0-300 nothing, 301-600 gold, 601-800 skill3, 801-900 gem, 901-999
+        // skill4.
+        int num = UnityEngine.Random.Range(0, 1000);
+        if (num <= 300)
+        {
+            return;
+        }
+        if (300 < num && num <= 600)
+        {
+            int num2 = UnityEngine.Random.Range(1, 5);
+            for (int i = 0; i < num2; i++)
+            {
+                GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(CenterFPU.Getinstance.jinbi);
+                gameObject.transform.position = new Vector3(base.transform.position.x, gameObject.transform.position.y, base.transform.position.z + 20f + (float)(i * 2));
+                if (Player.GetInstance().item1xiaogouhave)
+                {
+                    gameObject.GetComponent<DropItem>().init("gold", 1);
+                }
+                else
+                {
+                    gameObject.GetComponent<DropItem>().init("gold", 1);
+                }
+                gameObject.SetActive(true);
+            }
+            return;
+        }
+        if (num <= 800 && num > 600)
+        {
+            GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(CenterFPU.Getinstance.item3);
+            gameObject2.transform.position = new Vector3(base.transform.position.x, gameObject2.transform.position.y, base.transform.position.z + 20f);
+            gameObject2.GetComponent<DropItem>().init("skill3", 1);
+            gameObject2.SetActive(true);
+            return;
+        }
+        if (num <= 900 && num > 800)
+        {
+            GameObject gameObject3 = UnityEngine.Object.Instantiate<GameObject>(CenterFPU.Getinstance.zuanshi);
+            gameObject3.transform.position = new Vector3(base.transform.position.x, gameObject3.transform.position.y, base.transform.position.z + 20f);
+            gameObject3.GetComponent<DropItem>().init("zuanshi", 1);
+            gameObject3.SetActive(true);
+            return;
+        }
+        if (num <= 1000 && num > 900)
+        {
+            GameObject gameObject4 = UnityEngine.Object.Instantiate<GameObject>(CenterFPU.Getinstance.item4);
+            gameObject4.transform.position = new Vector3(base.transform.position.x, gameObject4.transform.position.y, base.transform.position.z + 20f);
+            gameObject4.GetComponent<DropItem>().init("skill4", 1);
+            gameObject4.SetActive(true);
+        }
+    }
+    /// <summary>
+    /// Resets the damage total one second after it was scheduled and allows the next window.
+    /// </summary>
+    private void dmagelog()
+    {
+        this.startdemage = true;
+        this.dmage = 0;
+    }
+    /// <summary>
+    /// Plays the death effect without dealing damage or killing.
+    /// </summary>
+    public void SkillHurt()
+    {
+        if (this.DeathEffect != null)
+        {
+            GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.DeathEffect);
+            gameObject.transform.position = new Vector3(base.transform.position.x, this.DeathEffect.transform.position.y, base.transform.position.z);
+            gameObject.SetActive(true);
+        }
+    }
+    public void SetTaskId(int id)
+    {
+        this.TaskID = id;
+    }
+    public void HPShow(bool state)
+    {
+        this.Hud.SetActive(state);
+    }
+}

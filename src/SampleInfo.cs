@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class SampleInfo : MonoBehaviour {
+	
+	void OnGUI () {
+		
+		//description
+		GUILayout.Label("iTween can spin, shake, punch, move, handle audio, fade color and transparency \nand much more with each task needing only one line of code.");
+		
+		//urls
+		GUILayout.BeginHorizontal ();
+		GUILayout.Label("iTween works with C#, JavaScript and Boo. For full documentation and examples visit:");
+		// The button opens the same address that its label shows.
+		if(GUILayout.Button("http://itween.pixelplacement.com")){
+			Application.OpenURL ("http://itween.pixelplacement.com");
+		}	
+		GUILayout.EndHorizontal ();
+	}
+}

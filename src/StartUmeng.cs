@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class StartUmeng : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+        if (!Player.GetInstance().Isstart)
+        {
+            Player.GetInstance().Isstart = true;
+            string str = string.Empty;
+            using (AndroidJavaClass pluginClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+            {
+                using (AndroidJavaObject jo = pluginClass.GetStatic<AndroidJavaObject>("currentActivity"))
+                {
+                    str = jo.Call<string>("getChannelId");
+                }
+            }
+
+            using (AndroidJavaClass pluginClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+            {
+                using (AndroidJavaObject jo = pluginClass.GetStatic<AndroidJavaObject>("currentActivity"))
+                {
+                    jo.Call("IsMain");
+                }
+            }
+            Umeng.Analytics.StartWithAppKeyAndChannelId("YOUR_UMENG_APP_KEY", str);
+            Umeng.Analytics.SetLogEnabled(true);
+        }
+    }
+	
+	
+}
