@@ -1443,7 +1443,7 @@ public bool sdk_showKefu;
      {
          data.Load();
          ItemData itemdata;
-         itemdata = null;
+         itemdata = default(ItemData);
          itemdata = new ItemData();
          System.Collections.Generic.List<ItemData> templist;
          System.Collections.Generic.List<ItemData> locklist;
@@ -1535,7 +1535,7 @@ public bool sdk_showKefu;
      {
          data.Load();
          ItemData itemdata;
-         itemdata = null;
+         itemdata = default(ItemData);
          itemdata = new ItemData();
          System.Collections.Generic.List<ItemData> templist;
          System.Collections.Generic.List<ItemData> locklist;
@@ -1623,7 +1623,7 @@ public bool sdk_showKefu;
      {
          data.Load();
          ItemData itemdata;
-         itemdata = null;
+         itemdata = default(ItemData);
          itemdata = new ItemData();
          System.Collections.Generic.List<ItemData> templist;
          System.Collections.Generic.List<ItemData> locklist;
