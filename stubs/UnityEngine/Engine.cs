@@ -47,8 +47,11 @@ namespace UnityEngine
         /// <summary>Loads a scene now, as the player does for the first scene.</summary>
         public static void LoadFirstScene(string sceneName) { LoadLevelNow(sceneName); }
 
-        /// <summary>Runs one frame of dt seconds.</summary>
-        public static void Frame(float dt)
+        /// <summary>
+        /// Runs one frame of dt seconds; duringUpdate runs after every Update, as NGUI's input does, so
+        /// what it turns on starts next frame.
+        /// </summary>
+        public static void Frame(float dt, Action duringUpdate = null)
         {
             Time.BeginFrame(dt);
             while (messages.Count > 0)
@@ -69,6 +72,7 @@ namespace UnityEngine
                 Time.inFixed = false;
             }
             CallAll("Update");
+            if (duringUpdate != null) Safe(duringUpdate);
             RunInvokes();
             RunCoroutines(false);
             CallAll("LateUpdate");
@@ -155,7 +159,7 @@ namespace UnityEngine
             foreach (GameObject g in all) ActivateObject(g);
         }
 
-        internal static void ReportException(Exception ex)
+        public static void ReportException(Exception ex)
         {
             exceptions.Add(ex);
             Console.WriteLine("Exception: " + ex.GetType().Name + ": " + ex.Message + "\n" + ex.StackTrace);
@@ -259,13 +263,8 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour mb in behaviours.ToArray())
             {
-                if (!Runs(mb)) continue;
-                if (!mb.started)
-                {
-                    mb.started = true;
-                    Messages.Call(mb, "Start", null, false);
-                    if (!Runs(mb)) continue;
-                }
+                // What was turned on during this frame starts next frame.
+                if (!Runs(mb) || !mb.started) continue;
                 Messages.Call(mb, message, null, false);
             }
         }

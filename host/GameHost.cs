@@ -1,0 +1,212 @@
+// The host: plays Unity's part. It registers the scene builders, starts the first scene, runs frames
+// and carries out typed commands (see README.md). Tests drive the same class.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+namespace Host
+{
+    public class GameHost
+    {
+        public const float FrameTime = 1f / 60f;
+
+        /// <summary>Resets the engine, registers every scene and loads the first one.</summary>
+        public void Start(string dataDir)
+        {
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            Engine.Reset();
+            Directory.CreateDirectory(dataDir);
+            Application.persistentDataPath = Path.GetFullPath(dataDir);
+            Scenes.RegisterAll();
+            Engine.LoadFirstScene(Scenes.First);
+        }
+
+        public bool Quit { get { return Engine.QuitRequested; } }
+
+        /// <summary>Runs frames for the given seconds of game time.</summary>
+        public void Wait(float seconds) { Engine.Run(seconds); }
+
+        /// <summary>Carries out one typed command; what it shows is printed to standard output.</summary>
+        public void Execute(string line)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#")) return;
+            Console.WriteLine("> " + line);
+            string[] parts = line.Split(new[] { ' ' }, 2);
+            string arg = parts.Length > 1 ? parts[1].Trim() : "";
+            try
+            {
+                switch (parts[0])
+                {
+                    case "wait": Wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;
+                    case "call": Call(arg); break;
+                    case "tap": Tap(arg); break;
+                    case "press": Press(arg); break;
+                    case "key": Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); Engine.Frame(FrameTime); break;
+                    case "get": Console.WriteLine(Show(GetMember(arg))); break;
+                    case "labels": Labels(arg); break;
+                    case "scene": Console.WriteLine(Application.loadedLevelName); break;
+                    case "quit": Application.Quit(); break;
+                    default: Console.WriteLine("unknown command: " + parts[0]); break;
+                }
+            }
+            catch (HostError e)
+            {
+                Console.WriteLine("refused: " + e.Message);
+            }
+        }
+
+        class HostError : Exception { public HostError(string m) : base(m) { } }
+
+        static Type GameType(string name)
+        {
+            Type t = typeof(Player).Assembly.GetType(name);
+            if (t == null) throw new HostError("no type " + name);
+            return t;
+        }
+
+        /// <summary>The first component of that type in a live object, active ones first.</summary>
+        public static Component Find(Type t, bool activeOnly)
+        {
+            Component fallback = null;
+            foreach (GameObject go in Engine.LiveObjects())
+                foreach (Component c in go.GetComponents<Component>())
+                    if (t.IsInstanceOfType(c))
+                    {
+                        if (go.activeInHierarchy) return c;
+                        if (fallback == null) fallback = c;
+                    }
+            return activeOnly ? null : fallback;
+        }
+
+        void Call(string arg)
+        {
+            string[] words = arg.Split(' ');
+            int dot = words[0].LastIndexOf('.');
+            if (dot < 0) throw new HostError("call Type.Method [args]");
+            string typeName = words[0].Substring(0, dot), method = words[0].Substring(dot + 1);
+            if (typeName == "GetKey" || typeName == "GameMessage")
+                throw new HostError(typeName + "'s messages come only from the Android side");
+            Type t = GameType(typeName);
+            Component c = Find(t, true);
+            if (c == null) throw new HostError("no active " + typeName);
+            string[] args = words.Skip(1).ToArray();
+            MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public)
+                .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
+            if (m == null) throw new HostError("no public " + typeName + "." + method + " taking " + args.Length + " arguments");
+            object[] values = m.GetParameters().Select((p, i) => Parse(args[i], p.ParameterType)).ToArray();
+            Engine.Frame(FrameTime, () => Invoke(() => m.Invoke(c, values)));
+        }
+
+        static object Parse(string s, Type t)
+        {
+            if (t == typeof(string)) return s;
+            if (t.IsEnum) return Enum.Parse(t, s, true);
+            return Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
+        }
+
+        static void Invoke(Action a)
+        {
+            try { a(); }
+            catch (TargetInvocationException e) { Engine.ReportException(e.InnerException ?? e); }
+            catch (Exception e) when (!(e is HostError)) { Engine.ReportException(e); }
+        }
+
+        /// <summary>The object at a path such as "UI Root/Panel/Button", inactive ones too.</summary>
+        public static GameObject AtPath(string path)
+        {
+            string[] parts = path.Split(new[] { '/' }, 2);
+            foreach (GameObject go in Engine.LiveObjects())
+                if (go.transform.parent == null && go.name == parts[0])
+                {
+                    if (parts.Length == 1) return go;
+                    Transform t = go.transform.Find(parts[1]);
+                    if (t != null) return t.gameObject;
+                }
+            return null;
+        }
+
+        void Tap(string path)
+        {
+            GameObject go = AtPath(path);
+            if (go == null || !go.activeInHierarchy) throw new HostError("no active object " + path);
+            UIEventListener l = go.GetComponent<UIEventListener>();
+            if (l == null || l.onClick == null) throw new HostError(path + " has no onClick");
+            Engine.Frame(FrameTime, () => Invoke(() => l.onClick(go)));
+        }
+
+        void Press(string arg)
+        {
+            int sp = arg.LastIndexOf(' ');
+            string path = arg.Substring(0, sp), state = arg.Substring(sp + 1);
+            GameObject go = AtPath(path);
+            if (go == null || !go.activeInHierarchy) throw new HostError("no active object " + path);
+            UIEventListener l = go.GetComponent<UIEventListener>();
+            if (l == null || l.onPress == null) throw new HostError(path + " has no onPress");
+            Engine.Frame(FrameTime, () => Invoke(() => l.onPress(go, state == "on")));
+        }
+
+        /// <summary>A field or property of the first component of that type ("Player.gold").</summary>
+        public static object GetMember(string arg)
+        {
+            int dot = arg.IndexOf('.');
+            if (dot < 0) throw new HostError("get Type.member");
+            string typeName = arg.Substring(0, dot);
+            Type t = GameType(typeName);
+            Component c = Find(t, false);
+            if (c == null) throw new HostError("no " + typeName);
+            object v = c;
+            foreach (string name in arg.Substring(dot + 1).Split('.'))
+            {
+                Type vt = v.GetType();
+                FieldInfo f = null;
+                for (Type x = vt; x != null && f == null; x = x.BaseType)
+                    f = x.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                PropertyInfo p = f == null ? vt.GetProperty(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic) : null;
+                if (f == null && p == null) throw new HostError("no member " + name + " on " + vt.Name);
+                v = f != null ? f.GetValue(v) : p.GetValue(v);
+                if (v == null) break;
+            }
+            return v;
+        }
+
+        public static string Show(object v)
+        {
+            if (v == null) return "null";
+            if (v is string) return (string)v;
+            if (v is System.Collections.IEnumerable)
+            {
+                List<string> items = new List<string>();
+                foreach (object o in (System.Collections.IEnumerable)v) items.Add(Show(o));
+                return "[" + string.Join(", ", items) + "]";
+            }
+            Type t = v.GetType();
+            if (t.IsValueType && !t.IsPrimitive && !t.IsEnum && t.Namespace == null)
+                return "{" + string.Join(", ", t.GetFields().Select(f => f.Name + "=" + Show(f.GetValue(v)))) + "}";
+            return Convert.ToString(v, CultureInfo.InvariantCulture);
+        }
+
+        void Labels(string path)
+        {
+            GameObject root = path.Length == 0 ? null : AtPath(path);
+            if (path.Length > 0 && root == null) throw new HostError("no object " + path);
+            IEnumerable<GameObject> roots = root != null ? new[] { root } : Engine.LiveObjects().Where(g => g.transform.parent == null);
+            foreach (GameObject r in roots)
+                foreach (UILabel l in r.GetComponentsInChildren<UILabel>())
+                    Console.WriteLine(PathOf(l.transform) + ": " + l.text);
+        }
+
+        public static string PathOf(Transform t)
+        {
+            string p = t.name;
+            for (Transform x = t.parent; x != null; x = x.parent) p = x.name + "/" + p;
+            return p;
+        }
+    }
+}

@@ -1,0 +1,218 @@
+// The scene builders, one a scene name the game loads. Each builds the scene's objects in code, as the
+// scene file would hold them, and runs the wiring pass over them.
+using System.Collections.Generic;
+using UnityEngine;
+using static Host.SceneKit;
+
+namespace Host
+{
+    public static partial class Scenes
+    {
+        /// <summary>The first scene: the loading screen that loads "StartUI".</summary>
+        public const string First = "Start";
+        static bool phoneInfoSent;
+
+        public static void RegisterAll()
+        {
+            phoneInfoSent = false;
+            Engine.RegisterScene(First, BuildFirst);
+            Engine.RegisterScene("StartUI", BuildStartUI);
+            Engine.RegisterScene("MainUI", BuildMainUI);
+            foreach (string name in FightSceneNames) Engine.RegisterScene(name, BuildFight);
+            Engine.RegisterScene("GreenhandScene", BuildGreenhand);
+        }
+
+        /// <summary>The fight scenes: the story stages' sceneid values, and endless ("1") and challenge ("2").</summary>
+        public static readonly string[] FightSceneNames = { "1", "2" };
+
+        /// <summary>MainUI: each part adds its panels under the UI root (and any roots of its own to the list).</summary>
+        static void BuildMainUI()
+        {
+            GameObject root = Obj("UI Root");
+            List<GameObject> roots = new List<GameObject> { root };
+            MainUIMenu(root, roots);
+            MainUIShop(root, roots);
+            MainUINet(root, roots);
+            MainUITasks(root, roots);
+            MainUIModes(root, roots);
+            MainUIGuide(root, roots);
+            WireScene(roots);
+        }
+        static partial void MainUIMenu(GameObject root, List<GameObject> roots);
+        static partial void MainUIShop(GameObject root, List<GameObject> roots);
+        static partial void MainUINet(GameObject root, List<GameObject> roots);
+        static partial void MainUITasks(GameObject root, List<GameObject> roots);
+        static partial void MainUIModes(GameObject root, List<GameObject> roots);
+        static partial void MainUIGuide(GameObject root, List<GameObject> roots);
+
+        /// <summary>A fight scene; the tutorial's scene adds its own parts to the fight scene's.</summary>
+        static void BuildFight()
+        {
+            List<GameObject> roots = new List<GameObject>();
+            FightScene(roots);
+            FightGuide(roots);
+            WireScene(roots);
+        }
+        static void BuildGreenhand()
+        {
+            List<GameObject> roots = new List<GameObject>();
+            FightScene(roots);
+            GreenhandScene(roots);
+            WireScene(roots);
+        }
+        static partial void FightScene(List<GameObject> roots);
+        static partial void FightGuide(List<GameObject> roots);
+        static partial void GreenhandScene(List<GameObject> roots);
+
+        /// <summary>Runs the wiring pass over every root the builder made.</summary>
+        static void WireScene(List<GameObject> roots) { Wire(roots); }
+
+        static void BuildFirst()
+        {
+            GameObject root = Obj("UI Root");
+            Obj("Camera", root).AddComponent<Camera>();
+            LoadingPanel loading = LoadingPanelOn(root);
+            StartUILoad load = Make<StartUILoad>("StartUILoad", root);
+            load.loadpanel = loading;
+            Make<LogoPlay>("Logo", root);
+            WireScene(new List<GameObject> { root });
+        }
+
+        /// <summary>The loading panel, off until Startloading turns it on.</summary>
+        static LoadingPanel LoadingPanelOn(GameObject root)
+        {
+            LoadingPanel loading = Make<LoadingPanel>("LoadingPanel", root, false);
+            loading.loadingsilder = Make<UISlider>("Slider", loading.gameObject);
+            loading.ico = Make<UISprite>("ico", loading.gameObject);
+            return loading;
+        }
+
+        static void BuildStartUI()
+        {
+            List<GameObject> roots = new List<GameObject>();
+            StartUI_Init init = Make<StartUI_Init>("StartUI_Init");
+            roots.Add(init.gameObject);
+            init.player = PlayerObject();
+            init.soundmange = SoundObject();
+            init.sdk = ReturnKeyObject();
+            init.sdk_message = InfoObject();
+            init.Umeng = UmengObject();
+            roots.AddRange(new[] { init.player, init.soundmange, init.sdk, init.sdk_message, init.Umeng });
+
+            GameObject root = Obj("UI Root");
+            roots.Add(root);
+            Obj("Camera", root).AddComponent<Camera>();
+            GameObject panel = Obj("Panel", root);
+            StartUI_BtnClick btn = Make<StartUI_BtnClick>("Buttons", panel);
+            StartUI_Info info = Make<StartUI_Info>("InfoPanel", panel, false);
+            info.TS_Info = info.gameObject.AddComponent<TweenScale>();
+            info.TS_Info.from = new Vector3(0.1f, 0.1f, 0.1f);
+            info.TS_Info.duration = 0.3f;
+            info.TS_Info.enabled = false;
+            LoadingPanel loading = LoadingPanelOn(root);
+            Set(btn, "infopanel", info);
+            Set(btn, "loadingpanel", loading);
+            MainInit mi = Make<MainInit>("MainInit", panel);
+            for (int i = 0; i < 4; i++) mi.label[i] = Make<UILabel>("Label" + i, mi.gameObject);
+            Make<Button>("LiBaoButtons", panel);
+            MainButton mb = Make<MainButton>("MainButton", panel);
+            mb.button = mb.gameObject.AddComponent<UIButton>();
+            LiBao(root);
+            Make<BGMinit>("BGM", root).sceneaudiotype = BGMinit.SceneAudioType.Main;
+            WireScene(roots);
+            if (!phoneInfoSent)
+            {
+                // The activity reports the device once the game is up, as UnitySendMessage does.
+                phoneInfoSent = true;
+                Engine.UnitySendMessage("ReturnKey", "Setphoneinfo", "860000000000001,460000000000001,00:00:00:00:00:01,standin,1.0");
+            }
+        }
+
+        /// <summary>"player": Player, its save and every table loader it names; off until StartUI_Init.</summary>
+        static GameObject PlayerObject()
+        {
+            GameObject go = Obj("player", null, false);
+            Player p = go.AddComponent<Player>();
+            go.AddComponent<GameDataMange>();
+            Set(p, "loadstorymodel", go.AddComponent<LoadStoryModelGuanka>());
+            Set(p, "loadcar", go.AddComponent<LoadCar>());
+            Set(p, "loadchaoren", go.AddComponent<LoadChaoRen>());
+            Set(p, "loadmonster", go.AddComponent<LoadMonster>());
+            Set(p, "loadweapon", go.AddComponent<LoadWeapon>());
+            Set(p, "loadtask", go.AddComponent<Loadtask>());
+            Set(p, "loadcheck", go.AddComponent<LoadCheck>());
+            Set(p, "loadfaipai", go.AddComponent<LoadFaiPai>());
+            Set(p, "loadfaipai_daoju", go.AddComponent<LoadFaiPai_daoju>());
+            Set(p, "loadfaipai_equip", go.AddComponent<LoadFaiPai_equip>());
+            Set(p, "loadexchange", go.AddComponent<LoadExchange>());
+            Set(p, "loadtruntable", go.AddComponent<LoadTurntable>());
+            return go;
+        }
+
+        /// <summary>The clips the game plays, by name.</summary>
+        static readonly string[] Clips =
+        {
+            "chaorensheji", "chiwupin", "dianjianniu", "guaishousiwang", "shenglijiesuan", "shibaijiesuan",
+            "zhuangbeiqianghua", "changjing1", "changjing2", "changjing3", "changjing4", "jiemianbeijing"
+        };
+
+        /// <summary>"sound": AudioMange with its sources and clips.</summary>
+        static GameObject SoundObject()
+        {
+            GameObject go = Obj("sound", null, false);
+            AudioMange a = go.AddComponent<AudioMange>();
+            a.audiosouce = go.AddComponent<AudioSource>();
+            a.BGMAudiosouce = Make<AudioSource>("BGM", go);
+            a.notimesouce = Make<AudioSource>("notime", go, false);
+            a.Playersouce = Make<AudioSource>("Playersouce", go);
+            a.shengjisouces = Make<AudioSource>("shengji", go);
+            a.audios = new AudioClip[Clips.Length];
+            for (int i = 0; i < Clips.Length; i++) a.audios[i] = new AudioClip { name = Clips[i] };
+            return go;
+        }
+
+        /// <summary>"ReturnKey": GetKey, the receiver of the activity's messages, and its NetIO.</summary>
+        static GameObject ReturnKeyObject()
+        {
+            GameObject go = Obj("ReturnKey", null, false);
+            GetKey k = go.AddComponent<GetKey>();
+            k.netio = go.AddComponent<NetIO>();
+            return go;
+        }
+
+        /// <summary>"Info": GameMessage, the receiver of the activity's info messages.</summary>
+        static GameObject InfoObject()
+        {
+            GameObject go = Obj("Info", null, false);
+            GameMessage m = go.AddComponent<GameMessage>();
+            for (int i = 0; i < 4; i++) m.label[i] = Make<UILabel>("Label" + i, go);
+            return go;
+        }
+
+        static GameObject UmengObject()
+        {
+            GameObject go = Obj("Umeng", null, false);
+            go.AddComponent<UmengManager>();
+            go.AddComponent<StartUmeng>();
+            return go;
+        }
+
+        /// <summary>LiBaoCenter with its LiBaoPanel: the background and every gift pack, each off, with its effect.</summary>
+        static LiBaoCenter LiBao(GameObject root)
+        {
+            LiBaoCenter center = Make<LiBaoCenter>("LiBaoCenter", root);
+            LiBaoPanel panel = Make<LiBaoPanel>("LiBaoPanel", root);
+            center.libaopanel = panel;
+            panel.libaoBg = Obj("libaoBg", panel.gameObject, false);
+            foreach (System.Reflection.FieldInfo f in typeof(LiBaoPanel).GetFields())
+                if (f.Name.StartsWith("libao") && f.Name != "libaoBg")
+                {
+                    GameObject pack = Obj(f.Name, panel.gameObject, false);
+                    pack.AddComponent<TweenScale>().enabled = false;
+                    pack.AddComponent<LibaoPanelEffect>();
+                    f.SetValue(panel, pack);
+                }
+            return center;
+        }
+    }
+}

@@ -1,0 +1,58 @@
+// Runs the game through the host, as `dotnet run --project host` does, and keeps what it printed.
+using System;
+using System.IO;
+using Host;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public sealed class GameRun : IDisposable
+{
+    public readonly string DataDir;
+    public readonly GameHost Host = new GameHost();
+    readonly StringWriter output = new StringWriter();
+    readonly TextWriter console = Console.Out;
+
+    /// <summary>Starts the game on a new save folder, or on the given one.</summary>
+    public GameRun(string dataDir = null)
+    {
+        DataDir = dataDir ?? Path.Combine(Path.GetTempPath(), "gametest-" + Guid.NewGuid().ToString("N"));
+        Console.SetOut(output);
+        Host.Start(DataDir);
+    }
+
+    /// <summary>Carries out typed commands, one a line, and returns what they printed.</summary>
+    public string Do(params string[] commands)
+    {
+        int start = output.GetStringBuilder().Length;
+        foreach (string c in commands) Host.Execute(c);
+        return output.ToString().Substring(start);
+    }
+
+    public string Output { get { return output.ToString(); } }
+
+    public object Get(string member) { return GameHost.GetMember(member); }
+
+    /// <summary>The first component of that type, active ones first.</summary>
+    public T Find<T>() where T : Component { return (T)GameHost.Find(typeof(T), false); }
+
+    /// <summary>Runs the start and the loading screen until StartUI is up.</summary>
+    public GameRun ToStartUI()
+    {
+        Do("wait 4");
+        Assert.Equal("StartUI", Application.loadedLevelName);
+        return this;
+    }
+
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    public void DeleteData()
+    {
+        if (Directory.Exists(DataDir)) Directory.Delete(DataDir, true);
+    }
+}
