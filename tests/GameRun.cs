@@ -45,6 +45,23 @@ public sealed class GameRun : IDisposable
         return this;
     }
 
+    /// <summary>
+    /// From StartUI on a profile past the tutorial: StartGame, gift pack 14 closed by hand, then the
+    /// loading screen until MainUI is up.
+    /// </summary>
+    public GameRun ToMainUI()
+    {
+        ToStartUI();
+        Player p = Player.GetInstance();
+        p.IsGreenHandTishi = true;
+        GameDataMange data = p.GetComponent<GameDataMange>();
+        data.gameData.IsGreenHandTishi = true;
+        data.Save();
+        Do("call StartUI_BtnClick.StartGame", "wait 1", "call LiBaoCenter.HideByHand 14", "wait 4");
+        Assert.Equal("MainUI", Application.loadedLevelName);
+        return this;
+    }
+
     public void Dispose()
     {
         Console.SetOut(console);
