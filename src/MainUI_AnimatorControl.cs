@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// A 3D model of the main menu, named by its id: Show and Hide turn it on and off, ShadowShow and
-/// ShadowHide its dark (locked) look.
+/// ShadowHide the shadow under it (the suits panel shows it under the hero on display).
 /// </summary>
 public class MainUI_AnimatorControl : MonoBehaviour {
     public GameObject shadow;
