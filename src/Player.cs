@@ -1479,7 +1479,6 @@ public bool sdk_showKefu;
                      swap = templist[j];
                      templist[j] = templist[p];
                      templist[p] = swap;
-                     p = j;
                  }
              }
          }
@@ -1494,7 +1493,6 @@ public bool sdk_showKefu;
                      swap = locklist[j];
                      locklist[j] = locklist[p];
                      locklist[p] = swap;
-                     p = j;
                  }
              }
          }
@@ -1569,7 +1567,6 @@ public bool sdk_showKefu;
                      swap = templist[j];
                      templist[j] = templist[p];
                      templist[p] = swap;
-                     p = j;
                  }
              }
          }
@@ -1584,7 +1581,6 @@ public bool sdk_showKefu;
                      swap = locklist[j];
                      locklist[j] = locklist[p];
                      locklist[p] = swap;
-                     p = j;
                  }
              }
          }
@@ -1657,7 +1653,6 @@ public bool sdk_showKefu;
                      swap = templist[j];
                      templist[j] = templist[p];
                      templist[p] = swap;
-                     p = j;
                  }
              }
          }
@@ -1672,7 +1667,6 @@ public bool sdk_showKefu;
                      swap = locklist[j];
                      locklist[j] = locklist[p];
                      locklist[p] = swap;
-                     p = j;
                  }
              }
          }
