@@ -27,6 +27,9 @@ public class MainUITests
             Assert.Equal("1000", biaoti.goldlabel.text);
             Assert.Equal("0", biaoti.zuanshilabel.text);
             Assert.Equal(p.CurTaskAwardGetCount > 0, GameHost.AtPath("UI Root/Panel_Menu/Btn_task/title").activeSelf);
+            run.Do("call LiBaoCenter.GoldAdd 500");
+            Assert.Equal("1500", biaoti.goldlabel.text);
+            Assert.Equal("+500", biaoti.goldta.GetComponent<UILabel>().text);
 
             // Each warehouse button switches over on its tab (the first slot's icon is that pool's), and back.
             string[] clicks = { "CanKuClick", "ChaoRenClick", "CarClick", "WeaponClick" };
@@ -55,8 +58,20 @@ public class MainUITests
             Assert.True(((GameObject)SceneKit.Get(run.Find<MainUI_MenuBtnClick>(), "ModelSelectPanel")).activeSelf);
             // The other parts' panels, once they are in the scene.
             if (run.Find<ShopPanel>() != null) { run.Do("call MainUI_MenuBtnClick.ShopClick", "wait 0.5"); Assert.True(run.Find<ShopPanel>().gameObject.activeSelf); }
-            if (run.Find<MainUI_TaskPanel>() != null) { run.Do("call MainUI_MenuBtnClick.TaskClick", "wait 0.5"); Assert.Equal("TaskPanel", biaoti.curpanelname); }
-            if (run.Find<CheckPanel>() != null) { run.Do("call MainUI_MenuBtnClick.CheckClick", "wait 0.5"); Assert.True(run.Find<CheckPanel>().gameObject.activeSelf); }
+            if (run.Find<MainUI_TaskPanel>() != null)
+            {
+                run.Do("call MainUI_MenuBtnClick.TaskClick", "wait 0.5");
+                Assert.Equal("TaskPanel", biaoti.curpanelname);
+                run.Do("call MainUI_biaotiBtnClick.BackClick", "wait 1");
+                Assert.Equal("Panel_Menu", biaoti.curpanelname);
+            }
+            if (run.Find<CheckPanel>() != null)
+            {
+                run.Do("call MainUI_MenuBtnClick.CheckClick", "wait 0.5");
+                Assert.True(run.Find<CheckPanel>().gameObject.activeSelf);
+                run.Do("call MainUI_biaotiBtnClick.BackClick", "wait 1");
+                Assert.False(run.Find<CheckPanel>().gameObject.activeSelf);
+            }
             if (run.Find<ExChange>() != null) { run.Do("call MainUI_MenuBtnClick.ExchangeClick", "wait 0.5"); Assert.True(run.Find<ExChange>().gameObject.activeSelf); }
             if (run.Find<Turntable>() != null) { run.Do("call MainUI_MenuBtnClick.TurnTbaleClick", "wait 0.5"); Assert.True(run.Find<Turntable>().gameObject.activeSelf); }
 
@@ -142,6 +157,7 @@ public class MainUITests
             run.Do("wait 1", "call MainUI_CanKuBtnClick.PanelClose", "wait 1");
             Assert.True(GameHost.AtPath("UI Root/Panel_Menu").activeSelf && !Canku().activeSelf);
             Assert.False(Model("CanKu", 12));
+            Assert.True(Model("Menu", 12) && !Model("Menu", 11));
         }
     }
 
