@@ -62,6 +62,8 @@ public class ModeTests
             Assert.True(On("UI Root/Panel_ModelSelect") && On(Stages + "wujinmoshi"));
             Assert.False(On("UI Root/ModelSelect") || On("UI Root/Panel_Menu") || On(Stages + "StoryGuanka"));
             Assert.Equal("xuanzheguankaN_wJJ", run.Find<ModelSelectPanel1>().describeico.spriteName);
+            run.Do("call MainUI_biaotiBtnClick.BackClick", "wait 1");
+            Assert.True(On("UI Root/Panel_Menu") && !On("UI Root/Panel_ModelSelect"));
         }
     }
 
