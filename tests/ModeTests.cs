@@ -37,7 +37,8 @@ public class ModeTests
             p.xingxinghave = 10;
             p.taozhancountuse(2);
             p.taozhancountuse(1);
-            // No network date yet: no refill.
+            // No network date (yet): no refill.
+            p.CurYear_Net = p.CurMouth_Net = p.CurDay_Net = 0;
             run.Do("call MainUI_MenuBtnClick.StartGame", "wait 1");
             Assert.Equal("9", Text(Modes + "Unlimited/count/curnum"));
             Assert.Equal("10", Text(Modes + "Unlimited/count/maxnum"));
