@@ -107,8 +107,15 @@ namespace Host
         static object Parse(string s, Type t)
         {
             if (t == typeof(string)) return s;
-            if (t.IsEnum) return Enum.Parse(t, s, true);
-            return Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
+            try
+            {
+                if (t.IsEnum) return Enum.Parse(t, s, true);
+                return Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
+            }
+            catch (Exception e) when (e is FormatException || e is InvalidCastException || e is ArgumentException || e is OverflowException)
+            {
+                throw new HostError("cannot read " + s + " as " + t.Name);
+            }
         }
 
         static void Invoke(Action a)
