@@ -72,4 +72,24 @@ public class GuideTests
         }
         first.DeleteData();
     }
+
+    [Fact]
+    public void StoryTracksTwoToFourShowTheirGuide()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.ToMainUI();
+            Player p = Player.GetInstance();
+            p.curmaxlevel = 4;
+            for (int track = 2; track <= 4; track++)
+            {
+                Application.LoadLevel("MainUI");
+                run.Do("wait 2", "call MainUI_MenuBtnClick.StartGame", "wait 1", "tap UI Root/ModelSelect/Story", "wait 1");
+                run.Do("call ModelSelectPanel1.Guanka" + track + "Click", "call ModelSelectPanel1.StartGame", "wait 1", "call LiBaoCenter.HideLibao", "wait 5");
+                Assert.Equal(p.storymodeldatas[track].sceneid.ToString(), Application.loadedLevelName);
+                GreenHandInit init = run.Find<GreenHandInit>();
+                Assert.Equal(new[] { track == 2, track == 3, track == 4 }, new[] { init.greendHand2.activeSelf, init.greendHand3.activeSelf, init.greendHand4.activeSelf });
+            }
+        }
+    }
 }
