@@ -15,6 +15,9 @@ namespace Host
     {
         public const float FrameTime = 1f / 60f;
 
+        /// <summary>The game server stand-in that every NetIO is pointed at; a new one each Start.</summary>
+        public static GameServer.Server Server { get; private set; }
+
         /// <summary>Resets the engine, registers every scene and loads the first one.</summary>
         public void Start(string dataDir)
         {
@@ -23,6 +26,8 @@ namespace Host
             Engine.Reset();
             Directory.CreateDirectory(dataDir);
             Application.persistentDataPath = Path.GetFullPath(dataDir);
+            if (Server != null) Server.Stop();
+            Server = new GameServer.Server();
             Scenes.RegisterAll();
             Engine.LoadFirstScene(Scenes.First);
         }

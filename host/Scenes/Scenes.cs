@@ -176,8 +176,16 @@ namespace Host
         {
             GameObject go = Obj("ReturnKey", null, false);
             GetKey k = go.AddComponent<GetKey>();
-            k.netio = go.AddComponent<NetIO>();
+            k.netio = NetIOOn(go);
             return go;
+        }
+
+        /// <summary>A NetIO on go, its server address set to the game server stand-in.</summary>
+        public static NetIO NetIOOn(GameObject go)
+        {
+            NetIO io = go.AddComponent<NetIO>();
+            io.url = GameHost.Server.Address;
+            return io;
         }
 
         /// <summary>"Info": GameMessage, the receiver of the activity's info messages.</summary>

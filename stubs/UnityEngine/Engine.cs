@@ -37,6 +37,12 @@ namespace UnityEngine
         /// <summary>Forgets every object and resets the clock, for a new run in the same process.</summary>
         public static void Reset()
         {
+            // The last run's objects are gone, as they are for a new player: `== null` holds for them.
+            foreach (GameObject go in objects)
+            {
+                go.destroyed = true;
+                foreach (Component c in go.components) c.destroyed = true;
+            }
             objects.Clear(); behaviours.Clear(); invokes.Clear(); coroutines.Clear(); destroyQueue.Clear();
             messages.Clear(); exceptions.Clear(); scenes.Clear();
             building = 0; pendingLevel = null; pendingAsync = null; fixedAccumulator = 0;

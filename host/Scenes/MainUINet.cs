@@ -1,0 +1,71 @@
+// MainUI's networked panels: the prize wheel (Turntable with its prize tip and phone-number panel), the
+// gift-code panel (ExchangeCode, opened by its menu button) and the complaint panel (tousupanel, opened
+// by the button TousuShow shows), each with its own NetIO pointed at the game server stand-in.
+using System.Collections.Generic;
+using UnityEngine;
+using static Host.SceneKit;
+
+namespace Host
+{
+    public static partial class Scenes
+    {
+        static partial void MainUINet(GameObject root, List<GameObject> roots)
+        {
+            // The wheel, off until Show: it spins on "zhuanpan" while "zhizhen" wobbles.
+            Turntable wheel = Make<Turntable>("Turntable", root, false);
+            GameObject w = wheel.gameObject;
+            LibaoPanelEffect effect = w.AddComponent<LibaoPanelEffect>();
+            effect.TS = w.AddComponent<TweenScale>();
+            effect.TS.from = new Vector3(0.1f, 0.1f, 0.1f);
+            effect.TS.duration = 0.2f;
+            effect.TS.enabled = false;
+            Set(wheel, "effect", effect);
+            wheel.TR_turntable = Make<TweenRotation>("zhuanpan", w);
+            wheel.TR_turntable.duration = 4f;
+            wheel.TR_turntable.enabled = false;
+            wheel.TR_pointer = Make<TweenRotation>("zhizhen", w);
+            wheel.TR_pointer.to = new Vector3(0, 0, 15);
+            wheel.TR_pointer.style = UITweener.Style.PingPong;
+            wheel.TR_pointer.enabled = false;
+            wheel.tishi = Obj("tishi", w);
+            Set(wheel, "ChouJiang", Make<UIButton>("Btn_ChouJiang", w));
+            Set(wheel, "netio", NetIOOn(w));
+            // The prize tip fades in with the prize's sprite.
+            TweenAlpha ta = Make<TweenAlpha>("AwardTip", w, false);
+            ta.gameObject.AddComponent<UISprite>();
+            ta.from = 0f;
+            ta.duration = 0.3f;
+            ta.enabled = false;
+            Set(wheel, "TA", ta);
+            Set(wheel, "AwardSprite", Make<UIButton>("AwardSprite", ta.gameObject));
+            // A phone-credit prize asks for the phone number.
+            GameObject award = Obj("AwardPanel", w, false);
+            Set(wheel, "awardpanel", award);
+            Set(wheel, "input", Make<UIInput>("Input", award));
+            Set(wheel, "errorlabel", Make<UILabel>("ErrorLabel", award, false));
+
+            // Gift codes: the panel, off until its menu button opens it.
+            ExchangeCode code = Make<ExchangeCode>("ExchangeCode", root, false);
+            code.resultlabel = Make<UILabel>("ResultLabel", code.gameObject);
+            code.input = Make<UIInput>("Input", code.gameObject);
+            code.tishi = Obj("tishi", code.gameObject, false);
+            code.netio = NetIOOn(code.gameObject);
+            UIEventListener.Get(Obj("Btn_ExchangeCode", root)).onClick = go => code.Show();
+
+            // Complaints: the panel stops time while it is open; TousuShow shows its button when the
+            // activity offers customer service.
+            tousupanel tousu = Make<tousupanel>("tousupanel", root, false);
+            GameObject t = tousu.gameObject;
+            tousu.content = Make<UIInput>("Content", t);
+            tousu.phone = Make<UIInput>("Phone", t);
+            tousu.tishi1 = Obj("tishi1", t, false);
+            tousu.tishilabel = Make<UILabel>("Label", tousu.tishi1);
+            tousu.tishi2 = Obj("tishi2", t, false);
+            tousu.ISTimeScacle = true;
+            tousu.netio = NetIOOn(t);
+            TousuShow show = Make<TousuShow>("TousuShow", root);
+            show.btn = Obj("Btn_tousu", show.gameObject);
+            UIEventListener.Get(show.btn).onClick = go => tousu.tousuClick();
+        }
+    }
+}
