@@ -125,12 +125,9 @@ public class tousupanel : MonoBehaviour
         this.taskid1 = -1;
         NGUITools.SetActive(this.tishi1, false);
     }
-    /// <summary>
-    /// This clears taskid1, not taskid2, so taskid2 still holds the finished timer's id afterwards.
-    /// </summary>
     private void tishihide2_2()
     {
-        this.taskid1 = -1;
+        this.taskid2 = -1;
         NGUITools.SetActive(this.tishi2, false);
         this.Hide();
     }
