@@ -45,7 +45,10 @@ public class NetTests
             Player p = Player.GetInstance();
             Turntable wheel = first.Find<Turntable>();
             int gold = p.gold;
-            first.Do("call MainUI_MenuBtnClick.TurnTbaleClick", "wait 1", "call Turntable.ChouJiangClick", "wait 5");
+            first.Do("call MainUI_MenuBtnClick.TurnTbaleClick");
+            Assert.True(wheel.gameObject.activeSelf && wheel.transform.localScale.x < 1f);
+            first.Do("wait 1", "call Turntable.ChouJiangClick", "wait 5");
+            Assert.Equal(Vector3.one, wheel.transform.localScale);
             Assert.Equal(gold + 500, p.gold);
             Assert.Equal("choujiang_a5", ((UIButton)SceneKit.Get(wheel, "AwardSprite")).normalSprite);
             first.Do("call Turntable.ChouJiangClick", "wait 5");

@@ -14,11 +14,12 @@ namespace Host
             // The wheel, off until Show: it spins on "zhuanpan" while "zhizhen" wobbles.
             Turntable wheel = Make<Turntable>("Turntable", root, false);
             GameObject w = wheel.gameObject;
+            TweenScale scale = w.AddComponent<TweenScale>();
+            scale.from = new Vector3(0.1f, 0.1f, 0.1f);
+            scale.duration = 0.2f;
+            scale.enabled = false;
             LibaoPanelEffect effect = w.AddComponent<LibaoPanelEffect>();
-            effect.TS = w.AddComponent<TweenScale>();
-            effect.TS.from = new Vector3(0.1f, 0.1f, 0.1f);
-            effect.TS.duration = 0.2f;
-            effect.TS.enabled = false;
+            Set(effect, "TS", scale);
             Set(wheel, "effect", effect);
             wheel.TR_turntable = Make<TweenRotation>("zhuanpan", w);
             wheel.TR_turntable.duration = 4f;
