@@ -86,7 +86,7 @@ public class NetTests
             run.ToMainUI();
             Player p = Player.GetInstance();
             ExchangeCode code = run.Find<ExchangeCode>();
-            run.Do("tap UI Root/Btn_ExchangeCode", "wait 0.1");
+            run.Do("tap UI Root/Panel_Menu/Btn_ExchangeCode", "wait 0.1");
             code.input.value = "NEWPLAY";
             run.Do("call ExchangeCode.sendclick", "wait 0.1");
             Assert.Equal("错误兑换码，请重新输入", code.resultlabel.text);
@@ -103,7 +103,7 @@ public class NetTests
 
             foreach (string again in new[] { "NEWPLAYER1", "NOSUCHCODE" })
             {
-                run.Do("tap UI Root/Btn_ExchangeCode", "wait 0.1");
+                run.Do("tap UI Root/Panel_Menu/Btn_ExchangeCode", "wait 0.1");
                 code.input.value = again;
                 run.Do("call ExchangeCode.sendclick", "wait 0.5");
                 Assert.Equal("兑换码无效或已使用", code.resultlabel.text);
@@ -119,7 +119,7 @@ public class NetTests
         {
             run.ToMainUI();
             tousupanel panel = run.Find<tousupanel>();
-            run.Do("tap UI Root/TousuShow/Btn_tousu", "wait 0.1");
+            run.Do("tap UI Root/Panel_Menu/TousuShow/Btn_tousu", "wait 0.1");
             Assert.Equal(0f, Time.timeScale);
             run.Do("call tousupanel.TiJiaoClick");
             Assert.Equal("请输入问题内容", panel.tishilabel.text);
@@ -139,7 +139,7 @@ public class NetTests
             Assert.Equal(1f, Time.timeScale);
             Assert.Equal("", panel.content.value);
 
-            string asked = run.Do("tap UI Root/TousuShow/Btn_tousu", "call tousupanel.QQClick", "call tousupanel.PhoneClick");
+            string asked = run.Do("tap UI Root/Panel_Menu/TousuShow/Btn_tousu", "call tousupanel.QQClick", "call tousupanel.PhoneClick");
             Assert.Contains("[activity] TouShuQQUI()", asked);
             Assert.Contains("[activity] TouShuPhoneUI()", asked);
         }
@@ -154,12 +154,12 @@ public class NetTests
         {
             run.ToMainUI();
             tousupanel panel = run.Find<tousupanel>();
-            run.Do("tap UI Root/TousuShow/Btn_tousu", "wait 0.1");
+            run.Do("tap UI Root/Panel_Menu/TousuShow/Btn_tousu", "wait 0.1");
             panel.content.value = "卡住了";
             panel.phone.value = "13800138000";
             run.Do("call tousupanel.TiJiaoClick", "wait 2.5");
             run.Do("call MainUI_MenuBtnClick.TurnTbaleClick", "wait 1", "call Turntable.ChouJiangClick",
-                "tap UI Root/TousuShow/Btn_tousu", "wait 0.1", "call tousupanel.tishihide2", "wait 5",
+                "tap UI Root/Panel_Menu/TousuShow/Btn_tousu", "wait 0.1", "call tousupanel.tishihide2", "wait 5",
                 "call Turntable.ClosePanel", "wait 1");
             Assert.False(run.Find<Turntable>().gameObject.activeSelf);
         }
@@ -192,7 +192,7 @@ public class NetTests
             Assert.Equal(0, p.CurYear_Net + p.CurMouth_Net + p.CurDay_Net);
             Assert.Equal(0.4f, p.truntabledatas[5].probability);
             ExchangeCode code = run.Find<ExchangeCode>();
-            run.Do("tap UI Root/Btn_ExchangeCode", "wait 0.1");
+            run.Do("tap UI Root/Panel_Menu/Btn_ExchangeCode", "wait 0.1");
             code.input.value = "NEWPLAYER1";
             run.Do("call ExchangeCode.sendclick", "wait 1");
             Assert.Equal("", code.resultlabel.text);

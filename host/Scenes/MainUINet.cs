@@ -1,6 +1,6 @@
 // MainUI's networked panels: the prize wheel (Turntable with its prize tip and phone-number panel), the
 // gift-code panel (ExchangeCode, opened by its menu button) and the complaint panel (tousupanel, opened
-// by the button TousuShow shows), each with its own NetIO pointed at the game server stand-in.
+// by the menu's button that TousuShow shows), each with its own NetIO pointed at the game server stand-in.
 using System.Collections.Generic;
 using UnityEngine;
 using static Host.SceneKit;
@@ -51,7 +51,8 @@ namespace Host
             code.input = Make<UIInput>("Input", code.gameObject);
             code.tishi = Obj("tishi", code.gameObject, false);
             code.netio = NetIOOn(code.gameObject);
-            UIEventListener.Get(Obj("Btn_ExchangeCode", root)).onClick = go => code.Show();
+            GameObject menu = Path(root, "Panel_Menu");
+            UIEventListener.Get(Obj("Btn_ExchangeCode", menu)).onClick = go => code.Show();
 
             // Complaints: the panel stops time while it is open; TousuShow shows its button when the
             // activity offers customer service.
@@ -64,7 +65,7 @@ namespace Host
             tousu.tishi2 = Obj("tishi2", t, false);
             tousu.ISTimeScacle = true;
             tousu.netio = NetIOOn(t);
-            TousuShow show = Make<TousuShow>("TousuShow", root);
+            TousuShow show = Make<TousuShow>("TousuShow", menu);
             show.btn = Obj("Btn_tousu", show.gameObject);
             UIEventListener.Get(show.btn).onClick = go => tousu.tousuClick();
         }
