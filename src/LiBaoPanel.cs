@@ -407,6 +407,7 @@ public class LiBaoPanel : MonoBehaviour
                 LiBaoCenter.Getinstance.ItemAdd(4, 10);
                 Hide();
                 ShowLiBao(23);
+                buysucess = true;
                 Player.GetInstance().baoyuebuy(true);
                 Player.GetInstance().baoyueawardget();
                 break;

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class LibaoPanelEffect : MonoBehaviour {
     public delegate void voiddelegate();
-    public TweenScale TS;
+    private TweenScale TS;
     private voiddelegate closedel;
 
     void Init()
@@ -29,8 +29,8 @@ public class LibaoPanelEffect : MonoBehaviour {
     {
         Init();
         TS.onFinished.Clear();
-        TS.ResetToBeginning();
         TS.PlayForward();
+        TS.ResetToBeginning();
     }
 
     public void Close(voiddelegate del)

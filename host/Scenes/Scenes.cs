@@ -197,21 +197,43 @@ namespace Host
             return go;
         }
 
-        /// <summary>LiBaoCenter with its LiBaoPanel: the background and every gift pack, each off, with its effect.</summary>
+        /// <summary>
+        /// LiBaoCenter with its LiBaoPanel: the background and every gift pack (libaoN, and libaoN_1, the art
+        /// shown while sdk_istime is "true"), each off, with its scale-up effect, a buy button, a price label,
+        /// a mark and a close button. The scene's Button (made here when the scene has none) sets their art
+        /// and alpha from the sdk_* switches.
+        /// </summary>
         static LiBaoCenter LiBao(GameObject root)
         {
             LiBaoCenter center = Make<LiBaoCenter>("LiBaoCenter", root);
             LiBaoPanel panel = Make<LiBaoPanel>("LiBaoPanel", root);
             center.libaopanel = panel;
             panel.libaoBg = Obj("libaoBg", panel.gameObject, false);
+            List<UIButton> buys = new List<UIButton>();
+            List<GameObject> prices = new List<GameObject>(), marks = new List<GameObject>(), closes = new List<GameObject>();
             foreach (System.Reflection.FieldInfo f in typeof(LiBaoPanel).GetFields())
                 if (f.Name.StartsWith("libao") && f.Name != "libaoBg")
                 {
                     GameObject pack = Obj(f.Name, panel.gameObject, false);
-                    pack.AddComponent<TweenScale>().enabled = false;
+                    TweenScale ts = pack.AddComponent<TweenScale>();
+                    ts.from = new Vector3(0.1f, 0.1f, 0.1f);
+                    ts.duration = 0.2f;
+                    ts.enabled = false;
                     pack.AddComponent<LibaoPanelEffect>();
                     f.SetValue(panel, pack);
+                    UIButton buy = Make<UIButton>("Btn_buy", pack);
+                    buy.gameObject.AddComponent<UISprite>().spriteName = "lijiqianggou2";
+                    buys.Add(buy);
+                    prices.Add(Make<UILabel>("zifei", pack).gameObject);
+                    marks.Add(Make<UISprite>("buttomSprite", pack).gameObject);
+                    closes.Add(Make<UISprite>("Btn_close", pack).gameObject);
                 }
+            Button[] found = root.GetComponentsInChildren<Button>(true);
+            Button button = found.Length > 0 ? found[0] : panel.gameObject.AddComponent<Button>();
+            button.libao = buys.ToArray();
+            button.zifei = prices.ToArray();
+            button.buttomSprite = marks.ToArray();
+            button.close = closes.ToArray();
             return center;
         }
     }
