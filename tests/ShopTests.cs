@@ -59,7 +59,7 @@ public class ShopTests
             Assert.True(On(shop.gameObject));
             run.Do("wait 0.3");
             Assert.False(On(shop.gameObject));
-            run.Do("call LiBaoCenter.ShowShoppanel", "wait 1");
+            run.Do("call MainUI_MenuBtnClick.ShopClick", "wait 1");
             Assert.True(On(shop.item1) && On(shop.gameObject));
         }
     }
@@ -190,7 +190,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void MonthlyPassIsPack22AndAPaidAnswerSetsIt()
+    public void MonthlyPassIsPack22APaidAnswerSetsItAndALaterMonthEndsIt()
     {
         using (GameRun run = new GameRun())
         {
@@ -198,7 +198,7 @@ public class ShopTests
             Player p = Player.GetInstance();
             LiBaoPanel panel = run.Find<LiBaoPanel>();
             int zuanshi = p.zuanshi;
-            run.Do("call LiBaoCenter.ShowLiBao 22", "wait 0.5");
+            run.Do("call MainUI_MenuBtnClick.baoyueclick", "wait 0.5");
             Assert.True(On(panel.libao22_1));
             Assert.Contains("[activity] order(015)", run.Do("call LiBaoPanel.libao22buy", "wait 1.2"));
             Assert.False(p.ISbaoyue);
@@ -214,6 +214,17 @@ public class ShopTests
             Assert.False(On(panel.libao22_1));
             Assert.True(On(panel.libao23_1));
             Assert.True(heard);
+
+            // Jugetime, a second after the menu starts: the month of the pass keeps it, a later one ends it.
+            p.CurYear_Net = p.Lastyear_baoyue; p.CurMouth_Net = p.lastmonth_baoyue; p.CurDay_Net = 1;
+            Application.LoadLevel("MainUI");
+            run.Do("wait 2");
+            Assert.True(p.ISbaoyue);
+            p.CurMouth_Net = p.lastmonth_baoyue + 1;
+            Application.LoadLevel("MainUI");
+            run.Do("wait 2");
+            Assert.False(p.ISbaoyue);
+            Assert.Contains("<ISbaoyue>false</ISbaoyue>", Saved(run));
         }
     }
 
