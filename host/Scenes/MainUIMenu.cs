@@ -2,7 +2,6 @@
 // warehouse with the 3D models of both, the suits panel, settings, the top-up panel, the loading panel
 // and the menu music.
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using static Host.SceneKit;
 
@@ -133,9 +132,6 @@ namespace Host
                 chongzhi.TAS_Zuanshi[i] = MenuTween<TweenAlpha>(Obj("zuanshi" + (i + 1), chongzhi.gameObject, false), 0.3f);
                 chongzhi.TAS_Zuanshi[i].from = 0;
             }
-
-            // The shortages open gift packs; until the shop part (MainUIShop) is in, they are built here.
-            if (typeof(Scenes).GetMethod("MainUIShop", BindingFlags.NonPublic | BindingFlags.Static) == null) LiBao(root);
         }
 
         /// <summary>A tween of the given length on go, off until played.</summary>
