@@ -47,7 +47,6 @@ public class GreenHandPanel : MonoBehaviour {
 		// pending automatic call.
 		CenterFPU.Getinstance.GameStop(false);
 		monster1.GetComponent<GreenHand_Monster>().GameState(false);
-		CenterFPU.Getinstance.enemyAdd(monster1);
 		gameObject.SetActive(false);
 		hand3.SetActive(false);
 		player.GetComponent<CarControl>().Setenemypoint(monster1.GetComponent<GreenHand_Monster>().GetPlayerpoint());
@@ -168,7 +167,6 @@ public class GreenHandPanel : MonoBehaviour {
 			del1=Hand4;
 			break;
 		case 5:
-			CenterFPU.Getinstance.enemyAdd(monster2);
 			gameObject.SetActive(true);
 			hand5.SetActive(true);
 			if(monster2!=null)monster2.GetComponent<GreenHand_Monster>().GameState(true);

@@ -11,7 +11,7 @@ namespace Host
     public static partial class Scenes
     {
         /// <summary>Where the tutorial's triggers stand, as distances ahead of the car's start.</summary>
-        const float GreenLeft = 60, GreenRight = 120, GreenAtk = 180, GreenWave = 300, GreenSkill2 = 330, GreenEnd = 420;
+        const float GreenLeft = 200, GreenRight = 300, GreenAtk = 400, GreenWave = 560, GreenSkill2 = 640, GreenEnd = 760;
 
         static partial void GreenhandScene(List<GameObject> roots)
         {
@@ -50,7 +50,8 @@ namespace Host
             touch.IgnoreTimeScale = true;
 
             // The tutorial's monsters, off until their prompt: the first alone in the middle lane, then
-            // a wave of five across the lanes, each firing one shot where it stands.
+            // a wave of five across the lanes, each firing one shot that stands where it is fired; they run
+            // ahead of the car, a little slower, so it catches up with them.
             GameObject world = Obj("GreenHand");
             roots.Add(world);
             GameObject[] monsters = new GameObject[6];
@@ -88,7 +89,7 @@ namespace Host
 
         /// <summary>
         /// A tutorial monster at p, off: tagged MonsterGreenhand with a trigger box for the car's shots,
-        /// walking toward the car, with the point the car dashes to, its HP bar (off until hit), its
+        /// running ahead, with the point the car dashes to, its HP bar (off until hit), its
         /// death effect and its shot (an EffectATK tagged "effect", standing where it is fired).
         /// </summary>
         static GameObject GreenMonster(GameObject parent, string name, Vector3 p, int hp)
@@ -101,8 +102,8 @@ namespace Host
             box.isTrigger = true;
             box.size = new Vector3(2, 3, 2);
             m.rigidbody = go.AddComponent<Rigidbody>();
-            m.moveforward = new Vector3(0, 0, -1);
-            m.speed = 2;
+            m.moveforward = new Vector3(0, 0, 1);
+            m.speed = 28;
             m.maxhp = m.curhp = hp;
             m.Playerpoint = Obj("Playerpoint", go).transform;
             m.Playerpoint.localPosition = new Vector3(0, 0, -8);
