@@ -26,10 +26,6 @@ public class MaainUI_TaskWrap : MonoBehaviour {
 
     public void PanelPostionRest()
     {
-        if (panel == null)
-        {
-            return;
-        }
         if (!startposget)
         {
             startpos = panel.transform.localPosition;
