@@ -133,8 +133,8 @@ public class OnLinetimePanel : MonoBehaviour
 
     void TimeLabelUpdate()
     {
-        // Once the second-to-last step has been reached, no countdown is shown.
-        if (player.Online_count >= times.Length-1)
+        // Once the last step has been reached, no countdown is shown.
+        if (player.Online_count >= times.Length)
         {
             //设置为空
             timelabel.text = string.Empty;
