@@ -220,7 +220,8 @@ public class ShopTests
             Application.LoadLevel("MainUI");
             run.Do("wait 2");
             Assert.True(p.ISbaoyue);
-            p.CurMouth_Net = p.lastmonth_baoyue + 1;
+            System.DateTime later = new System.DateTime(p.Lastyear_baoyue, p.lastmonth_baoyue, 1).AddMonths(1);
+            p.CurYear_Net = later.Year; p.CurMouth_Net = later.Month;
             Application.LoadLevel("MainUI");
             run.Do("wait 2");
             Assert.False(p.ISbaoyue);

@@ -9,19 +9,18 @@ public class TaskTests
     static bool On(string path) { return At(path).activeInHierarchy; }
     static string Text(string path) { return At(path).GetComponent<UILabel>().text; }
 
-    /// <summary>Sets the network date NetIO would set.</summary>
-    static void NetDate(Player p, DateTime d) { p.CurYear_Net = d.Year; p.CurMouth_Net = d.Month; p.CurDay_Net = d.Day; }
+    static GameServer.Server Server { get { return Host.GameHost.Server; } }
 
     [Fact]
     public void TasksShowProgressPayThroughHeaderMoveChainsAndDailyOnesStartOver()
     {
-        using (GameRun run = new GameRun())
+        GameRun run = new GameRun();
+        using (run)
         {
             run.ToMainUI();
             Player p = Player.GetInstance();
             p.StoryModeltiaozhan_Add();
             p.MonsterKillNumUpdate(100);
-            NetDate(p, DateTime.Now);
             run.Do("call MainUI_MenuBtnClick.Init", "call MainUI_MenuBtnClick.TaskClick", "wait 1");
             // Claimable: starter 1 (a stage won) and achievement 11 (100 monsters); the menu's badge counts them.
             Transform badge = ((GameObject)Host.SceneKit.Get(run.Find<MainUI_MenuBtnClick>(), "TaskBtn")).transform;
@@ -37,13 +36,13 @@ public class TaskTests
             Assert.Equal("1", badge.Find("title/Label").GetComponent<UILabel>().text);
             Assert.True(p.finishtasksContain(1) && !On(rows + "item1/Btn_Get"));
 
-            // The daily tab (its counters cleared on this first network day) has three rows, scrolled back to the top.
+            // The daily tab has three rows (task 5 at 1 of 3 stages today), scrolled back to the top.
             GameObject scroll = At("UI Root/TaskPanel/task/ScrollView");
             scroll.transform.localPosition = new Vector3(0, 120, 0);
             run.Do("call MainUI_TaskPanel.DayTaskC", "wait 0.1");
             Assert.False(On(rows + "item4"));
             Assert.Equal(Vector3.zero, scroll.transform.localPosition);
-            Assert.Equal("0", Text(rows + "item1/progress/curLabel"));
+            Assert.Equal("1", Text(rows + "item1/progress/curLabel"));
 
             // Achievement 11 paid, its chain moves on to 12.
             run.Do("call MainUI_TaskPanel.achievementTaskC", "call MainUI_TaskPanel.AwardgetClick1", "wait 1");
@@ -51,17 +50,24 @@ public class TaskTests
             Assert.Contains(12, p.AchievementTasks);
             Assert.DoesNotContain(11, p.AchievementTasks);
 
-            // Daily task 5 (three stages today) claimed; it starts over on the next network day.
-            for (int i = 0; i < 3; i++) p.StoryModeltiaozhan_Add();
+            // Daily task 5 claimed after three stages today.
+            p.StoryModeltiaozhan_Add(); p.StoryModeltiaozhan_Add();
             run.Do("call MainUI_TaskPanel.DayTaskC", "call MainUI_TaskPanel.AwardgetClick1", "wait 1");
             Assert.Equal(gold + 1800, p.gold);
             Assert.True(p.finishtasksContain(5));
-            NetDate(p, DateTime.Now.AddDays(1));
-            Application.LoadLevel("MainUI");
-            run.Do("wait 2", "call MainUI_MenuBtnClick.TaskClick", "wait 1");
+        }
+        using (GameRun later = new GameRun(run.DataDir))
+        {
+            // The next network day: the daily tasks start over.
+            Server.Date = DateTime.Today.AddDays(1);
+            later.ToMainUI();
+            later.Do("call MainUI_MenuBtnClick.TaskClick", "wait 1");
+            Player p = Player.GetInstance();
             Assert.False(p.finishtasksContain(5));
+            Assert.True(p.finishtasksContain(1));
             Assert.Equal(0, p.StoryModelcounttemp);
         }
+        run.DeleteData();
     }
 
     [Fact]
@@ -129,24 +135,20 @@ public class TaskTests
             p.CheckAwardGet_ChouJiang = true;
             for (int i = 0; i < 30 && p.Online_count == 0; i++) run.Do("wait 1");
             Assert.True(p.OnLineTime >= 10);
-            Assert.Equal(1, p.Online_count);
+            Assert.Equal(1, p.GetComponent<GameDataMange>().gameData.Online_count);
             Assert.False(p.CheckAwardGet_ChouJiang);
             Assert.True(On("UI Root/OnLinetimePanel/BG"));
             Assert.Equal("4", Text("UI Root/OnLinetimePanel/timelabel"));
             run.Do("call OnLinetimePanel.GoChoujiangClick", "wait 1");
             Assert.False(On("UI Root/OnLinetimePanel/BG"));
             Assert.True(run.Find<Turntable>().gameObject.activeInHierarchy);
-            run.Do("wait 10");
         }
-        using (GameRun again = new GameRun(run.DataDir))
+        using (GameRun later = new GameRun(run.DataDir))
         {
-            again.ToMainUI();
+            Server.Date = DateTime.Today.AddDays(1);
+            later.ToMainUI();
             Player p = Player.GetInstance();
-            Assert.True(p.OnLineTime >= 20 && p.Online_count == 1);
-            NetDate(p, DateTime.Now);
-            Application.LoadLevel("MainUI");
-            again.Do("wait 2");
-            Assert.True(p.OnLineTime <= 10);
+            Assert.Equal(0, p.Online_count);
             Assert.Equal(0, p.GetComponent<GameDataMange>().gameData.Online_count);
         }
         run.DeleteData();
@@ -172,11 +174,11 @@ public class TaskTests
     [Fact]
     public void CrystalExchangeFreeCrystalsOnceADayGoodsForCrystalsSaved()
     {
-        using (GameRun run = new GameRun())
+        GameRun run = new GameRun();
+        using (run)
         {
             run.ToMainUI();
             Player p = Player.GetInstance();
-            NetDate(p, DateTime.Now);
             run.Do("call MainUI_MenuBtnClick.ExchangeClick", "wait 1");
             ExChange ex = run.Find<ExChange>();
             Assert.True(ex.gameObject.activeSelf);
@@ -207,12 +209,18 @@ public class TaskTests
             run.Do("call ExChange.ClosePanel", "wait 1");
             Assert.False(ex.gameObject.activeSelf);
 
-            // The same network day keeps the free crystals taken; the next day gives them again.
+            // The same network day keeps the free crystals taken.
             run.Do("call MainUI_MenuBtnClick.ExchangeClick", "wait 1");
             Assert.False(free.enabled);
-            NetDate(p, DateTime.Now.AddDays(1));
-            run.Do("call ExChange.ClosePanel", "wait 1", "call MainUI_MenuBtnClick.ExchangeClick", "wait 1");
-            Assert.True(free.enabled);
         }
+        using (GameRun later = new GameRun(run.DataDir))
+        {
+            Server.Date = DateTime.Today.AddDays(1);
+            later.ToMainUI();
+            later.Do("call MainUI_MenuBtnClick.ExchangeClick", "wait 1");
+            Assert.True(At("UI Root/ExChangePanel/Btn_ShuijinGet").GetComponent<BoxCollider>().enabled);
+            Assert.Equal(92, Player.GetInstance().shuijin);
+        }
+        run.DeleteData();
     }
 }

@@ -106,7 +106,8 @@ namespace Host
         static void ExChangeOn(GameObject root)
         {
             ExChange ex = Make<ExChange>("ExChangePanel", root, false);
-            ex.gameObject.AddComponent<LibaoPanelEffect>().TS = PopTween(ex.gameObject.AddComponent<TweenScale>());
+            PopTween(ex.gameObject.AddComponent<TweenScale>());
+            ex.gameObject.AddComponent<LibaoPanelEffect>();
             Set(ex, "ShuijinHave", Make<UILabel>("ShuijinHave", ex.gameObject));
             UIButton free = Make<UIButton>("Btn_ShuijinGet", ex.gameObject);
             free.gameObject.AddComponent<UISprite>();
