@@ -10,8 +10,12 @@ namespace Host
 {
     public static partial class Scenes
     {
-        /// <summary>Where the tutorial's triggers stand, as distances ahead of the car's start.</summary>
+        /// <summary>
+        /// Where the tutorial's triggers stand, as distances ahead of the car's start; the first comes after
+        /// the car takes lane changes (4 s after its start). The monsters stand MonsterAhead past their trigger.
+        /// </summary>
         const float GreenLeft = 200, GreenRight = 300, GreenAtk = 400, GreenWave = 560, GreenSkill2 = 640, GreenEnd = 760;
+        const float MonsterAhead = 40, WaveAhead = 60, ShotAhead = -3;
 
         static partial void GreenhandScene(List<GameObject> roots)
         {
@@ -55,9 +59,9 @@ namespace Host
             GameObject world = Obj("GreenHand");
             roots.Add(world);
             GameObject[] monsters = new GameObject[6];
-            monsters[0] = GreenMonster(world, "monster1", start + new Vector3(0, 0, GreenAtk + 40), 200);
+            monsters[0] = GreenMonster(world, "monster1", start + new Vector3(0, 0, GreenAtk + MonsterAhead), 200);
             for (int i = 1; i < 6; i++)
-                monsters[i] = GreenMonster(world, "monster" + (i + 1), start + new Vector3((i - 3) * 3.2f, 0, GreenWave + 60), 300);
+                monsters[i] = GreenMonster(world, "monster" + (i + 1), start + new Vector3((i - 3) * 3.2f, 0, GreenWave + WaveAhead), 300);
             panel.monster1 = monsters[0];
             panel.monster2 = monsters[1];
             panel.monster3 = monsters[2];
@@ -65,12 +69,12 @@ namespace Host
             panel.monster5 = monsters[4];
             panel.monster6 = monsters[5];
 
-            // The triggers across the track; the shield's reacts to the wave's shots where they stand.
+            // The triggers across the track; the shield's stands where the wave's shots are fired.
             GreenTrigger(world, panel, GreendColiider.Collidetype.LeftMove, start.z + GreenLeft);
             GreenTrigger(world, panel, GreendColiider.Collidetype.RightMove, start.z + GreenRight);
             GreenTrigger(world, panel, GreendColiider.Collidetype.NormalAtk, start.z + GreenAtk);
             GreenTrigger(world, panel, GreendColiider.Collidetype.monstercreate, start.z + GreenWave);
-            GreenTrigger(world, panel, GreendColiider.Collidetype.Skill1, start.z + GreenWave + 57);
+            GreenTrigger(world, panel, GreendColiider.Collidetype.Skill1, start.z + GreenWave + WaveAhead + ShotAhead);
             GreenTrigger(world, panel, GreendColiider.Collidetype.Skill2, start.z + GreenSkill2);
             GreenTrigger(world, panel, GreendColiider.Collidetype.End, start.z + GreenEnd);
         }
@@ -109,7 +113,7 @@ namespace Host
             m.Playerpoint.localPosition = new Vector3(0, 0, -8);
             m.head = Obj("head", go).transform;
             m.tkpoint = Obj("tkpoint", go).transform;
-            m.tkpoint.localPosition = new Vector3(0, 1, -3);
+            m.tkpoint.localPosition = new Vector3(0, 1, ShotAhead);
             m.anim = go.AddComponent<Animator>();
             m.Hud = Obj("Hud", go, false);
             m.HudSprite = Obj("HudSprite", m.Hud);
