@@ -73,6 +73,8 @@ namespace Host
         static bool Serialized(FieldInfo f)
         {
             if (f.IsStatic || f.IsInitOnly || f.IsNotSerialized) return false;
+            // Hidden from the inspector: nothing could have been set there, so it stays as the code leaves it.
+            if (f.GetCustomAttribute<HideInInspector>() != null) return false;
             return f.IsPublic || f.GetCustomAttribute<SerializeField>() != null;
         }
 

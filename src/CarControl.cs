@@ -908,12 +908,11 @@ public class CarControl : MonoBehaviour
                     // uses the rate deltaTime * 2 * 5 and x uses the rate deltaTime.
                     this.transform.rotation = Quaternion.Lerp(this.transform.rotation, Quaternion.LookRotation(moveforward), Time.deltaTime * HorizontalRoationFactor * 5);
                     this.transform.position = new Vector3(Mathf.Lerp(this.transform.position.x, Sidetracked_X, Time.deltaTime), this.transform.position.y, this.transform.position.z);
-                    // Rotation recovery ends only when the angle is within 1e-4 degrees and x -
-                    // Sidetracked_X is at most 0.005. The x test is signed, so any x left of the
-                    // target also passes.
+                    // Rotation recovery ends only when the angle is within 1e-4 degrees and x is
+                    // within 0.005 of Sidetracked_X.
                     if (Quaternion.Angle(this.transform.rotation, Quaternion.LookRotation(moveforward)) <= Mathf.Pow(10, -4))
                     {
-                        if (this.transform.position.x - Sidetracked_X <= Mathf.Pow(10, -3) * 5)
+                        if (Mathf.Abs(this.transform.position.x - Sidetracked_X) <= Mathf.Pow(10, -3) * 5)
                         {
                             IsCarRoationRecover = false;
                         }
@@ -967,9 +966,8 @@ public class CarControl : MonoBehaviour
 
             }
             
-            // Distance grows by _curspeed * f1 every frame, not scaled by deltaTime, so the count
-            // depends on frame rate. Awake pins the target at 30 fps.
-            traveldistance += _curspeed * f1;
+            // Distance grows by _curspeed * f1 per second of game time.
+            traveldistance += _curspeed * f1 * Time.deltaTime;
             centerfpu.traveldistanceUpdate((int)traveldistance);
             // The blocking check runs every second frame. IsBlock compares z against the value it
             // stored two frames earlier.
