@@ -42,18 +42,127 @@ public class FightTests
         }
     }
 
+    /// <summary>Steers to the lane of the first monster (or the boss) for the given seconds, as a player holding the buttons does.</summary>
+    static void Chase(GameRun run, float seconds)
+    {
+        for (float t = 0; t < seconds; t += 0.25f)
+        {
+            TrackMange tm = run.Find<TrackMange>();
+            CarControl car = run.Find<CarControl>();
+            GameObject target = tm.enemys.Count > 0 ? tm.enemys[0] : tm.curboss;
+            float dx = target == null ? 0 : target.transform.position.x - car.transform.position.x;
+            string button = dx < -1 ? "Btn_Left" : dx > 1 ? "Btn_Right" : null;
+            if (button != null) run.Do("press UI Root_Tracks/Panel_main/" + button + " on", "wait 0.05", "press UI Root_Tracks/Panel_main/" + button + " off", "wait 0.2");
+            else run.Do("wait 0.25");
+        }
+    }
+
+    /// <summary>Closes each gift pack that shows (free rewards and offers between a stage and its results), once it is open, until done() holds.</summary>
+    static void ClosePacks(GameRun run, System.Func<bool> done)
+    {
+        LiBaoPanel packs = run.Find<LiBaoPanel>();
+        for (int i = 0; i < 60 && !done(); i++)
+            run.Do("wait 0.5", packs.libaoBg.activeSelf ? "wait 1" : "wait 0", packs.libaoBg.activeSelf ? "call LiBaoCenter.HideLibao" : "wait 0");
+    }
+
+    [Fact]
+    public void StoryStageFromCountdownToResults()
+    {
+        using (GameRun run = Fight("StoryModel", 1))
+        {
+            Random.InitState(2);
+            Engine.UnitySendMessage("ReturnKey", "JieSuan", "true");
+            Player p = Player.GetInstance();
+            int gold = p.gold;
+            GameObject ui = GameObject.Find("UI Root_Tracks");
+            CarControl car = run.Find<CarControl>();
+            RaceRecord rr = run.Find<RaceRecord>();
+            run.Do("wait 1");
+            Assert.True(ui.transform.Find("Panel_main/StartMask").gameObject.activeSelf);
+            Assert.Equal("3000", ui.transform.Find("Panel_main/takstip/score/score/maxscorelabel").GetComponent<UILabel>().text);
+            run.Do("wait 4");
+            Assert.False(ui.transform.Find("Panel_main/StartMask").gameObject.activeSelf);
+            Assert.True(car.transform.position.z > 100);
+            run.Do("press UI Root_Tracks/Panel_main/Btn_Right on", "wait 0.05", "press UI Root_Tracks/Panel_main/Btn_Right off", "wait 0.5");
+            Assert.Equal(3.2f, car.transform.position.x, 2);
+            run.Do("press UI Root_Tracks/Panel_main/Btn_Left on", "wait 0.05", "press UI Root_Tracks/Panel_main/Btn_Left off", "wait 0.5");
+            Assert.Equal(0f, car.transform.position.x, 2);
+            TrackMange tm = run.Find<TrackMange>();
+            for (int i = 0; i < 20 && tm.enemys.Count == 0; i++) run.Do("wait 0.1");
+            Assert.True(tm.enemys[0].transform.position.z > car.transform.position.z + 50);
+            Chase(run, 20);
+            Assert.True(rr._monsterkill >= 1);
+            Assert.True(rr._hurtout >= 200);
+            Assert.True(rr.PlayerHp < 1f);
+            Winui win = run.Find<Winui>();
+            ClosePacks(run, () => win.gameObject.activeInHierarchy);
+            Assert.True(win.gameObject.activeInHierarchy);
+            Assert.True(win.transform.Find("BG/Xingxing/xingxing3").gameObject.activeSelf);
+            Assert.Equal(3, p.guankapassrecord[0]);
+            Assert.Equal(2, p.curmaxlevel);
+            Assert.True(p.gold > gold);
+            Assert.Contains("[activity] finishlevel(1)", run.Output);
+            Assert.Contains("[umeng] GA.FinishLevel(1)", run.Output);
+            // Leaving with no card picked flips two of them, then MainUI loads.
+            run.Do("tap UI Root_Tracks/Panel_popup/Winui/BG/Btn_Continue");
+            Assert.Equal(2, win.clickcount);
+            run.Do("wait 4");
+            Assert.Equal("MainUI", Application.loadedLevelName);
+        }
+    }
+
+    [Fact]
+    public void LosingOffersPaidRevivesThenEndsLostAndRecoverRetries()
+    {
+        using (GameRun run = Fight("StoryModel", 1))
+        {
+            Engine.UnitySendMessage("ReturnKey", "JieSuan", "true");
+            Player p = Player.GetInstance();
+            GameObject revive = GameObject.Find("UI Root_Tracks/Panel_popup").transform.Find("Resurgence").gameObject;
+            UILabel price = revive.transform.Find("GameObject/CD/Btn_Resurgence/Label").GetComponent<UILabel>();
+            RaceRecord rr = run.Find<RaceRecord>();
+            run.Do("call Player.zuanshiAdd 30", "wait 6");
+            foreach (string cost in new[] { "10", "20" })
+            {
+                run.Do("call CenterFPU.BeATK 100000", "wait 1");
+                Assert.Equal(0f, rr.PlayerHp);
+                Assert.True(revive.activeSelf);
+                Assert.Equal(0f, Time.timeScale);
+                Assert.Equal(cost, price.text);
+                run.Do("call FightSceneMainUI.ResurgenceBtnClick", "wait 1.5");
+                Assert.False(revive.activeSelf);
+                Assert.Equal(1f, rr.PlayerHp);
+                Assert.Equal(1f, Time.timeScale);
+            }
+            Assert.Equal(0, p.zuanshi);
+            // 40 diamonds short: pack 9 opens and the revive panel stays.
+            run.Do("call CenterFPU.BeATK 100000", "wait 1", "call FightSceneMainUI.ResurgenceBtnClick", "wait 0.5");
+            Assert.Equal("40", price.text);
+            Assert.True(run.Find<LiBaoPanel>().libao9_1.activeSelf);
+            run.Do("call LiBaoCenter.HideLibao", "wait 1.5", "call FightSceneMainUI.ResurgenceCloseBtnClick", "wait 1");
+            Assert.True(GameObject.Find("UI Root_Tracks/Panel_popup/Loseui") != null);
+            Assert.Equal(1, p.curmaxlevel);
+            Assert.True(p.guankapassrecord[0] <= 0);
+            CenterFPU before = run.Find<CenterFPU>();
+            run.Do("call FightSceneMainUI.Recover", "wait 1");
+            Assert.Equal("1", Application.loadedLevelName);
+            Assert.NotSame(before, run.Find<CenterFPU>());
+        }
+    }
+
     [Fact]
     public void Scratch()
     {
         using (GameRun run = Fight("StoryModel", 1))
         {
-            for (int i = 0; i < 30; i++)
+            Random.InitState(1);
+            run.Do("wait 6");
+            for (int i = 0; i < 200; i++)
             {
-                run.Do("wait 1");
-                CarControl car = run.Find<CarControl>();
-                TrackMange tm = run.Find<TrackMange>();
-                RaceRecord rr = run.Find<RaceRecord>();
-                System.Console.WriteLine("T " + i + " car " + car.transform.position + " enemys " + tm.enemys.Count + " dist " + rr._traveldistance + " hurt " + rr._hurtout + " kills " + rr._monsterkill + " gold " + rr._goldget + " hp " + rr.PlayerHp + " ts " + Time.timeScale + " scene " + Application.loadedLevelName + " end " + tm.endtemp.position + tm.endtemp.gameObject.activeInHierarchy + " create " + tm.StartCreateEnd + " spd " + car._curspeed + " v " + car.rigidbody.velocity);
+                Chase(run, 0.01f);
+                foreach (GameObject g in Engine.LiveObjects())
+                    if (g.name.StartsWith("zidan") || g.name.StartsWith("1(C"))
+                        System.Console.WriteLine("B " + i + " " + g.name + " " + g.transform.position + " act " + g.activeInHierarchy + " v " + (g.GetComponent<Rigidbody>() != null ? g.GetComponent<Rigidbody>().velocity.ToString() : ""));
             }
             File.WriteAllText("/tmp/scratch/out.txt", run.Output);
         }

@@ -135,7 +135,7 @@ namespace Host
             mc.curspeed = mc.maxspeed = CarSpeed;
             Set(mc, "Playerpoint", go.transform.Find("Playerpoint"));
             MonsterAI ai = go.AddComponent<MonsterAI>();
-            ai.ATKTime = 3f;
+            ai.ATKTime = 4f;
             ai.manim = life.anim;
             ai.ATKPoint = Obj("ATKPoint", go).transform;
             ai.ATKPoint.localPosition = new Vector3(0, 1, -1);
@@ -145,7 +145,7 @@ namespace Host
                 // The charge: the body rushes back at the car with its damage trigger on.
                 EffectMoveForward rush = go.AddComponent<EffectMoveForward>();
                 rush.Move_Z = true;
-                rush.Speed = -30f;
+                rush.Speed = -20f;
                 GameObject all = Obj("EffectAll", go, false);
                 Box(all, new Vector3(3, 2, 3), new Vector3(0, 1, 0), true);
                 EffectAtk_New hit = all.AddComponent<EffectAtk_New>();
