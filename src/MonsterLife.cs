@@ -223,7 +223,7 @@ public class MonsterLife : MonoBehaviour
         }
         if (this.Monsterid == 3 || this.Monsterid == 4)
         {
-            this.monsterAI.DestoryAttackEffect();
+            base.GetComponent<MonsterAI>().DestoryAttackEffect();
         }
         UnityEngine.Object.Destroy(base.gameObject);
     }

@@ -150,21 +150,29 @@ public class FightTests
         }
     }
 
-    [Fact]
-    public void Scratch()
+    [Theory]
+    [InlineData(4)]
+    [InlineData(8)]
+    [InlineData(12)]
+    [InlineData(16)]
+    public void Scratch(int track)
     {
-        using (GameRun run = Fight("StoryModel", 1))
+        using (GameRun run = Fight("StoryModel", track, track % 2 == 0 ? "2" : "1"))
         {
+            Player.GetInstance().IsBossKillTishi = true;
             Random.InitState(1);
-            run.Do("wait 6");
-            for (int i = 0; i < 200; i++)
+            for (int i = 0; i < 120; i++)
             {
-                Chase(run, 0.01f);
-                foreach (GameObject g in Engine.LiveObjects())
-                    if (g.name.StartsWith("zidan") || g.name.StartsWith("1(C"))
-                        System.Console.WriteLine("B " + i + " " + g.name + " " + g.transform.position + " act " + g.activeInHierarchy + " v " + (g.GetComponent<Rigidbody>() != null ? g.GetComponent<Rigidbody>().velocity.ToString() : ""));
+                Chase(run, 0.5f);
+                TrackMange tm = run.Find<TrackMange>();
+                if (tm == null) { System.Console.WriteLine("S " + i + " scene " + Application.loadedLevelName); break; }
+                RaceRecord rr = run.Find<RaceRecord>();
+                CarControl car = run.Find<CarControl>();
+                LiBaoPanel packs = run.Find<LiBaoPanel>();
+                if (packs.libaoBg.activeSelf) run.Do("wait 1", "call LiBaoCenter.HideLibao");
+                System.Console.WriteLine("S " + i + " car " + car.transform.position + " boss " + (tm.curboss != null ? tm.curboss.transform.position + " hp " + tm.curboss.GetComponent<MonsterLife>().getHud() : "-") + " bosshud " + rr.BossHud + " hp " + rr.PlayerHp + " ts " + Time.timeScale + " bul " + System.Linq.Enumerable.Count(Engine.LiveObjects(), g => g.name.StartsWith("zidan_monster(")) + " kill " + rr._bosskill + " en " + tm.enemys.Count + " th " + (run.Find<TimeHelper>() == null ? "none" : run.Get("TimeHelper.Timers") + " cur " + run.Get("TimeHelper.CurTime_Deal") + " act " + run.Find<TimeHelper>().isActiveAndEnabled));
             }
-            File.WriteAllText("/tmp/scratch/out.txt", run.Output);
+            File.WriteAllText("/tmp/scratch/boss" + track + ".txt", run.Output);
         }
     }
 }

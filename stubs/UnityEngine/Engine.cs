@@ -37,6 +37,12 @@ namespace UnityEngine
         /// <summary>Forgets every object and resets the clock, for a new run in the same process.</summary>
         public static void Reset()
         {
+            // Objects of the run before are gone, as in a new process: references kept in statics read as null.
+            foreach (GameObject go in objects)
+            {
+                go.destroyed = true;
+                foreach (Component c in go.components) c.destroyed = true;
+            }
             objects.Clear(); behaviours.Clear(); invokes.Clear(); coroutines.Clear(); destroyQueue.Clear();
             messages.Clear(); exceptions.Clear(); scenes.Clear();
             building = 0; pendingLevel = null; pendingAsync = null; fixedAccumulator = 0;
