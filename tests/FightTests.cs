@@ -43,13 +43,13 @@ public class FightTests
     }
 
     /// <summary>Steers to the lane of the first monster (or the boss) for the given seconds, as a player holding the buttons does.</summary>
-    static void Chase(GameRun run, float seconds)
+    static void Chase(GameRun run, float seconds, bool boss = false)
     {
         for (float t = 0; t < seconds; t += 0.25f)
         {
             TrackMange tm = run.Find<TrackMange>();
             CarControl car = run.Find<CarControl>();
-            GameObject target = tm.enemys.Count > 0 ? tm.enemys[0] : tm.curboss;
+            GameObject target = tm.enemys.Count > 0 && !(boss && tm.curboss != null) ? tm.enemys[0] : tm.curboss;
             float dx = target == null ? 0 : target.transform.position.x - car.transform.position.x;
             string button = dx < -1 ? "Btn_Left" : dx > 1 ? "Btn_Right" : null;
             if (button != null) run.Do("press UI Root_Tracks/Panel_main/" + button + " on", "wait 0.05", "press UI Root_Tracks/Panel_main/" + button + " off", "wait 0.2");
@@ -147,6 +147,61 @@ public class FightTests
             run.Do("call FightSceneMainUI.Recover", "wait 1");
             Assert.Equal("1", Application.loadedLevelName);
             Assert.NotSame(before, run.Find<CenterFPU>());
+        }
+    }
+
+    [Fact]
+    public void BossStageWarnsFightsAndEndsWithTheKill()
+    {
+        // Story track 4, the first boss: a death there opens the guide (a free revive), the kill its tip.
+        using (GameRun run = Fight("StoryModel", 4, "2"))
+        {
+            Random.InitState(3);
+            Player p = Player.GetInstance();
+            Transform popup = GameObject.Find("UI Root_Tracks/Panel_popup").transform;
+            GreenHandPanel_Track guide = popup.Find("GreenHandPanel_Track").GetComponent<GreenHandPanel_Track>();
+            CarControl car = run.Find<CarControl>();
+            TrackMange tm = run.Find<TrackMange>();
+            RaceRecord rr = run.Find<RaceRecord>();
+            FightSceneMainUI mainui = run.Find<FightSceneMainUI>();
+            run.Do("call Player.UseItemAdd 4 10", "wait 6.5");
+            Assert.True(popup.Find("BossShowTip/Bosshowtip").gameObject.activeInHierarchy);
+            float z = car.transform.position.z;
+            run.Do("wait 5");
+            Assert.Equal(z, car.transform.position.z);
+            Assert.True(tm.curboss.activeInHierarchy);
+            Assert.Equal("100", GameObject.Find("UI Root_Tracks/Panel_main/takstip/bosshud/Sprite/Label").GetComponent<UILabel>().text);
+            run.Do("wait 2.5");
+            Assert.True(car.transform.position.z > z);
+
+            run.Do("call CenterFPU.BeATK 100000", "wait 1");
+            Assert.True(guide.tip.activeInHierarchy);
+            Assert.False(popup.Find("Resurgence").gameObject.activeSelf);
+            Assert.Equal(0f, Time.timeScale);
+            run.Do("call GreenHandPanel_Track.ResureClick", "wait 1.2");
+            Assert.Equal(1f, rr.PlayerHp);
+
+            bool shots = false, skill = false;
+            for (int i = 0; i < 400 && !guide.tip1.activeInHierarchy; i++)
+            {
+                if (tm.curboss != null && mainui.skill2can) run.Do("call FightSceneMainUI.UseFinalSkill");
+                Chase(run, 0.25f, true);
+                foreach (GameObject g in Engine.LiveObjects())
+                {
+                    shots |= g.name == "zidan_monster(Clone)";
+                    skill |= g.GetComponent<Boss05Skill_2>() != null && g.GetComponent<Boss05Skill_2>().EffectParent.activeSelf;
+                }
+            }
+            Assert.True(shots && skill);
+            Assert.True(rr.PlayerHp < 1f);
+            Assert.True(rr.BossHud <= 0);
+            Assert.True(p.IsBossKillTishi);
+            Assert.Equal(0f, Time.timeScale);
+            run.Do("call GreenHandPanel_Track.Tip1Click", "wait 2");
+            Assert.Equal(3, p.guankapassrecord[3]);
+            Assert.Equal(5, p.curmaxlevel);
+            run.Do("wait 4");
+            Assert.Equal("MainUI", Application.loadedLevelName);
         }
     }
 
