@@ -5,8 +5,11 @@ using Xunit;
 
 public class FightTests
 {
-    /// <summary>From StartUI, a profile past the tutorial starts a fight as the stage select does.</summary>
-    static GameRun Fight(string model, int track, string scene = "1")
+    /// <summary>
+    /// From StartUI, a profile past the tutorial starts a fight as the stage select does; switches
+    /// such as "JieSuan=true" come first from the Android side.
+    /// </summary>
+    static GameRun Fight(string model, int track, string scene = "1", params string[] sdk)
     {
         GameRun run = new GameRun();
         run.ToStartUI();
@@ -15,6 +18,7 @@ public class FightTests
         p.GameModel = model;
         p.curtrackid = track;
         p.CurSceneName = scene;
+        foreach (string s in sdk) Engine.UnitySendMessage("ReturnKey", s.Split('=')[0], s.Split('=')[1]);
         Application.LoadLevel(scene);
         run.Do("wait 0.1");
         return run;
@@ -68,10 +72,9 @@ public class FightTests
     [Fact]
     public void StoryStageFromCountdownToResults()
     {
-        using (GameRun run = Fight("StoryModel", 1))
+        using (GameRun run = Fight("StoryModel", 1, "1", "JieSuan=true"))
         {
             Random.InitState(2);
-            Engine.UnitySendMessage("ReturnKey", "JieSuan", "true");
             Player p = Player.GetInstance();
             int gold = p.gold;
             GameObject ui = GameObject.Find("UI Root_Tracks");
@@ -114,9 +117,8 @@ public class FightTests
     [Fact]
     public void LosingOffersPaidRevivesThenEndsLostAndRecoverRetries()
     {
-        using (GameRun run = Fight("StoryModel", 1))
+        using (GameRun run = Fight("StoryModel", 1, "1", "JieSuan=true"))
         {
-            Engine.UnitySendMessage("ReturnKey", "JieSuan", "true");
             Player p = Player.GetInstance();
             GameObject revive = GameObject.Find("UI Root_Tracks/Panel_popup").transform.Find("Resurgence").gameObject;
             UILabel price = revive.transform.Find("GameObject/CD/Btn_Resurgence/Label").GetComponent<UILabel>();
@@ -205,29 +207,75 @@ public class FightTests
         }
     }
 
-    [Theory]
-    [InlineData(4)]
-    [InlineData(8)]
-    [InlineData(12)]
-    [InlineData(16)]
-    public void Scratch(int track)
+    /// <summary>Death from a hit too big to survive, then the revive panel's close: the run ends.</summary>
+    static void DieAndGiveUp(GameRun run)
     {
-        using (GameRun run = Fight("StoryModel", track, track % 2 == 0 ? "2" : "1"))
+        run.Do("call CenterFPU.BeATK 100000", "wait 1", "call FightSceneMainUI.ResurgenceCloseBtnClick");
+    }
+
+    [Fact]
+    public void EndlessAndChallengeRunsScoreRiseSaveTheirBestAndRetry()
+    {
+        using (GameRun run = Fight("UnlimitedModel", 0, "1", "Isdrop_B=false", "JieSuan=true"))
         {
-            Player.GetInstance().IsBossKillTishi = true;
-            Random.InitState(1);
-            for (int i = 0; i < 120; i++)
+            Random.InitState(4);
+            Player p = Player.GetInstance();
+            TrackMange tm = run.Find<TrackMange>();
+            Transform score = GameObject.Find("UI Root_Tracks/Panel_main/Score").transform;
+            run.Do("call Player.wujinmoshirecord 100", "wait 2");
+            Assert.True(score.Find("New").gameObject.activeSelf);
+            Assert.True(int.Parse(score.Find("Label").GetComponent<UILabel>().text) > 100);
+            Assert.Equal(5, tm.Maxmonsternum);
+            run.Do("wait 34");
+            Assert.NotNull(tm.curboss);
+            run.Do("wait 10");
+            Assert.Equal(6, tm.Maxmonsternum);
+            Assert.Equal(1.5f, tm.CurAtkPer);
+            DieAndGiveUp(run);
+            Winui win = run.Find<Winui>();
+            ClosePacks(run, () => win.gameObject.activeInHierarchy);
+            Assert.InRange(p.wujinmoshiscore, 20000, int.Parse(score.Find("Label").GetComponent<UILabel>().text));
+            Assert.Contains("[activity] finishlevel(33)", run.Output);
+            run.Do("tap UI Root_Tracks/Panel_popup/Winui/BG/Btn_Again", "wait 2");
+            Assert.Equal(9, p.UnlimitedModelHave);
+            Assert.NotSame(tm, run.Find<TrackMange>());
+        }
+        using (GameRun run = Fight("ChallengeModel", 0, "2", "Isdrop_B=false", "JieSuan=true"))
+        {
+            Random.InitState(5);
+            Player p = Player.GetInstance();
+            run.Do("call Player.taozhancountuse 1", "call Player.taozhancountuse 1", "call Player.taozhancountuse 1", "wait 27");
+            TrackMange tm = run.Find<TrackMange>();
+            Assert.NotNull(tm.curboss);
+            Assert.Equal(6f, tm.CurAtkPer);
+            DieAndGiveUp(run);
+            Winui win = run.Find<Winui>();
+            ClosePacks(run, () => win.gameObject.activeInHierarchy);
+            Assert.True(p.tiaozhanmoshiscore > 0);
+            Assert.Contains("[activity] finishlevel(34)", run.Output);
+            // No play left: a retry costs 20 diamonds; short of them, the buy panel offers plays.
+            run.Do("tap UI Root_Tracks/Panel_popup/Winui/BG/Btn_Again", "wait 0.5");
+            Assert.True(run.Find<UseItemBuyTanchuan>().gameObject.activeInHierarchy);
+            Assert.Equal(5, p.curselectitemtype);
+            run.Do("call UseItemBuyTanchuan.CloseBtnClick", "call Player.zuanshiAdd 25", "wait 1", "tap UI Root_Tracks/Panel_popup/Winui/BG/Btn_Again", "wait 2");
+            Assert.InRange(p.zuanshi, 5, 13);   // 20 paid; the two cards turned on leaving may give 8
+            Assert.NotSame(tm, run.Find<TrackMange>());
+        }
+    }
+
+    [Fact]
+    public void Scratch()
+    {
+        using (GameRun run = Fight("UnlimitedModel", 0, "1", "Isdrop_B=false"))
+        {
+            Random.InitState(4);
+            for (int i = 0; i < 100; i++)
             {
-                Chase(run, 0.5f);
+                run.Do("wait 0.5");
                 TrackMange tm = run.Find<TrackMange>();
-                if (tm == null) { System.Console.WriteLine("S " + i + " scene " + Application.loadedLevelName); break; }
-                RaceRecord rr = run.Find<RaceRecord>();
-                CarControl car = run.Find<CarControl>();
-                LiBaoPanel packs = run.Find<LiBaoPanel>();
-                if (packs.libaoBg.activeSelf) run.Do("wait 1", "call LiBaoCenter.HideLibao");
-                System.Console.WriteLine("S " + i + " car " + car.transform.position + " boss " + (tm.curboss != null ? tm.curboss.transform.position + " hp " + tm.curboss.GetComponent<MonsterLife>().getHud() : "-") + " bosshud " + rr.BossHud + " hp " + rr.PlayerHp + " ts " + Time.timeScale + " bul " + System.Linq.Enumerable.Count(Engine.LiveObjects(), g => g.name.StartsWith("zidan_monster(")) + " kill " + rr._bosskill + " en " + tm.enemys.Count + " th " + (run.Find<TimeHelper>() == null ? "none" : run.Get("TimeHelper.Timers") + " cur " + run.Get("TimeHelper.CurTime_Deal") + " act " + run.Find<TimeHelper>().isActiveAndEnabled));
+                System.Console.WriteLine("E " + i + " boss " + (tm.curboss != null) + " t " + run.Get("TrackMange.GameTime1") + " bt " + run.Get("TrackMange.BossCreatetimetemp") + " gs " + run.Get("TrackMange.GameStop") + " en " + tm.enemys.Count + " ts " + Time.timeScale + " max " + tm.Maxmonsternum);
             }
-            File.WriteAllText("/tmp/scratch/boss" + track + ".txt", run.Output);
+            File.WriteAllText("/tmp/scratch/out.txt", run.Output);
         }
     }
 }
