@@ -264,6 +264,75 @@ public class FightTests
     }
 
     [Fact]
+    public void InFightPauseItemsSkillsSettingsAndComplaints()
+    {
+        using (GameRun run = Fight("StoryModel", 2, "2", "Isdrop_A=false"))
+        {
+            Random.InitState(6);
+            Player p = Player.GetInstance();
+            CarControl car = run.Find<CarControl>();
+            TrackMange tm = run.Find<TrackMange>();
+            RaceRecord rr = run.Find<RaceRecord>();
+            GameObject ui = GameObject.Find("UI Root_Tracks");
+            run.Do("call Player.zuanshiAdd 100", "wait 7");
+
+            run.Do("call FightSceneMainUI.GameStop", "wait 0.5");
+            Assert.Contains("[activity] gamestop()", run.Output);
+            Assert.True(ui.transform.Find("Setting_UI").gameObject.activeSelf);
+            Assert.Equal(0f, Time.timeScale);
+            float z = car.transform.position.z;
+            run.Do("tap UI Root_Tracks/Setting_UI/Btn_Continue", "wait 1");
+            Assert.False(ui.transform.Find("Setting_UI").gameObject.activeSelf);
+            Assert.True(car.transform.position.z > z + 20);
+
+            // Buying shields: the buy panel stops time; paying 5 x 10 diamonds adds five.
+            run.Do("call FightSceneMainUI.BuyItem3", "wait 0.5");
+            Assert.Equal(0f, Time.timeScale);
+            run.Do("call UseItemBuyTanchuan.BuyBtnClick", "wait 1");
+            Assert.Equal(5, p.item3num);
+            Assert.Equal(50, p.zuanshi);
+            Assert.Equal(1f, Time.timeScale);
+            run.Do("call FightSceneMainUI.UseDefenseSkill", "wait 0.1");
+            float hp = rr.PlayerHp;
+            run.Do("call CenterFPU.BeATK 300");
+            Assert.True(car.transform.Find("wudi_hudun").gameObject.activeSelf);
+            Assert.Equal(4, p.item3num);
+            Assert.Equal(hp, rr.PlayerHp);
+            run.Do("wait 5.5");
+            Assert.False(car.transform.Find("wudi_hudun").gameObject.activeSelf);
+
+            // A shield picked up on the road is used at once.
+            GameObject pick = (GameObject)Object.Instantiate(CenterFPU.Getinstance.item3);
+            pick.transform.position = car.transform.position + new Vector3(0, 1, 25);
+            pick.GetComponent<DropItem>().init("skill3", 1);
+            pick.SetActive(true);
+            run.Do("wait 1.5");
+            Assert.True(car.transform.Find("wudi_hudun").gameObject.activeSelf);
+            Assert.Equal(4, p.item3num);
+
+            // The final skill: its cutscene runs and ends, then every enemy on the track is hit.
+            run.Do("call Player.UseItemAdd 4 1");
+            for (int i = 0; i < 40 && tm.enemys.Count == 0; i++) run.Do("wait 0.25");
+            int hurt = rr._hurtout, enemies = tm.enemys.Count;
+            GameObject cutscene = GameObject.Find("SkillPrefabs").transform.Find("1").gameObject;
+            GameObject maincam = GameObject.Find("GamMange_Tracks").transform.Find("Main Camera").gameObject;
+            run.Do("call FightSceneMainUI.UseFinalSkill");
+            Assert.True(cutscene.activeSelf && !maincam.activeSelf);
+            run.Do("wait 0.5");
+            Assert.True(!cutscene.activeSelf && maincam.activeSelf);
+            run.Do("wait 2");
+            Assert.True(rr._hurtout >= hurt + enemies * System.Math.Min(p.SkillHurt, 200));
+            Assert.Equal(0, p.item4num);
+
+            run.Do("tap UI Root_Tracks/Panel_main/Btn_Tousu", "wait 0.1");
+            Assert.True(ui.transform.Find("tousupanel").gameObject.activeSelf);
+            Assert.Equal(0f, Time.timeScale);
+            run.Do("call tousupanel.Hide");
+            Assert.Equal(1f, Time.timeScale);
+        }
+    }
+
+    [Fact]
     public void Scratch()
     {
         using (GameRun run = Fight("UnlimitedModel", 0, "1", "Isdrop_B=false"))
