@@ -333,6 +333,38 @@ public class FightTests
     }
 
     [Fact]
+    public void FlipCardsTwoFreeThenForDiamondsEachPrizeOnceAndSaved()
+    {
+        using (GameRun run = Fight("StoryModel", 1, "1", "JieSuan=true", "Isdrop_A=false"))
+        {
+            Player p = Player.GetInstance();
+            run.Do("call Player.zuanshiAdd 30", "wait 12", "call CenterFPU.jiesuan true");
+            Winui win = run.Find<Winui>();
+            ClosePacks(run, () => win.gameObject.activeInHierarchy);
+            run.Do("wait 3");
+            int gold = p.gold, zuanshi = p.zuanshi;
+            run.Do("call Winui.CardClick2", "call Winui.CardClick4", "wait 1");
+            Assert.Equal(2, win.clickcount);
+            Assert.False(win.cards[1].GetComponent<BoxCollider>().enabled);
+            Assert.Equal("10", win.cards[0].transform.Find("show/Label").GetComponent<UILabel>().text);
+            run.Do("call Winui.CardClick1", "call Winui.CardClick3", "wait 1");
+            // All four prizes once each: 100 and 200 gold, 8 diamonds, one piece of equipment; 10 + 20 paid.
+            Assert.Equal(gold + 300, p.gold);
+            Assert.Equal(zuanshi + 8 - 30, p.zuanshi);
+            Assert.Equal(4, System.Array.FindAll(p.Playeritems_chaoren, e => e.unlock).Length
+                + System.Array.FindAll(p.Playeritems_car, e => e.unlock).Length
+                + System.Array.FindAll(p.Playeritems_weapon, e => e.unlock).Length);
+            GameDataMange data = p.GetComponent<GameDataMange>();
+            data.Load();
+            Assert.Equal(p.gold, data.gameData.gold);
+            Assert.Equal(p.zuanshi, data.gameData.zuanshi);
+            // No diamonds left for a fifth pick: pack 9 opens.
+            run.Do("call Winui.CardClick1", "wait 0.5");
+            Assert.True(run.Find<LiBaoPanel>().libao9_1.activeSelf);
+        }
+    }
+
+    [Fact]
     public void Scratch()
     {
         using (GameRun run = Fight("UnlimitedModel", 0, "1", "Isdrop_B=false"))
