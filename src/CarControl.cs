@@ -184,11 +184,9 @@ public class CarControl : MonoBehaviour
         {
             hurt += (int)(temp * 0.2f);
         }
-        // Here the all-attribute bonus is 10 percent, while Awake uses 5 percent for the same
-        // flag.
         if (player.ALLAttributeAdd)
         {
-            hurt += (int)(temp * 0.1f);
+            hurt += (int)(temp * 0.05f);
         }
         quad.parent = _carmesh.transform;
         for (int i = 0; i < equips.Length; i++)
@@ -760,7 +758,9 @@ public class CarControl : MonoBehaviour
                         return;
                     }
                     if (!CanSwerve)
-                    { Sidetracked_X = curtrackindex * Trackwigth; }
+                    { Sidetracked_X = curtrackindex * Trackwigth;
+                        centerfpu.CurTrackIndex_player = curtrackindex;
+                    }
                     CanLORMove = false;
                     shot1.SetActive(false);
                     shot2.SetActive(false);

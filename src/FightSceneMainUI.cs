@@ -999,8 +999,6 @@ public class FightSceneMainUI : MonoBehaviour {
 				timeshowlabel.GetComponent<TweenScale>().enabled = true;
 			}
 			timeshowlabel.color = Color.red;
-			// This re-enables the pulse even in the clamped branch that just disabled it.
-			timeshowlabel.GetComponent<TweenScale>().enabled = true;
 		}
 		else
 		{

@@ -71,9 +71,7 @@ public class MonsterLife : MonoBehaviour
         CenterFPU.Getinstance.hurtoutUpdate(this.temp);
         if (this.monstertype == MonsterLife.MonsterType.Boss)
         {
-            // Boss bar update runs before clamping, so the ratio can be negative on the killing
-            // hit.
-            CenterFPU.Getinstance.BossHudUpdate((float)this.curhp / (float)this.maxhp);
+            CenterFPU.Getinstance.BossHudUpdate((float)Mathf.Max(this.curhp, 0) / (float)this.maxhp);
         }
         if (this.curhp < 0)
         {

@@ -401,18 +401,18 @@ public class TrackMange : MonoBehaviour {
 		for(int i=enemys.Count-1;i>=0;i--){
 			if(enemys[i]!=null){
 				if(enemys[i].tag=="Enemy"){
-					enemys[i].GetComponent<MonsterLife>().BeATK(Player.GetInstance().SkillHurt);
+					enemys[i].GetComponent<MonsterLife>().BeATK(hurt);
 				}else if(enemys[i].tag=="obstacle"){
-					enemys[i].GetComponent<Obstaclelife>().BeAtk(Player.GetInstance().SkillHurt);
+					enemys[i].GetComponent<Obstaclelife>().BeAtk(hurt);
 				}else if(enemys[i].tag=="Boss"){
-					enemys[i].GetComponent<MonsterLife>().BeATK(Player.GetInstance().SkillHurt);
+					enemys[i].GetComponent<MonsterLife>().BeATK(hurt);
 				}else if(enemys[i].tag=="MonsterGreenhand"){
 					enemys[i].GetComponent<GreenHand_Monster>().BeAtk(hurt);
 				}
 			}
 		}
 		if(curboss!=null&&curboss.activeInHierarchy){
-			curboss.GetComponent<MonsterLife>().BeATK(Player.GetInstance().SkillHurt);
+			curboss.GetComponent<MonsterLife>().BeATK(hurt);
 			// BeATK may clear curboss through death handling, so it is checked again before use.
 			if(curboss!=null){
 				curboss.GetComponent<MonsterLife>().SkillHurt();//受到的攻击减少

@@ -18,6 +18,9 @@ public class FightTests
         p.GameModel = model;
         p.curtrackid = track;
         p.CurSceneName = scene;
+        p.UseItemUse(1, 1);
+        p.UseItemUse(2, 1);
+        p.SuitAddition();
         foreach (string s in sdk) Engine.UnitySendMessage("ReturnKey", s.Split('=')[0], s.Split('=')[1]);
         Application.LoadLevel(scene);
         run.Do("wait 0.1");
@@ -361,6 +364,43 @@ public class FightTests
             // No diamonds left for a fifth pick: pack 9 opens.
             run.Do("call Winui.CardClick1", "wait 0.5");
             Assert.True(run.Find<LiBaoPanel>().libao9_1.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void FinalSkillBonusLaneTrackingAndEquipBonusAgree()
+    {
+        using (GameRun run = Fight("StoryModel", 1, "1", "Isdrop_A=false"))
+        {
+            Random.InitState(7);
+            CarControl car = run.Find<CarControl>();
+            run.Do("wait 5", "press UI Root_Tracks/Panel_main/Btn_Right on", "wait 0.05", "press UI Root_Tracks/Panel_main/Btn_Right off", "wait 0.5");
+            Assert.Equal(1, run.Get("CenterFPU.CurTrackIndex_player"));
+            // The suit's 5% applies alike when the equipment is put on again.
+            int hurt = (int)run.Get("CarControl.hurt");
+            run.Do("call CarControl.EquipReplace");
+            Assert.Equal(hurt, run.Get("CarControl.hurt"));
+            // Item 1 (+20%) and the suit (+5%) raise the final skill on every enemy: 500 -> 630, shown x10.
+            TrackMange tm = run.Find<TrackMange>();
+            for (int i = 0; i < 40 && tm.enemys.Count == 0; i++) run.Do("wait 0.25");
+            run.Do("call Player.UseItemAdd 1 1", "call Player.UseItemUse 1 1", "call Player.UseItemAdd 4 1", "call FightSceneMainUI.UseFinalSkill", "wait 2");
+            Assert.Contains("-6300", run.Do("labels UI Root_Tracks/Panel_main"));
+        }
+    }
+
+    [Fact]
+    public void BossBarStopsAtZeroAndTheClockStopsPulsingBelowZero()
+    {
+        using (GameRun run = Fight("StoryModel", 8, "2"))
+        {
+            Player.GetInstance().IsBossKillTishi = true;
+            run.Do("wait 14");
+            TrackMange tm = run.Find<TrackMange>();
+            tm.curboss.GetComponent<MonsterLife>().BeATK(100000);
+            Assert.Equal(0f, run.Find<RaceRecord>().BossHud);
+            run.Do("call FightSceneMainUI.GameTimeShow -1");
+            TweenScale pulse = GameObject.Find("UI Root_Tracks/Panel_main/Time/Label").GetComponent<TweenScale>();
+            Assert.False(pulse.enabled);
         }
     }
 
