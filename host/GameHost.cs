@@ -15,6 +15,9 @@ namespace Host
     {
         public const float FrameTime = 1f / 60f;
 
+        /// <summary>The game server stand-in that every NetIO is pointed at; a new one each Start.</summary>
+        public static GameServer.Server Server { get; private set; }
+
         /// <summary>Resets the engine, registers every scene and loads the first one.</summary>
         public void Start(string dataDir)
         {
@@ -23,6 +26,8 @@ namespace Host
             Engine.Reset();
             Directory.CreateDirectory(dataDir);
             Application.persistentDataPath = Path.GetFullPath(dataDir);
+            if (Server != null) Server.Stop();
+            Server = new GameServer.Server();
             Scenes.RegisterAll();
             Engine.LoadFirstScene(Scenes.First);
         }
@@ -107,8 +112,15 @@ namespace Host
         static object Parse(string s, Type t)
         {
             if (t == typeof(string)) return s;
-            if (t.IsEnum) return Enum.Parse(t, s, true);
-            return Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
+            try
+            {
+                if (t.IsEnum) return Enum.Parse(t, s, true);
+                return Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
+            }
+            catch (Exception e) when (e is FormatException || e is InvalidCastException || e is ArgumentException || e is OverflowException)
+            {
+                throw new HostError("cannot read " + s + " as " + t.Name);
+            }
         }
 
         static void Invoke(Action a)

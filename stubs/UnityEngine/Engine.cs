@@ -37,7 +37,7 @@ namespace UnityEngine
         /// <summary>Forgets every object and resets the clock, for a new run in the same process.</summary>
         public static void Reset()
         {
-            // Objects of the run before are gone, as in a new process: references kept in statics read as null.
+            // The last run's objects are gone, as they are for a new player: `== null` holds for them.
             foreach (GameObject go in objects)
             {
                 go.destroyed = true;
