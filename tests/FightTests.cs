@@ -278,6 +278,7 @@ public class FightTests
             RaceRecord rr = run.Find<RaceRecord>();
             GameObject ui = GameObject.Find("UI Root_Tracks");
             run.Do("call Player.zuanshiAdd 100", "wait 7");
+            Assert.Equal("10", ui.transform.Find("Panel_main/takstip/suipian/suipian/maxlabel").GetComponent<UILabel>().text);
 
             run.Do("call FightSceneMainUI.GameStop", "wait 0.5");
             Assert.Contains("[activity] gamestop()", run.Output);
@@ -405,18 +406,35 @@ public class FightTests
     }
 
     [Fact]
-    public void Scratch()
+    public void TimeRunningOutOnTheFirstBossStageOpensTheGuideAndTheKillEndsIt()
     {
-        using (GameRun run = Fight("UnlimitedModel", 0, "1", "Isdrop_B=false"))
+        using (GameRun run = Fight("StoryModel", 4, "2", "Isdrop_B=false"))
         {
-            Random.InitState(4);
-            for (int i = 0; i < 100; i++)
+            Random.InitState(8);
+            GreenHandPanel_Track guide = run.Find<GreenHandPanel_Track>();
+            RaceRecord rr = run.Find<RaceRecord>();
+            TrackMange tm = run.Find<TrackMange>();
+            CarControl car = run.Find<CarControl>();
+            // Keeping out of the boss's lane, so it is not beaten in time.
+            for (int i = 0; i < 600 && !guide.tip.activeInHierarchy; i++)
             {
-                run.Do("wait 0.5");
-                TrackMange tm = run.Find<TrackMange>();
-                System.Console.WriteLine("E " + i + " boss " + (tm.curboss != null) + " t " + run.Get("TrackMange.GameTime1") + " bt " + run.Get("TrackMange.BossCreatetimetemp") + " gs " + run.Get("TrackMange.GameStop") + " en " + tm.enemys.Count + " ts " + Time.timeScale + " max " + tm.Maxmonsternum);
+                bool near = tm.curboss != null && Mathf.Abs(tm.curboss.transform.position.x - car.transform.position.x) < 2;
+                string b = car.transform.position.x > 0 ? "Btn_Left" : "Btn_Right";
+                run.Do(near ? "press UI Root_Tracks/Panel_main/" + b + " on" : "wait 0", "wait 0.05", "press UI Root_Tracks/Panel_main/" + b + " off", "wait 0.2");
             }
-            File.WriteAllText("/tmp/scratch/out.txt", run.Output);
+            Assert.True(rr.PlayerHp > 0 && rr.BossHud > 0);
+            Assert.Equal(0f, Time.timeScale);
+            run.Do("call GreenHandPanel_Track.ResureClick", "wait 1");
+            // The clock has run out: the car takes no more damage and the stage waits for the boss.
+            float hp = rr.PlayerHp;
+            run.Do("call CenterFPU.BeATK 100000", "wait 1");
+            Assert.Equal(hp, rr.PlayerHp);
+            for (int i = 0; i < 40 && tm.curboss == null; i++) run.Do("wait 0.25");
+            tm.curboss.GetComponent<MonsterLife>().BeATK(100000);
+            run.Do("wait 1.5");
+            Assert.True(guide.tip1.activeInHierarchy);
+            run.Do("call GreenHandPanel_Track.Tip1Click", "wait 2");
+            Assert.Equal(3, Player.GetInstance().guankapassrecord[3]);
         }
     }
 }
