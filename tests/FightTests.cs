@@ -1,10 +1,19 @@
-// Issue 8's jobs: the fight scenes.
-using System.IO;
+// Issue 8's jobs: the fight scenes "1" and "2", story, endless and challenge, then faults they rest on.
 using UnityEngine;
 using Xunit;
 
 public class FightTests
 {
+    const string Main = "UI Root_Tracks/Panel_main/", Popup = "UI Root_Tracks/Panel_popup/";
+    static GameObject At(string path) { return Host.GameHost.AtPath(path); }
+    static string Text(string path) { return At(path).GetComponent<UILabel>().text; }
+
+    /// <summary>A tap on a lane button, held for three frames.</summary>
+    static string[] Steer(string button)
+    {
+        return new[] { "press " + Main + button + " on", "wait 0.05", "press " + Main + button + " off", "wait 0.2" };
+    }
+
     /// <summary>
     /// From StartUI, a profile past the tutorial starts a fight as the stage select does; switches
     /// such as "JieSuan=true" come first from the Android side.
@@ -27,28 +36,6 @@ public class FightTests
         return run;
     }
 
-    [Fact]
-    public void TravelDistanceFollowsGameTimeAndLaneRecoveryReachesTheLane()
-    {
-        using (GameRun run = Fight("UnlimitedModel", 0))
-        {
-            RaceRecord rr = run.Find<RaceRecord>();
-            CarControl car = run.Find<CarControl>();
-            run.Do("wait 1");
-            int d0 = rr._traveldistance;
-            run.Do("wait 1");
-            int at60 = rr._traveldistance - d0;
-            for (int i = 0; i < 30; i++) Engine.Frame(1f / 30f);
-            int at30 = rr._traveldistance - d0 - at60;
-            Assert.InRange(at30, at60 - 2, at60 + 2);
-
-            // Leaving a curve left of the lane: the car eases back onto it.
-            car.transform.position = new Vector3(-1f, 0, car.transform.position.z);
-            run.Do("call CarControl.SwerveStateUpdate false", "wait 3");
-            Assert.InRange(car.transform.position.x, -0.2f, 0f);
-        }
-    }
-
     /// <summary>Steers to the lane of the first monster (or the boss) for the given seconds, as a player holding the buttons does.</summary>
     static void Chase(GameRun run, float seconds, bool boss = false)
     {
@@ -59,8 +46,7 @@ public class FightTests
             GameObject target = tm.enemys.Count > 0 && !(boss && tm.curboss != null) ? tm.enemys[0] : tm.curboss;
             float dx = target == null ? 0 : target.transform.position.x - car.transform.position.x;
             string button = dx < -1 ? "Btn_Left" : dx > 1 ? "Btn_Right" : null;
-            if (button != null) run.Do("press UI Root_Tracks/Panel_main/" + button + " on", "wait 0.05", "press UI Root_Tracks/Panel_main/" + button + " off", "wait 0.2");
-            else run.Do("wait 0.25");
+            run.Do(button != null ? Steer(button) : new[] { "wait 0.25" });
         }
     }
 
@@ -72,6 +58,12 @@ public class FightTests
             run.Do("wait 0.5", packs.libaoBg.activeSelf ? "wait 1" : "wait 0", packs.libaoBg.activeSelf ? "call LiBaoCenter.HideLibao" : "wait 0");
     }
 
+    /// <summary>Death from a hit too big to survive, then the revive panel's close: the run ends.</summary>
+    static void DieAndGiveUp(GameRun run)
+    {
+        run.Do("call CenterFPU.BeATK 100000", "wait 1", "call FightSceneMainUI.ResurgenceCloseBtnClick");
+    }
+
     [Fact]
     public void StoryStageFromCountdownToResults()
     {
@@ -80,18 +72,19 @@ public class FightTests
             Random.InitState(2);
             Player p = Player.GetInstance();
             int gold = p.gold;
-            GameObject ui = GameObject.Find("UI Root_Tracks");
             CarControl car = run.Find<CarControl>();
             RaceRecord rr = run.Find<RaceRecord>();
             run.Do("wait 1");
-            Assert.True(ui.transform.Find("Panel_main/StartMask").gameObject.activeSelf);
-            Assert.Equal("3000", ui.transform.Find("Panel_main/takstip/score/score/maxscorelabel").GetComponent<UILabel>().text);
+            Assert.True(At(Main + "StartMask").activeSelf);
+            Assert.Equal("3000", Text(Main + "takstip/score/score/maxscorelabel"));
             run.Do("wait 4");
-            Assert.False(ui.transform.Find("Panel_main/StartMask").gameObject.activeSelf);
+            Assert.False(At(Main + "StartMask").activeSelf);
             Assert.True(car.transform.position.z > 100);
-            run.Do("press UI Root_Tracks/Panel_main/Btn_Right on", "wait 0.05", "press UI Root_Tracks/Panel_main/Btn_Right off", "wait 0.5");
+            run.Do(Steer("Btn_Right"));
+            run.Do("wait 0.3");
             Assert.Equal(3.2f, car.transform.position.x, 2);
-            run.Do("press UI Root_Tracks/Panel_main/Btn_Left on", "wait 0.05", "press UI Root_Tracks/Panel_main/Btn_Left off", "wait 0.5");
+            run.Do(Steer("Btn_Left"));
+            run.Do("wait 0.3");
             Assert.Equal(0f, car.transform.position.x, 2);
             TrackMange tm = run.Find<TrackMange>();
             for (int i = 0; i < 20 && tm.enemys.Count == 0; i++) run.Do("wait 0.1");
@@ -110,7 +103,7 @@ public class FightTests
             Assert.Contains("[activity] finishlevel(1)", run.Output);
             Assert.Contains("[umeng] GA.FinishLevel(1)", run.Output);
             // Leaving with no card picked flips two of them, then MainUI loads.
-            run.Do("tap UI Root_Tracks/Panel_popup/Winui/BG/Btn_Continue");
+            run.Do("tap " + Popup + "Winui/BG/Btn_Continue");
             Assert.Equal(2, win.clickcount);
             run.Do("wait 4");
             Assert.Equal("MainUI", Application.loadedLevelName);
@@ -123,8 +116,8 @@ public class FightTests
         using (GameRun run = Fight("StoryModel", 1, "1", "JieSuan=true"))
         {
             Player p = Player.GetInstance();
-            GameObject revive = GameObject.Find("UI Root_Tracks/Panel_popup").transform.Find("Resurgence").gameObject;
-            UILabel price = revive.transform.Find("GameObject/CD/Btn_Resurgence/Label").GetComponent<UILabel>();
+            GameObject revive = At(Popup + "Resurgence");
+            UILabel price = At(Popup + "Resurgence/GameObject/CD/Btn_Resurgence/Label").GetComponent<UILabel>();
             RaceRecord rr = run.Find<RaceRecord>();
             run.Do("call Player.zuanshiAdd 30", "wait 6");
             foreach (string cost in new[] { "10", "20" })
@@ -145,7 +138,7 @@ public class FightTests
             Assert.Equal("40", price.text);
             Assert.True(run.Find<LiBaoPanel>().libao9_1.activeSelf);
             run.Do("call LiBaoCenter.HideLibao", "wait 1.5", "call FightSceneMainUI.ResurgenceCloseBtnClick", "wait 1");
-            Assert.True(GameObject.Find("UI Root_Tracks/Panel_popup/Loseui") != null);
+            Assert.True(At(Popup + "Loseui").activeSelf);
             Assert.Equal(1, p.curmaxlevel);
             Assert.True(p.guankapassrecord[0] <= 0);
             CenterFPU before = run.Find<CenterFPU>();
@@ -163,25 +156,24 @@ public class FightTests
         {
             Random.InitState(3);
             Player p = Player.GetInstance();
-            Transform popup = GameObject.Find("UI Root_Tracks/Panel_popup").transform;
-            GreenHandPanel_Track guide = popup.Find("GreenHandPanel_Track").GetComponent<GreenHandPanel_Track>();
+            GreenHandPanel_Track guide = At(Popup + "GreenHandPanel_Track").GetComponent<GreenHandPanel_Track>();
             CarControl car = run.Find<CarControl>();
             TrackMange tm = run.Find<TrackMange>();
             RaceRecord rr = run.Find<RaceRecord>();
             FightSceneMainUI mainui = run.Find<FightSceneMainUI>();
             run.Do("call Player.UseItemAdd 4 10", "wait 6.5");
-            Assert.True(popup.Find("BossShowTip/Bosshowtip").gameObject.activeInHierarchy);
+            Assert.True(At(Popup + "BossShowTip/Bosshowtip").activeInHierarchy);
             float z = car.transform.position.z;
             run.Do("wait 5");
             Assert.Equal(z, car.transform.position.z);
             Assert.True(tm.curboss.activeInHierarchy);
-            Assert.Equal("100", GameObject.Find("UI Root_Tracks/Panel_main/takstip/bosshud/Sprite/Label").GetComponent<UILabel>().text);
+            Assert.Equal("100", Text(Main + "takstip/bosshud/Sprite/Label"));
             run.Do("wait 2.5");
             Assert.True(car.transform.position.z > z);
 
             run.Do("call CenterFPU.BeATK 100000", "wait 1");
             Assert.True(guide.tip.activeInHierarchy);
-            Assert.False(popup.Find("Resurgence").gameObject.activeSelf);
+            Assert.False(At(Popup + "Resurgence").activeSelf);
             Assert.Equal(0f, Time.timeScale);
             run.Do("call GreenHandPanel_Track.ResureClick", "wait 1.2");
             Assert.Equal(1f, rr.PlayerHp);
@@ -210,12 +202,6 @@ public class FightTests
         }
     }
 
-    /// <summary>Death from a hit too big to survive, then the revive panel's close: the run ends.</summary>
-    static void DieAndGiveUp(GameRun run)
-    {
-        run.Do("call CenterFPU.BeATK 100000", "wait 1", "call FightSceneMainUI.ResurgenceCloseBtnClick");
-    }
-
     [Fact]
     public void EndlessAndChallengeRunsScoreRiseSaveTheirBestAndRetry()
     {
@@ -224,10 +210,9 @@ public class FightTests
             Random.InitState(4);
             Player p = Player.GetInstance();
             TrackMange tm = run.Find<TrackMange>();
-            Transform score = GameObject.Find("UI Root_Tracks/Panel_main/Score").transform;
             run.Do("call Player.wujinmoshirecord 100", "wait 2");
-            Assert.True(score.Find("New").gameObject.activeSelf);
-            Assert.True(int.Parse(score.Find("Label").GetComponent<UILabel>().text) > 100);
+            Assert.True(At(Main + "Score/New").activeSelf);
+            Assert.True(int.Parse(Text(Main + "Score/Label")) > 100);
             Assert.Equal(5, tm.Maxmonsternum);
             run.Do("wait 34");
             Assert.NotNull(tm.curboss);
@@ -237,9 +222,9 @@ public class FightTests
             DieAndGiveUp(run);
             Winui win = run.Find<Winui>();
             ClosePacks(run, () => win.gameObject.activeInHierarchy);
-            Assert.InRange(p.wujinmoshiscore, 20000, int.Parse(score.Find("Label").GetComponent<UILabel>().text));
+            Assert.InRange(p.wujinmoshiscore, 20000, int.Parse(Text(Main + "Score/Label")));
             Assert.Contains("[activity] finishlevel(33)", run.Output);
-            run.Do("tap UI Root_Tracks/Panel_popup/Winui/BG/Btn_Again", "wait 2");
+            run.Do("tap " + Popup + "Winui/BG/Btn_Again", "wait 2");
             Assert.Equal(9, p.UnlimitedModelHave);
             Assert.NotSame(tm, run.Find<TrackMange>());
         }
@@ -257,10 +242,10 @@ public class FightTests
             Assert.True(p.tiaozhanmoshiscore > 0);
             Assert.Contains("[activity] finishlevel(34)", run.Output);
             // No play left: a retry costs 20 diamonds; short of them, the buy panel offers plays.
-            run.Do("tap UI Root_Tracks/Panel_popup/Winui/BG/Btn_Again", "wait 0.5");
+            run.Do("tap " + Popup + "Winui/BG/Btn_Again", "wait 0.5");
             Assert.True(run.Find<UseItemBuyTanchuan>().gameObject.activeInHierarchy);
             Assert.Equal(5, p.curselectitemtype);
-            run.Do("call UseItemBuyTanchuan.CloseBtnClick", "call Player.zuanshiAdd 25", "wait 1", "tap UI Root_Tracks/Panel_popup/Winui/BG/Btn_Again", "wait 2");
+            run.Do("call UseItemBuyTanchuan.CloseBtnClick", "call Player.zuanshiAdd 25", "wait 1", "tap " + Popup + "Winui/BG/Btn_Again", "wait 2");
             Assert.InRange(p.zuanshi, 5, 13);   // 20 paid; the two cards turned on leaving may give 8
             Assert.NotSame(tm, run.Find<TrackMange>());
         }
@@ -276,17 +261,16 @@ public class FightTests
             CarControl car = run.Find<CarControl>();
             TrackMange tm = run.Find<TrackMange>();
             RaceRecord rr = run.Find<RaceRecord>();
-            GameObject ui = GameObject.Find("UI Root_Tracks");
             run.Do("call Player.zuanshiAdd 100", "wait 7");
-            Assert.Equal("10", ui.transform.Find("Panel_main/takstip/suipian/suipian/maxlabel").GetComponent<UILabel>().text);
+            Assert.Equal("10", Text(Main + "takstip/suipian/suipian/maxlabel"));
 
             run.Do("call FightSceneMainUI.GameStop", "wait 0.5");
             Assert.Contains("[activity] gamestop()", run.Output);
-            Assert.True(ui.transform.Find("Setting_UI").gameObject.activeSelf);
+            Assert.True(At("UI Root_Tracks/Setting_UI").activeSelf);
             Assert.Equal(0f, Time.timeScale);
             float z = car.transform.position.z;
             run.Do("tap UI Root_Tracks/Setting_UI/Btn_Continue", "wait 1");
-            Assert.False(ui.transform.Find("Setting_UI").gameObject.activeSelf);
+            Assert.False(At("UI Root_Tracks/Setting_UI").activeSelf);
             Assert.True(car.transform.position.z > z + 20);
 
             // Buying shields: the buy panel stops time; paying 5 x 10 diamonds adds five.
@@ -318,8 +302,7 @@ public class FightTests
             run.Do("call Player.UseItemAdd 4 1");
             for (int i = 0; i < 40 && tm.enemys.Count == 0; i++) run.Do("wait 0.25");
             int hurt = rr._hurtout, enemies = tm.enemys.Count;
-            GameObject cutscene = GameObject.Find("SkillPrefabs").transform.Find("1").gameObject;
-            GameObject maincam = GameObject.Find("GamMange_Tracks").transform.Find("Main Camera").gameObject;
+            GameObject cutscene = At("SkillPrefabs/1"), maincam = At("GamMange_Tracks/Main Camera");
             run.Do("call FightSceneMainUI.UseFinalSkill");
             Assert.True(cutscene.activeSelf && !maincam.activeSelf);
             run.Do("wait 0.5");
@@ -328,8 +311,8 @@ public class FightTests
             Assert.True(rr._hurtout >= hurt + enemies * System.Math.Min(p.SkillHurt, 200));
             Assert.Equal(0, p.item4num);
 
-            run.Do("tap UI Root_Tracks/Panel_main/Btn_Tousu", "wait 0.1");
-            Assert.True(ui.transform.Find("tousupanel").gameObject.activeSelf);
+            run.Do("tap " + Main + "Btn_Tousu", "wait 0.1");
+            Assert.True(At("UI Root_Tracks/tousupanel").activeSelf);
             Assert.Equal(0f, Time.timeScale);
             run.Do("call tousupanel.Hide");
             Assert.Equal(1f, Time.timeScale);
@@ -369,13 +352,36 @@ public class FightTests
     }
 
     [Fact]
+    public void TravelDistanceFollowsGameTimeAndLaneRecoveryReachesTheLane()
+    {
+        using (GameRun run = Fight("UnlimitedModel", 0))
+        {
+            RaceRecord rr = run.Find<RaceRecord>();
+            CarControl car = run.Find<CarControl>();
+            run.Do("wait 1");
+            int d0 = rr._traveldistance;
+            run.Do("wait 1");
+            int at60 = rr._traveldistance - d0;
+            for (int i = 0; i < 30; i++) Engine.Frame(1f / 30f);
+            int at30 = rr._traveldistance - d0 - at60;
+            Assert.InRange(at30, at60 - 2, at60 + 2);
+
+            // Leaving a curve left of the lane: the car eases back onto it.
+            car.transform.position = new Vector3(-1f, 0, car.transform.position.z);
+            run.Do("call CarControl.SwerveStateUpdate false", "wait 3");
+            Assert.InRange(car.transform.position.x, -0.2f, 0f);
+        }
+    }
+
+    [Fact]
     public void FinalSkillBonusLaneTrackingAndEquipBonusAgree()
     {
         using (GameRun run = Fight("StoryModel", 1, "1", "Isdrop_A=false"))
         {
             Random.InitState(7);
             CarControl car = run.Find<CarControl>();
-            run.Do("wait 5", "press UI Root_Tracks/Panel_main/Btn_Right on", "wait 0.05", "press UI Root_Tracks/Panel_main/Btn_Right off", "wait 0.5");
+            run.Do("wait 5");
+            run.Do(Steer("Btn_Right"));
             Assert.Equal(1, run.Get("CenterFPU.CurTrackIndex_player"));
             // The suit's 5% applies alike when the equipment is put on again.
             int hurt = (int)run.Get("CarControl.hurt");
@@ -385,7 +391,7 @@ public class FightTests
             TrackMange tm = run.Find<TrackMange>();
             for (int i = 0; i < 40 && tm.enemys.Count == 0; i++) run.Do("wait 0.25");
             run.Do("call Player.UseItemAdd 1 1", "call Player.UseItemUse 1 1", "call Player.UseItemAdd 4 1", "call FightSceneMainUI.UseFinalSkill", "wait 2");
-            Assert.Contains("-6300", run.Do("labels UI Root_Tracks/Panel_main"));
+            Assert.Contains("-6300", run.Do("labels " + Main.TrimEnd('/')));
         }
     }
 
@@ -400,8 +406,7 @@ public class FightTests
             tm.curboss.GetComponent<MonsterLife>().BeATK(100000);
             Assert.Equal(0f, run.Find<RaceRecord>().BossHud);
             run.Do("call FightSceneMainUI.GameTimeShow -1");
-            TweenScale pulse = GameObject.Find("UI Root_Tracks/Panel_main/Time/Label").GetComponent<TweenScale>();
-            Assert.False(pulse.enabled);
+            Assert.False(At(Main + "Time/Label").GetComponent<TweenScale>().enabled);
         }
     }
 
@@ -419,8 +424,7 @@ public class FightTests
             for (int i = 0; i < 600 && !guide.tip.activeInHierarchy; i++)
             {
                 bool near = tm.curboss != null && Mathf.Abs(tm.curboss.transform.position.x - car.transform.position.x) < 2;
-                string b = car.transform.position.x > 0 ? "Btn_Left" : "Btn_Right";
-                run.Do(near ? "press UI Root_Tracks/Panel_main/" + b + " on" : "wait 0", "wait 0.05", "press UI Root_Tracks/Panel_main/" + b + " off", "wait 0.2");
+                run.Do(near ? Steer(car.transform.position.x > 0 ? "Btn_Left" : "Btn_Right") : new[] { "wait 0.25" });
             }
             Assert.True(rr.PlayerHp > 0 && rr.BossHud > 0);
             Assert.Equal(0f, Time.timeScale);
