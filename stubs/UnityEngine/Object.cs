@@ -19,8 +19,6 @@ namespace UnityEngine
         public int GetInstanceID() { return instanceId; }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
-        internal bool alive { get { return !destroyed; } }
-
         public static bool operator ==(Object a, Object b)
         {
             bool an = (object)a == null || a.destroyed, bn = (object)b == null || b.destroyed;
@@ -45,16 +43,7 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.keepOnLoad = true;
         }
 
-        public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Cloner.Clone(original, position, rotation);
-        }
         public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, null); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)Cloner.Clone(original, position, rotation);
-        }
 
         public static T FindObjectOfType<T>() where T : Object
         {
@@ -83,7 +72,6 @@ namespace UnityEngine
         public int layer;
         public bool isStatic;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -92,15 +80,6 @@ namespace UnityEngine
             components.Add(trans);
             Engine.Register(this);
         }
-        public GameObject(string name, params Type[] types) : this(name)
-        {
-            foreach (Type t in types) AddComponent(t);
-        }
-        internal GameObject(string name, bool noRegister)
-        {
-            this.name = name;
-        }
-        internal void SetTransform(Transform t) { trans = t; t.go = this; components.Add(t); }
 
         public Transform transform { get { return trans; } }
         public GameObject gameObject { get { return this; } }
@@ -114,7 +93,6 @@ namespace UnityEngine
                 return p == null ? true : p.gameObject.activeInHierarchy;
             }
         }
-        [Obsolete] public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
         public void SetActive(bool value)
         {
@@ -136,11 +114,6 @@ namespace UnityEngine
         }
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
-        public Component GetComponent(Type t)
-        {
-            foreach (Component c in components) if (t.IsInstanceOfType(c) && !c.destroyed) return c;
-            return null;
-        }
         public T GetComponent<T>()
         {
             foreach (Component c in components) if (c is T && !c.destroyed) return (T)(object)c;
@@ -152,14 +125,10 @@ namespace UnityEngine
             foreach (Component c in components) if (c is T && !c.destroyed) list.Add((T)(object)c);
             return list.ToArray();
         }
-        public T GetComponentInChildren<T>() { return trans.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return trans.GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return trans.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return trans.GetComponentInParent<T>(); }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             bool found = false;
@@ -198,14 +167,6 @@ namespace UnityEngine
                 if (go.activeInHierarchy && go.tag == tag) return go;
             return null;
         }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> list = new List<GameObject>();
-            foreach (GameObject go in Engine.LiveObjects())
-                if (go.activeInHierarchy && go.tag == tag) list.Add(go);
-            return list.ToArray();
-        }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
     }
 
     public class Component : Object
@@ -216,17 +177,9 @@ namespace UnityEngine
         public string tag { get { return go.tag; } set { go.tag = value; } }
         public override string name { get { return go == null ? "" : go.name; } set { go.name = value; } }
         public bool CompareTag(string t) { return go.tag == t; }
-        public Component GetComponent(Type t) { return go.GetComponent(t); }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
-        public void SendMessage(string methodName) { go.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
-        public Rigidbody rigidbody { get { return go.GetComponent<Rigidbody>(); } }
     }
 
     public class Behaviour : Component
@@ -242,42 +195,20 @@ namespace UnityEngine
                 Engine.EnabledChanged(this);
             }
         }
-        public bool isActiveAndEnabled { get { return isEnabled && go != null && go.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
     {
         [NonSerialized] internal bool awoken, started, enableCalled;
-        [NonSerialized] internal int order = ++lastOrder;
-        static int lastOrder;
-
-        public bool useGUILayout { get; set; }
 
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             Engine.AddInvoke(this, methodName, time, repeatRate);
         }
-        public void CancelInvoke() { Engine.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-        public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
-        public bool IsInvoking() { return Engine.IsInvoking(this, null); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            object r = Messages.Invoke(this, methodName, value);
-            IEnumerator e = r as IEnumerator;
-            if (e == null) return null;
-            return Engine.StartCoroutine(this, e, methodName);
-        }
-        public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName, null, null); }
-        public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, null, routine, null); }
-        public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, null, null, routine); }
-        public void StopAllCoroutines() { Engine.StopCoroutines(this, null, null, null); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     /// <summary>Reflective calls of a component's messages, private or public, as Unity makes them.</summary>
@@ -301,8 +232,6 @@ namespace UnityEngine
             cache[key] = found;
             return found;
         }
-
-        public static bool Has(MonoBehaviour mb, string name) { return Find(mb.GetType(), name).Length > 0; }
 
         /// <summary>Calls the message; a coroutine message (returning IEnumerator) is started as one.</summary>
         public static bool Call(MonoBehaviour mb, string name, object arg, bool withArg)
