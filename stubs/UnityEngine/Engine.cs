@@ -27,7 +27,6 @@ namespace UnityEngine
 
         /// <summary>Scene builders by scene name, as the host registers them.</summary>
         public static void RegisterScene(string sceneName, Action builder) { scenes[sceneName] = builder; }
-        public static bool HasScene(string sceneName) { return scenes.ContainsKey(sceneName); }
         /// <summary>Exceptions thrown by the game's code in messages, invokes and coroutines.</summary>
         public static List<Exception> Exceptions { get { return exceptions; } }
         public static bool QuitRequested { get; internal set; }
@@ -293,10 +292,6 @@ namespace UnityEngine
         {
             invokes.RemoveAll(e => e.mb == (object)mb && (name == null || e.name == name));
         }
-        internal static bool IsInvoking(MonoBehaviour mb, string name)
-        {
-            return invokes.Exists(e => e.mb == (object)mb && (name == null || e.name == name));
-        }
         static void RunInvokes()
         {
             foreach (InvokeEntry e in invokes.ToArray())
@@ -486,7 +481,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
@@ -541,7 +535,6 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
-        public static float timeSinceLevelLoad { get { return time; } }
         public static int frameCount { get; private set; }
         internal static void BeginFrame(float frameTime)
         {
@@ -558,14 +551,11 @@ namespace UnityEngine
         }
     }
 
-    public enum RuntimePlatform { Android, WindowsEditor, IPhonePlayer }
-
     public static class Application
     {
         public static int targetFrameRate = 60;
         public static string loadedLevelName { get; internal set; }
         public static string persistentDataPath = "save";
-        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static void LoadLevel(string name) { Engine.RequestLevel(name); }
         public static AsyncOperation LoadLevelAsync(string name) { return Engine.RequestLevelAsync(name); }
         public static void OpenURL(string url) { Console.WriteLine("[OpenURL] " + url); }
@@ -595,7 +585,7 @@ namespace UnityEngine
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true, progress = 1f }; }
     }
 
-    public enum KeyCode { None, A, Escape, Space, Return }
+    public enum KeyCode { A, Escape }
 
     public static class Input
     {
@@ -604,7 +594,6 @@ namespace UnityEngine
         public static void Press(KeyCode k) { down.Add(k); }
         internal static void Clear() { down.Clear(); }
         public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
-        public static bool GetKey(KeyCode k) { return down.Contains(k); }
         public static bool GetMouseButtonDown(int button) { return false; }
         public static Vector3 mousePosition { get { return Vector3.zero; } }
     }
@@ -612,9 +601,7 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
     }
 
     public static class Screen

@@ -174,7 +174,7 @@ namespace UnityEngine
         [NonSerialized] internal GameObject go;
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return go == null ? null : go.transform; } }
-        public string tag { get { return go.tag; } set { go.tag = value; } }
+        public string tag { get { return go.tag; } }
         public override string name { get { return go == null ? "" : go.name; } set { go.name = value; } }
         public bool CompareTag(string t) { return go.tag == t; }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
