@@ -21,7 +21,6 @@ namespace UnityEngine
             set { SetParent(value, true); }
         }
 
-        public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if ((object)p == parentT) return;
@@ -42,14 +41,7 @@ namespace UnityEngine
 
         public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
         public int childCount { get { return children.Count; } }
-        public Transform GetChild(int i) { return children[i]; }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; t != null; t = t.parentT) if (t == p) return true;
-            return false;
-        }
-        public void DetachChildren() { foreach (Transform c in children.ToArray()) c.parent = null; }
 
         /// <summary>A child by name, or by a path of names such as "a/b"; inactive children too.</summary>
         public Transform Find(string n)
@@ -65,7 +57,6 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform FindChild(string n) { return Find(n); }
 
         public Vector3 position
         {
@@ -94,10 +85,7 @@ namespace UnityEngine
         public Vector3 forward
         {
             get { return rotation * Vector3.forward; }
-            set { rotation = Quaternion.LookRotation(value); }
         }
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
         public Vector3 InverseTransformPoint(Vector3 p)
@@ -106,12 +94,8 @@ namespace UnityEngine
             Vector3 s = lossyScale;
             return new Vector3(Div(l.x, s.x), Div(l.y, s.y), Div(l.z, s.z));
         }
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
-        public void Translate(Vector3 v) { Translate(v, Space.Self); }
         public void Translate(Vector3 v, Space space) { position += space == Space.Self ? rotation * v : v; }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
         public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
         public void Rotate(Vector3 eulers, Space space)
         {
@@ -119,27 +103,12 @@ namespace UnityEngine
             if (space == Space.Self) localRotation = localRotation * q;
             else rotation = q * rotation;
         }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-        public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
-        public void LookAt(Transform target) { LookAt(target.position); }
         public void LookAt(Vector3 worldPosition)
         {
             Vector3 d = worldPosition - position;
             if (d.sqrMagnitude > 1e-10f) rotation = Quaternion.LookRotation(d);
         }
 
-        internal T GetComponentInChildren<T>()
-        {
-            if (!go.activeInHierarchy) return default(T);
-            T c = go.GetComponent<T>();
-            if (c != null) return c;
-            foreach (Transform ch in children)
-            {
-                T r = ch.GetComponentInChildren<T>();
-                if (r != null) return r;
-            }
-            return default(T);
-        }
         internal T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> list = new List<T>();
