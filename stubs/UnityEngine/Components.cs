@@ -65,9 +65,7 @@ namespace UnityEngine
 
     public struct RaycastHit
     {
-        public Collider collider;
         public Vector3 point;
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
     public static class Physics
@@ -78,7 +76,6 @@ namespace UnityEngine
 
         internal static void Clear() { colliders.Clear(); touching.Clear(); pairs.Clear(); }
 
-        public static bool Raycast(Ray ray, out RaycastHit hit) { hit = new RaycastHit(); return false; }
         public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask) { hit = new RaycastHit(); return false; }
 
         static bool Live(Collider c) { return c != null && c.enabled && c.gameObject.activeInHierarchy; }
@@ -156,22 +153,16 @@ namespace UnityEngine
     }
 
     public class Texture : Object { }
-    public class Texture2D : Texture { }
-    public class Material : Object { public Color color = Color.white; public Texture mainTexture; }
 
     public class Renderer : Component
     {
         public bool enabled = true;
-        public Material material = new Material();
     }
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { }
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60f;
-        public Color backgroundColor;
-        public float depth;
         public Rect rect = new Rect(0, 0, 1, 1);
         public float orthographicSize = 1f;
         /// <summary>The first enabled camera tagged MainCamera.</summary>
@@ -199,26 +190,21 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool loop, mute, playOnAwake;
-        public float volume = 1f, pitch = 1f;
+        public bool loop;
+        public float volume = 1f;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = clip != null; }
         public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
-        public void PlayOneShot(AudioClip c) { }
     }
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
+        public void Play() { }
+        public void Pause() { }
     }
 
     public struct AnimatorStateInfo
     {
-        public float normalizedTime;
         public bool IsName(string name) { return false; }
     }
 
@@ -227,20 +213,7 @@ namespace UnityEngine
         public float speed = 1f;
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         public void SetBool(string name, bool v) { parameters[name] = v; }
-        public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
-        public void SetTrigger(string name) { parameters[name] = true; }
-        public void SetInteger(string name, int v) { parameters[name] = v; }
-        public void SetFloat(string name, float v) { parameters[name] = v; }
-        public void Play(string state) { }
-        public void Play(string state, int layer, float normalizedTime) { }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo(); }
-    }
-
-    public class Animation : Behaviour
-    {
-        public bool Play() { return true; }
-        public bool Play(string name) { return true; }
-        public bool isPlaying { get { return false; } }
     }
 
     public static class GUI
