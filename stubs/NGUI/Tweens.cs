@@ -27,13 +27,6 @@ public abstract class UITweener : MonoBehaviour
 	bool mStarted;
 	float mDelayLeft;
 
-	/// <summary>How far the tween is, 0 (from) to 1 (to).</summary>
-	public float tweenFactor
-	{
-		get { return mFactor; }
-		set { mFactor = UISprite.Clamp01(value); }
-	}
-
 	/// <summary>Sets the target value for this factor.</summary>
 	protected abstract void OnUpdate(float factor, bool isFinished);
 

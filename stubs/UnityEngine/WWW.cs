@@ -21,7 +21,6 @@ namespace UnityEngine
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         readonly Task task;
-        public string url { get; private set; }
         public string text { get; private set; }
         public string error { get; private set; }
         public Dictionary<string, string> responseHeaders { get; private set; }
@@ -30,10 +29,8 @@ namespace UnityEngine
         // up to the client's timeout to arrive.
         public override bool keepWaiting { get { task.Wait(client.Timeout); return !isDone; } }
 
-        public WWW(string url) : this(url, null) { }
         public WWW(string url, WWWForm form)
         {
-            this.url = url;
             text = "";
             responseHeaders = new Dictionary<string, string>();
             task = Send(url, form);
