@@ -152,7 +152,7 @@ public class TweenRotation : UITweener
 	}
 }
 
-/// <summary>Tweens the alpha of the widget on its object, or else of the panel on it.</summary>
+/// <summary>Tweens the alpha of the widget on its object.</summary>
 public class TweenAlpha : UITweener
 {
 	public float from = 1f;
@@ -162,8 +162,6 @@ public class TweenAlpha : UITweener
 	{
 		float a = from * (1f - factor) + to * factor;
 		UIWidget widget = GetComponent<UIWidget>();
-		if (widget != null) { widget.alpha = a; return; }
-		UIPanel panel = GetComponent<UIPanel>();
-		if (panel != null) panel.alpha = a;
+		if (widget != null) widget.alpha = a;
 	}
 }

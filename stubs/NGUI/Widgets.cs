@@ -51,7 +51,6 @@ public class UITexture : UIWidget
 
 public class UIPanel : MonoBehaviour
 {
-	public float alpha = 1f;
 	public Vector2 clipOffset;
 }
 

@@ -57,11 +57,7 @@ namespace UnityEngine
         public static int NameToLayer(string name) { return Array.IndexOf(names, name); }
     }
 
-    public struct Ray
-    {
-        public Vector3 origin, direction;
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
-    }
+    public struct Ray { }
 
     public struct RaycastHit
     {
@@ -182,7 +178,7 @@ namespace UnityEngine
         /// <summary>Plain: no projection, the point stays as it is.</summary>
         public Vector3 WorldToScreenPoint(Vector3 p) { return p; }
         public Vector3 ScreenToWorldPoint(Vector3 p) { return p; }
-        public Ray ScreenPointToRay(Vector3 p) { return new Ray(p, Vector3.forward); }
+        public Ray ScreenPointToRay(Vector3 p) { return new Ray(); }
     }
 
     public class AudioClip : Object { }

@@ -134,7 +134,7 @@ namespace UnityEngine
             return go;
         }
 
-        internal static void Register(GameObject go) { objects.Add(go); go.sceneSerial = objects.Count; }
+        internal static void Register(GameObject go) { objects.Add(go); }
 
         internal static void ComponentAdded(Component c)
         {

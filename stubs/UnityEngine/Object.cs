@@ -65,7 +65,6 @@ namespace UnityEngine
         internal bool selfActive = true;
         internal bool keepOnLoad;
         internal bool isAsset;
-        internal int sceneSerial;
         Transform trans;
 
         public string tag = "Untagged";
