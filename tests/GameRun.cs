@@ -19,6 +19,8 @@ public sealed class GameRun : IDisposable
     {
         DataDir = dataDir ?? Path.Combine(Path.GetTempPath(), "gametest-" + Guid.NewGuid().ToString("N"));
         Console.SetOut(output);
+        // The game's rolls are seeded, so a run plays the same each time.
+        UnityEngine.Random.InitState(1);
         Host.Start(DataDir);
     }
 
