@@ -177,9 +177,7 @@ namespace Host
             foreach (string name in arg.Substring(dot + 1).Split('.'))
             {
                 Type vt = v.GetType();
-                FieldInfo f = null;
-                for (Type x = vt; x != null && f == null; x = x.BaseType)
-                    f = x.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                FieldInfo f = SceneKit.FindField(vt, name);
                 PropertyInfo p = f == null ? vt.GetProperty(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic) : null;
                 if (f == null && p == null) throw new HostError("no member " + name + " on " + vt.Name);
                 v = f != null ? f.GetValue(v) : p.GetValue(v);

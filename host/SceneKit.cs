@@ -60,7 +60,8 @@ namespace Host
             return f.GetValue(target);
         }
 
-        static FieldInfo FindField(Type t, string name)
+        /// <summary>A field of the type or a base type, private or public.</summary>
+        public static FieldInfo FindField(Type t, string name)
         {
             for (; t != null; t = t.BaseType)
             {

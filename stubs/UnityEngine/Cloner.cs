@@ -9,15 +9,13 @@ namespace UnityEngine
 {
     static class Cloner
     {
-        internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
+        internal static Object Clone(Object original)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject srcGo = original as GameObject ?? (original as Component).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             GameObject copy = CopyTree(srcGo, null, map);
             copy.name = srcGo.name + "(Clone)";
-            if (position.HasValue) copy.transform.position = position.Value;
-            if (rotation.HasValue) copy.transform.rotation = rotation.Value;
             foreach (KeyValuePair<Object, Object> p in map)
                 if (p.Value is Component && !(p.Value is Transform)) Remap((Component)p.Value, map);
             foreach (KeyValuePair<Object, Object> p in map)

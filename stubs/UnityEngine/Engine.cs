@@ -138,13 +138,12 @@ namespace UnityEngine
 
         internal static void ComponentAdded(Component c)
         {
+            ComponentAddedQuiet(c);
             MonoBehaviour mb = c as MonoBehaviour;
-            if (mb != null) behaviours.Add(mb);
-            Collider col = c as Collider;
-            if (col != null) Physics.colliders.Add(col);
             if (building == 0 && c.go.activeInHierarchy && mb != null) Activate(mb);
         }
 
+        /// <summary>Registers a component for messages and physics without waking it (clones wake together).</summary>
         internal static void ComponentAddedQuiet(Component c)
         {
             MonoBehaviour mb = c as MonoBehaviour;
@@ -228,7 +227,7 @@ namespace UnityEngine
             {
                 MonoBehaviour mb = c as MonoBehaviour;
                 if (mb == null) continue;
-                StopCoroutines(mb, null, null, null);
+                StopCoroutines(mb);
                 if (mb.enableCalled)
                 {
                     mb.enableCalled = false;
@@ -301,12 +300,12 @@ namespace UnityEngine
                 if (Time.time < e.time) continue;
                 if (e.rate > 0) e.time += e.rate; else invokes.Remove(e);
                 if (e.rate > 0 && (!e.mb.isEnabled || !e.mb.go.activeInHierarchy)) continue;
-                Messages.Invoke(e.mb, e.name, null);
+                Messages.Invoke(e.mb, e.name);
             }
         }
 
         // ---- coroutines ----
-        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string name)
+        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
         {
             if (routine == null) return null;
             if (!mb.go.activeInHierarchy)
@@ -314,17 +313,16 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
                 return null;
             }
-            Coroutine c = new Coroutine { owner = mb, name = name, root = routine };
+            Coroutine c = new Coroutine { owner = mb };
             c.stack.Push(routine);
             coroutines.Add(c);
             Step(c);
             return c;
         }
-        internal static void StopCoroutines(MonoBehaviour mb, string name, IEnumerator routine, Coroutine co)
+        internal static void StopCoroutines(MonoBehaviour mb)
         {
             foreach (Coroutine c in coroutines.ToArray())
-                if (c.owner == (object)mb && (name == null || c.name == name) && (routine == null || c.root == routine)
-                    && (co == null || c == co))
+                if (c.owner == (object)mb)
                 {
                     c.done = true;
                     coroutines.Remove(c);
@@ -436,7 +434,7 @@ namespace UnityEngine
                 if (mb.awoken && !mb.destroyed) Messages.Call(mb, "OnDestroy", null, false);
                 behaviours.Remove(mb);
                 invokes.RemoveAll(e => e.mb == (object)mb);
-                StopCoroutines(mb, null, null, null);
+                StopCoroutines(mb);
             }
             Collider col = c as Collider;
             if (col != null) Physics.colliders.Remove(col);
@@ -484,8 +482,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal string name;
-        internal IEnumerator root;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object waitFor;
         internal bool waitEndOfFrame, done;

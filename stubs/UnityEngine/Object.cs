@@ -43,7 +43,7 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.keepOnLoad = true;
         }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, null); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original); }
 
         public static T FindObjectOfType<T>() where T : Object
         {
@@ -207,7 +207,7 @@ namespace UnityEngine
         }
         public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
 
-        public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
+        public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
     }
 
     /// <summary>Reflective calls of a component's messages, private or public, as Unity makes them.</summary>
@@ -239,11 +239,11 @@ namespace UnityEngine
             if (ms.Length == 0) return false;
             object r = InvokeMethod(mb, ms, arg, withArg);
             IEnumerator e = r as IEnumerator;
-            if (e != null && !mb.destroyed) Engine.StartCoroutine(mb, e, name);
+            if (e != null && !mb.destroyed) Engine.StartCoroutine(mb, e);
             return true;
         }
 
-        internal static object Invoke(MonoBehaviour mb, string name, object arg)
+        internal static object Invoke(MonoBehaviour mb, string name)
         {
             MethodInfo[] ms = Find(mb.GetType(), name);
             if (ms.Length == 0)
@@ -251,7 +251,7 @@ namespace UnityEngine
                 Debug.LogError("Trying to call method " + mb.GetType().Name + "." + name + " which does not exist");
                 return null;
             }
-            return InvokeMethod(mb, ms, arg, arg != null);
+            return InvokeMethod(mb, ms, null, false);
         }
 
         static object InvokeMethod(MonoBehaviour mb, MethodInfo[] ms, object arg, bool withArg)
