@@ -314,7 +314,11 @@ public class FightTests
             run.Do("tap " + Main + "Btn_Tousu", "wait 0.1");
             Assert.True(At("UI Root_Tracks/tousupanel").activeSelf);
             Assert.Equal(0f, Time.timeScale);
-            run.Do("call tousupanel.Hide");
+            tousupanel complaint = run.Find<tousupanel>();
+            complaint.content.value = "stuck";
+            complaint.phone.value = "13800138000";
+            run.Do("call tousupanel.TiJiaoClick", "wait 2.5");
+            Assert.Equal(new[] { "stuck|13800138000" }, Host.GameHost.Server.Complaints);
             Assert.Equal(1f, Time.timeScale);
         }
     }

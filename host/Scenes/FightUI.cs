@@ -112,15 +112,8 @@ namespace Host
             Button(setting.gameObject, "Btn_MainUI", setting.exit_mainui);
             ui.setting = setting;
 
-            tousupanel tousu = Make<tousupanel>("tousupanel", root, false);
-            tousu.ISTimeScacle = true;
-            tousu.netio = tousu.gameObject.AddComponent<NetIO>();
+            tousupanel tousu = TousuPanel(root);
             tousu.fightscenemainui = ui;
-            tousu.content = Make<UIInput>("content", tousu.gameObject);
-            tousu.phone = Make<UIInput>("phone", tousu.gameObject);
-            tousu.tishi1 = Obj("tishi1", tousu.gameObject, false);
-            tousu.tishilabel = Make<UILabel>("Label", tousu.tishi1);
-            tousu.tishi2 = Obj("tishi2", tousu.gameObject, false);
             Button(main, "Btn_Tousu", tousu.tousuClick);
 
             LiBao(root).mainui = ui;

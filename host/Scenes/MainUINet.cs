@@ -56,6 +56,15 @@ namespace Host
 
             // Complaints: the panel stops time while it is open; TousuShow shows its button when the
             // activity offers customer service.
+            tousupanel tousu = TousuPanel(root);
+            TousuShow show = Make<TousuShow>("TousuShow", menu);
+            show.btn = Obj("Btn_tousu", show.gameObject);
+            UIEventListener.Get(show.btn).onClick = go => tousu.tousuClick();
+        }
+
+        /// <summary>The complaint panel, off until opened, with its inputs, hints and a NetIO pointed at the server.</summary>
+        static tousupanel TousuPanel(GameObject root)
+        {
             tousupanel tousu = Make<tousupanel>("tousupanel", root, false);
             GameObject t = tousu.gameObject;
             tousu.content = Make<UIInput>("Content", t);
@@ -65,9 +74,7 @@ namespace Host
             tousu.tishi2 = Obj("tishi2", t, false);
             tousu.ISTimeScacle = true;
             tousu.netio = NetIOOn(t);
-            TousuShow show = Make<TousuShow>("TousuShow", menu);
-            show.btn = Obj("Btn_tousu", show.gameObject);
-            UIEventListener.Get(show.btn).onClick = go => tousu.tousuClick();
+            return tousu;
         }
     }
 }
