@@ -50,10 +50,10 @@ namespace Host
                 switch (parts[0])
                 {
                     case "wait": Wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;
-                    case "call": Call(arg); break;
                     case "tap": Tap(arg); break;
                     case "press": Press(arg); break;
-                    case "key": Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); Engine.Frame(FrameTime); break;
+                    case "type": Type(arg); break;
+                    case "key": Key(arg); break;
                     case "get": Console.WriteLine(Show(GetMember(arg))); break;
                     case "labels": Labels(arg); break;
                     case "scene": Console.WriteLine(Application.loadedLevelName); break;
@@ -90,39 +90,6 @@ namespace Host
             return activeOnly ? null : fallback;
         }
 
-        void Call(string arg)
-        {
-            string[] words = arg.Split(' ');
-            int dot = words[0].LastIndexOf('.');
-            if (dot < 0) throw new HostError("call Type.Method [args]");
-            string typeName = words[0].Substring(0, dot), method = words[0].Substring(dot + 1);
-            if (typeName == "GetKey" || typeName == "GameMessage")
-                throw new HostError(typeName + "'s messages come only from the Android side");
-            Type t = GameType(typeName);
-            Component c = Find(t, true);
-            if (c == null) throw new HostError("no active " + typeName);
-            string[] args = words.Skip(1).ToArray();
-            MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public)
-                .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
-            if (m == null) throw new HostError("no public " + typeName + "." + method + " taking " + args.Length + " arguments");
-            object[] values = m.GetParameters().Select((p, i) => Parse(args[i], p.ParameterType)).ToArray();
-            Engine.Frame(FrameTime, () => Invoke(() => m.Invoke(c, values)));
-        }
-
-        static object Parse(string s, Type t)
-        {
-            if (t == typeof(string)) return s;
-            try
-            {
-                if (t.IsEnum) return Enum.Parse(t, s, true);
-                return Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
-            }
-            catch (Exception e) when (e is FormatException || e is InvalidCastException || e is ArgumentException || e is OverflowException)
-            {
-                throw new HostError("cannot read " + s + " as " + t.Name);
-            }
-        }
-
         static void Invoke(Action a)
         {
             try { a(); }
@@ -144,24 +111,80 @@ namespace Host
             return null;
         }
 
-        void Tap(string path)
+        /// <summary>
+        /// The object at path, when a tap reaches it: active, its collider (if any) enabled, and no active
+        /// child with an enabled collider over it (NGUI hands a tap to the topmost collider).
+        /// </summary>
+        static GameObject Reachable(string path)
         {
             GameObject go = AtPath(path);
             if (go == null || !go.activeInHierarchy) throw new HostError("no active object " + path);
+            Collider own = go.GetComponent<Collider>();
+            if (own != null && !own.enabled) throw new HostError(path + " is disabled");
+            foreach (Collider c in go.GetComponentsInChildren<Collider>())
+                if (c.gameObject != go && c.enabled) throw new HostError(path + " is covered by " + c.name);
+            return go;
+        }
+
+        static bool Reaches(string path)
+        {
+            try { Reachable(path); return true; }
+            catch (HostError) { return false; }
+        }
+
+        static bool Tappable(GameObject go)
+        {
+            UIButton b = go.GetComponent<UIButton>();
             UIEventListener l = go.GetComponent<UIEventListener>();
-            if (l == null || l.onClick == null) throw new HostError(path + " has no onClick");
-            Engine.Frame(FrameTime, () => Invoke(() => l.onClick(go)));
+            return (b != null && b.onClick.Count > 0) || (l != null && (l.onClick != null || l.onPress != null));
+        }
+
+        void Tap(string path)
+        {
+            GameObject go = Reachable(path);
+            UIButton b = go.GetComponent<UIButton>();
+            UIEventListener l = go.GetComponent<UIEventListener>();
+            bool button = b != null && b.onClick.Count > 0, listener = l != null && l.onClick != null;
+            if (!button && !listener) throw new HostError(path + " has no onClick");
+            Engine.Frame(FrameTime, () =>
+            {
+                if (button) Invoke(() => EventDelegate.Execute(b.onClick));
+                if (listener) Invoke(() => l.onClick(go));
+            });
         }
 
         void Press(string arg)
         {
             int sp = arg.LastIndexOf(' ');
+            if (sp < 0) throw new HostError("press PATH on|off");
             string path = arg.Substring(0, sp), state = arg.Substring(sp + 1);
-            GameObject go = AtPath(path);
-            if (go == null || !go.activeInHierarchy) throw new HostError("no active object " + path);
+            GameObject go = Reachable(path);
             UIEventListener l = go.GetComponent<UIEventListener>();
             if (l == null || l.onPress == null) throw new HostError(path + " has no onPress");
             Engine.Frame(FrameTime, () => Invoke(() => l.onPress(go, state == "on")));
+        }
+
+        /// <summary>Types TEXT into the active UIInput at PATH ("type PATH TEXT"; both may hold spaces).</summary>
+        void Type(string arg)
+        {
+            for (int sp = arg.IndexOf(' '); sp > 0; sp = arg.IndexOf(' ', sp + 1))
+            {
+                GameObject go = AtPath(arg.Substring(0, sp));
+                UIInput input = go != null && go.activeInHierarchy ? go.GetComponent<UIInput>() : null;
+                if (input == null) continue;
+                input.value = arg.Substring(sp + 1);
+                Engine.Frame(FrameTime);
+                return;
+            }
+            throw new HostError("no active input in " + arg);
+        }
+
+        /// <summary>Holds the phone's back key (Escape, the only key a phone has) down for one frame.</summary>
+        void Key(string arg)
+        {
+            if (!string.Equals(arg, "Escape", StringComparison.OrdinalIgnoreCase)) throw new HostError("the phone has only the back key: key Escape");
+            Input.Press(KeyCode.Escape);
+            Engine.Frame(FrameTime);
         }
 
         /// <summary>A field or property of the first component of that type ("Player.gold").</summary>
@@ -208,8 +231,12 @@ namespace Host
             if (path.Length > 0 && root == null) throw new HostError("no object " + path);
             IEnumerable<GameObject> roots = root != null ? new[] { root } : Engine.LiveObjects().Where(g => g.transform.parent == null);
             foreach (GameObject r in roots)
+            {
                 foreach (UILabel l in r.GetComponentsInChildren<UILabel>())
                     Console.WriteLine(PathOf(l.transform) + ": " + l.text);
+                foreach (Transform t in r.GetComponentsInChildren<Transform>())
+                    if (Tappable(t.gameObject) && Reaches(PathOf(t))) Console.WriteLine(PathOf(t) + " [button]");
+            }
         }
 
         public static string PathOf(Transform t)

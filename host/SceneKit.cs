@@ -46,6 +46,25 @@ namespace Host
             return c != null ? c : go.AddComponent<T>();
         }
 
+        /// <summary>
+        /// Joins a tap on go to handler, as the scene file joins an NGUI button: a UIButton whose onClick
+        /// list holds the handler, and a BoxCollider for the tap to hit. Returns go.
+        /// </summary>
+        public static GameObject Btn(GameObject go, EventDelegate.Callback handler)
+        {
+            UIButton b = go.GetComponent<UIButton>();
+            if (b == null) b = go.AddComponent<UIButton>();
+            b.onClick.Add(new EventDelegate(handler));
+            if (go.GetComponent<Collider>() == null) go.AddComponent<BoxCollider>();
+            return go;
+        }
+
+        /// <summary>The object at path under parent (made when missing), joined to handler as a button.</summary>
+        public static GameObject Btn(GameObject parent, string path, EventDelegate.Callback handler)
+        {
+            return Btn(Path(parent, path), handler);
+        }
+
         public static void Set(object target, string field, object value)
         {
             FieldInfo f = FindField(target.GetType(), field);

@@ -59,9 +59,20 @@ public sealed class GameRun : IDisposable
         GameDataMange data = p.GetComponent<GameDataMange>();
         data.gameData.IsGreenHandTishi = true;
         data.Save();
-        Do("call StartUI_BtnClick.StartGame", "wait 1", "call LiBaoCenter.HideByHand 14", "wait 4");
+        Do("tap UI Root/Panel/Btn_StartGame", "wait 1");
+        Do("tap " + OpenPack("14") + "/Btn_close", "wait 4");
         Assert.Equal("MainUI", Application.loadedLevelName);
         return this;
+    }
+
+    /// <summary>The path of gift pack N as it is open now: libaoN, or libaoN_1 while sdk_istime is "true".</summary>
+    public static string OpenPack(string n)
+    {
+        foreach (GameObject go in Engine.LiveObjects())
+            if ((go.name == "libao" + n || go.name == "libao" + n + "_1") && go.activeInHierarchy
+                && go.transform.parent != null && go.transform.parent.name == "LiBaoPanel")
+                return GameHost.PathOf(go.transform);
+        return "no open pack " + n;
     }
 
     public void Dispose()

@@ -58,8 +58,9 @@ public class StartTests
             Assert.Equal(new[] { 11, 12, 13, 14, 15 }, Ids(p.Playeritems_car));
             Assert.Equal(new[] { 21, 22, 23, 24, 25 }, Ids(p.Playeritems_weapon));
             Assert.Single(p.Playeritems_weapon, i => i.unlock);
-            p.sdk_drop_C = "false";
-            first.Do("call StartUI_BtnClick.StartGame", "call StartUI_BtnClick.StartGame");
+            // The Android side turns the start's pack off, so each tap on start counts a login.
+            Engine.UnitySendMessage("ReturnKey", "Isdrop_C", "false");
+            first.Do("wait 0.1", "tap UI Root/Panel/Btn_StartGame", "tap UI Root/Panel/Btn_StartGame");
         }
         using (GameRun second = new GameRun(first.DataDir))
         {
@@ -82,17 +83,17 @@ public class StartTests
         {
             run.ToStartUI();
             StartUI_Info info = run.Find<StartUI_Info>();
-            run.Do("call StartUI_BtnClick.Info", "wait 1");
+            run.Do("tap UI Root/Panel/Btn_Info", "wait 1");
             Assert.True(info.gameObject.activeSelf);
-            run.Do("call StartUI_Info.Close", "wait 1");
+            run.Do("tap UI Root/Panel/InfoPanel/Btn_close", "wait 1");
             Assert.False(info.gameObject.activeSelf);
 
             LiBaoPanel panel = run.Find<LiBaoPanel>();
-            run.Do("call StartUI_BtnClick.StartGame", "wait 3");
+            run.Do("tap UI Root/Panel/Btn_StartGame", "wait 3");
             Assert.True(panel.libao14.activeSelf || panel.libao14_1.activeSelf);
             Assert.Equal("StartUI", Application.loadedLevelName);
             Assert.Equal(1, Player.GetInstance().Logincout);
-            string output = run.Do("call LiBaoCenter.HideByHand 14", "wait 4");
+            string output = run.Do("tap " + GameRun.OpenPack("14") + "/Btn_close", "wait 4");
             Assert.Contains("GreenhandScene", output);
         }
     }

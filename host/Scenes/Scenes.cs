@@ -1,6 +1,7 @@
 // The scene builders, one a scene name the game loads. Each builds the scene's objects in code, as the
 // scene file would hold them, and runs the wiring pass over them.
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using static Host.SceneKit;
 
@@ -115,8 +116,11 @@ namespace Host
             MainInit mi = Make<MainInit>("MainInit", panel);
             for (int i = 0; i < 4; i++) mi.label[i] = Make<UILabel>("Label" + i, mi.gameObject);
             Make<Button>("LiBaoButtons", panel);
-            MainButton mb = Make<MainButton>("MainButton", panel);
-            mb.button = mb.gameObject.AddComponent<UIButton>();
+            // The start button (its art set by MainButton), the info button and the info panel's close.
+            MainButton mb = Make<MainButton>("Btn_StartGame", panel);
+            mb.button = Btn(mb.gameObject, btn.StartGame).GetComponent<UIButton>();
+            Btn(panel, "Btn_Info", btn.Info);
+            Btn(info.gameObject, "Btn_close", info.Close);
             LiBao(root);
             Make<BGMinit>("BGM", root).sceneaudiotype = BGMinit.SceneAudioType.Main;
             WireScene(roots);
@@ -208,7 +212,9 @@ namespace Host
         /// <summary>
         /// LiBaoCenter with its LiBaoPanel: the background and every gift pack (libaoN, and libaoN_1, the art
         /// shown while sdk_istime is "true"), each off, with its scale-up effect, a buy button, a price label,
-        /// a mark and a close button. The scene's Button (made here when the scene has none) sets their art
+        /// a mark and a close button. The buy button orders the pack (libaoNbuy; packs 15 and 16 lead on to
+        /// pack 7 through libaoNshow; the free packs have none), the close button closes through
+        /// LiBaoCenter.HideLibao. The scene's Button (made here when the scene has none) sets their art
         /// and alpha from the sdk_* switches.
         /// </summary>
         static LiBaoCenter LiBao(GameObject root)
@@ -219,7 +225,7 @@ namespace Host
             panel.libaoBg = Obj("libaoBg", panel.gameObject, false);
             List<UIButton> buys = new List<UIButton>();
             List<GameObject> prices = new List<GameObject>(), marks = new List<GameObject>(), closes = new List<GameObject>();
-            foreach (System.Reflection.FieldInfo f in typeof(LiBaoPanel).GetFields())
+            foreach (FieldInfo f in typeof(LiBaoPanel).GetFields())
                 if (f.Name.StartsWith("libao") && f.Name != "libaoBg")
                 {
                     GameObject pack = Obj(f.Name, panel.gameObject, false);
@@ -231,10 +237,14 @@ namespace Host
                     f.SetValue(panel, pack);
                     UIButton buy = Make<UIButton>("Btn_buy", pack);
                     buy.gameObject.AddComponent<UISprite>().spriteName = "lijiqianggou2";
+                    string n = f.Name.Substring(5).Split('_')[0];
+                    MethodInfo order = typeof(LiBaoPanel).GetMethod("libao" + n + "buy", BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase)
+                        ?? typeof(LiBaoPanel).GetMethod("libao" + n + "show");
+                    if (order != null) Btn(buy.gameObject, (EventDelegate.Callback)order.CreateDelegate(typeof(EventDelegate.Callback), panel));
                     buys.Add(buy);
                     prices.Add(Make<UILabel>("zifei", pack).gameObject);
                     marks.Add(Make<UISprite>("buttomSprite", pack).gameObject);
-                    closes.Add(Make<UISprite>("Btn_close", pack).gameObject);
+                    closes.Add(Btn(Make<UISprite>("Btn_close", pack).gameObject, center.HideLibao));
                 }
             Button[] found = root.GetComponentsInChildren<Button>(true);
             Button button = found.Length > 0 ? found[0] : panel.gameObject.AddComponent<Button>();

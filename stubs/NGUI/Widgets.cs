@@ -61,6 +61,9 @@ public class UIScrollView : MonoBehaviour
 
 public class UIButton : MonoBehaviour
 {
+	/// <summary>Called when the button is tapped (the host plays UICamera's part).</summary>
+	public System.Collections.Generic.List<EventDelegate> onClick = new System.Collections.Generic.List<EventDelegate>();
+
 	string mNormalSprite;
 
 	/// <summary>The sprite shown in the normal state; setting it changes the UISprite on this object.</summary>
