@@ -55,7 +55,7 @@ namespace Host
             suits.menus = System.Array.ConvertAll(menuset, m => m.gameObject);
             suits.menus_1 = menumodels.chaorens;
             suits.Camera = suitcam;
-            suits.StartGameBtn = Obj("Btn_StartGame", suits.gameObject);
+            suits.StartGameBtn = Btn(suits.gameObject, "Btn_StartGame", menubtn.StartGame);
             suits.Btn_Buy = Obj("Btn_Buy", suits.gameObject, false);
             suits.JieSuoSucesseffect = Obj("JieSuoSucesseffect", suits.gameObject, false);
 
@@ -113,6 +113,7 @@ namespace Host
             biaoti.zuanshitp = MenuTween<TweenPosition>(zuanshichange, 1f);
             Set(biaoti, "menupanel", menu);
             Set(biaoti, "cankupanel", canku);
+            Btn(header, "Btn_back", biaoti.BackClick);
 
             GameObject setpanel = Obj("SetPanel", root, false);
             Setting_UI setting = setpanel.AddComponent<Setting_UI>();

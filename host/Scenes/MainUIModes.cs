@@ -70,7 +70,12 @@ namespace Host
             modes.Mask_Challenge = Path(cards[2], "mask");
             modes.UnlimitedCount = Path(cards[1], "count");
             modes.ChallengeCount = Path(cards[2], "count");
-            foreach (GameObject g in new[] { modes.Mask_Unlimited, modes.Mask_Challenge }) At<UILabel>(g, "Label");
+            // A card's star lock covers it: its collider takes the tap, as the topmost one does in NGUI.
+            foreach (GameObject g in new[] { modes.Mask_Unlimited, modes.Mask_Challenge })
+            {
+                At<UILabel>(g, "Label");
+                g.AddComponent<BoxCollider>();
+            }
             foreach (GameObject g in new[] { modes.UnlimitedCount, modes.ChallengeCount })
             {
                 At<UILabel>(g, "curnum");
@@ -92,6 +97,8 @@ namespace Host
             panel.StoryGuankaPanel = Obj("StoryGuanka", go);
             panel.GuankaParents = new TweenPosition[6];
             panel.guankas = new Transform[32];
+            // A stage is picked by its slot on the page shown.
+            EventDelegate.Callback[] slots = { panel.Guanka1Click, panel.Guanka2Click, panel.Guanka3Click, panel.Guanka4Click, panel.Guanka5Click, panel.Guanka6Click };
             panel.dains = new GameObject[6];
             for (int page = 0; page < 6; page++)
             {
@@ -108,10 +115,12 @@ namespace Host
                     foreach (string part in new[] { "mask", "newbg", "newico", "xing1", "xing2", "xing3", "lock" }) Obj(part, stage, false);
                     Make<UISprite>("curlevel", stage, false);
                     panel.guankas[page * 6 + slot] = stage.transform;
+                    Btn(stage, slots[slot]);
                 }
             }
-            panel.NextBtn = Obj("NextBtn", go);
-            panel.FowardBtn = Obj("FowardBtn", go);
+            panel.NextBtn = Btn(go, "NextBtn", panel.NextBtnClick);
+            panel.FowardBtn = Btn(go, "FowardBtn", panel.ForwardBtnClick);
+            Btn(go, "Btn_StartGame", panel.StartGame);
             panel.describeico = Make<UISprite>("describe", go);
             Make<UISprite>("scoreico", panel.describeico.gameObject);
             panel.wujinmoshi = Obj("wujinmoshi", go, false);

@@ -153,11 +153,14 @@ namespace Host
             return go;
         }
 
-        /// <summary>The clips the game plays, by name.</summary>
+        /// <summary>The clips the game plays, by name: every name its scripts play.</summary>
         static readonly string[] Clips =
         {
-            "chaorensheji", "chiwupin", "dianjianniu", "guaishousiwang", "shenglijiesuan", "shibaijiesuan",
-            "zhuangbeiqianghua", "changjing1", "changjing2", "changjing3", "changjing4", "jiemianbeijing"
+            "aisichuchang", "aisijineng", "asmen", "asqiao", "beijizhong", "changjing1", "changjing2", "changjing3",
+            "changjing4", "chaorensheji", "chaorenyidong", "chiwupin", "dianjianniu", "guaishousiwang", "jiekechuchang",
+            "jiekejineng", "jiemianbeijing", "jqbao", "jqdian", "jqmen", "klcai", "kljiao", "klzhuan", "saiwenchuchang",
+            "saiwenjineng", "shenglijiesuan", "shibaijiesuan", "tailuochuchang", "tailuojineng", "zhuangbeiqianghua",
+            "zhuangche_new", "zufeichuchang", "zufeijineng"
         };
 
         /// <summary>"sound": AudioMange with its sources and clips.</summary>

@@ -1,7 +1,9 @@
 // Stand-in for the game's Android activity (the Java side behind UnityPlayer.currentActivity), written
 // from the calls the game's scripts make. Each call prints its name and arguments and returns a plain
 // value. Billing is the activity's: order() answers unpaid, sending BuyFail to "ReturnKey" as the real
-// activity does with UnitySendMessage. Nothing here grants a purchase.
+// activity does with UnitySendMessage. Nothing here grants a purchase. Once the game is up (IsMain) it
+// sends the two switches that the results screen and the monthly-pass button need, JieSuan("true") and
+// baoyuexianshi("true"); the other switches keep the game's own defaults.
 using System;
 using UnityEngine;
 
@@ -24,7 +26,12 @@ namespace Android
         public void finishlevel(object level) { Print("finishlevel", level); }
         public void gamestop() { Print("gamestop"); }
         public void OpenActivity() { Print("OpenActivity"); }
-        public void IsMain() { Print("IsMain"); }
+        public void IsMain()
+        {
+            Print("IsMain");
+            Engine.UnitySendMessage("ReturnKey", "JieSuan", "true");
+            Engine.UnitySendMessage("ReturnKey", "baoyuexianshi", "true");
+        }
         public string getChannelId() { Print("getChannelId"); return channelId; }
         /// <summary>The carrier: "4" is unknown.</summary>
         public string getType() { Print("getType"); return "4"; }
