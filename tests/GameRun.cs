@@ -47,32 +47,60 @@ public sealed class GameRun : IDisposable
         return this;
     }
 
+    /// <summary>A save folder whose player has played the tutorial, made once by playing it.</summary>
+    static string pastTutorial;
+
     /// <summary>
-    /// From StartUI on a profile past the tutorial: StartGame, gift pack 14 closed by hand, then the
-    /// loading screen until MainUI is up.
+    /// From StartUI: StartGame, gift pack 14 closed, then the tutorial race played through (each pack it
+    /// offers closed, the prompts left to act by themselves) until MainUI is up.
+    /// </summary>
+    public void PlayTutorial()
+    {
+        ToStartUI();
+        Do("tap UI Root/Panel/Btn_StartGame", "wait 1");
+        Do("tap " + OpenPack("14") + "/Btn_close");
+        for (float t = 0; t < 200 && Application.loadedLevelName != "MainUI"; t += 0.5f)
+        {
+            string pack = OpenPack(null);
+            Do(pack != null ? "tap " + pack + "/Btn_close" : "wait 0", "wait 0.5");
+        }
+        Assert.Equal("MainUI", Application.loadedLevelName);
+    }
+
+    /// <summary>
+    /// The game started again on a profile past the tutorial (a copy of one played once): StartGame, gift
+    /// pack 14 closed by hand, then the loading screen until MainUI is up.
     /// </summary>
     public GameRun ToMainUI()
     {
+        if (pastTutorial == null)
+        {
+            GameRun first = new GameRun();
+            using (first) first.PlayTutorial();
+            pastTutorial = first.DataDir;
+        }
+        foreach (string f in Directory.GetFiles(pastTutorial)) File.Copy(f, Path.Combine(DataDir, Path.GetFileName(f)), true);
+        // The game starts again, on that profile.
+        UnityEngine.Random.InitState(1);
+        Host.Start(DataDir);
         ToStartUI();
-        Player p = Player.GetInstance();
-        p.IsGreenHandTishi = true;
-        GameDataMange data = p.GetComponent<GameDataMange>();
-        data.gameData.IsGreenHandTishi = true;
-        data.Save();
         Do("tap UI Root/Panel/Btn_StartGame", "wait 1");
         Do("tap " + OpenPack("14") + "/Btn_close", "wait 4");
         Assert.Equal("MainUI", Application.loadedLevelName);
         return this;
     }
 
-    /// <summary>The path of gift pack N as it is open now: libaoN, or libaoN_1 while sdk_istime is "true".</summary>
+    /// <summary>
+    /// The path of gift pack N as it is open now: libaoN, or libaoN_1 while sdk_istime is "true"; any open
+    /// pack when N is null; null when none is open.
+    /// </summary>
     public static string OpenPack(string n)
     {
         foreach (GameObject go in Engine.LiveObjects())
-            if ((go.name == "libao" + n || go.name == "libao" + n + "_1") && go.activeInHierarchy
-                && go.transform.parent != null && go.transform.parent.name == "LiBaoPanel")
+            if (go.activeInHierarchy && go.transform.parent != null && go.transform.parent.name == "LiBaoPanel"
+                && System.Text.RegularExpressions.Regex.IsMatch(go.name, "^libao" + (n ?? "[0-9]+") + "(_1)?$"))
                 return GameHost.PathOf(go.transform);
-        return "no open pack " + n;
+        return null;
     }
 
     public void Dispose()

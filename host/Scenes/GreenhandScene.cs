@@ -40,7 +40,8 @@ namespace Host
             // The prompt panel, off until a trigger shows a prompt; each hand is its button.
             GreenHandPanel panel = Make<GreenHandPanel>("GreenHandPanel", FightUIRoot(roots), false);
             GameObject[] hands = new GameObject[5];
-            for (int i = 0; i < 5; i++) hands[i] = Obj("hand" + (i + 1), panel.gameObject, false);
+            EventDelegate.Callback[] taps = { panel.Hand1, panel.Hand2, panel.Hand3, panel.Hand4, panel.Hand5 };
+            for (int i = 0; i < 5; i++) hands[i] = Btn(Obj("hand" + (i + 1), panel.gameObject, false), taps[i]);
             panel.hand1 = hands[0];
             panel.hand2 = hands[1];
             panel.hand3 = hands[2];
