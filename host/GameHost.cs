@@ -112,7 +112,7 @@ namespace Host
         }
 
         /// <summary>
-        /// The object at path, when a tap reaches it: active, its collider (if any) enabled, and no active
+        /// The object at path, when a tap reaches it: active, its collider and button (if any) enabled, and no active
         /// child with an enabled collider over it (NGUI hands a tap to the topmost collider).
         /// </summary>
         static GameObject Reachable(string path)
@@ -120,7 +120,8 @@ namespace Host
             GameObject go = AtPath(path);
             if (go == null || !go.activeInHierarchy) throw new HostError("no active object " + path);
             Collider own = go.GetComponent<Collider>();
-            if (own != null && !own.enabled) throw new HostError(path + " is disabled");
+            UIButton button = go.GetComponent<UIButton>();
+            if ((own != null && !own.enabled) || (button != null && !button.enabled)) throw new HostError(path + " is disabled");
             foreach (Collider c in go.GetComponentsInChildren<Collider>())
                 if (c.gameObject != go && c.enabled) throw new HostError(path + " is covered by " + c.name);
             return go;

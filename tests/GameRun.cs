@@ -67,11 +67,8 @@ public sealed class GameRun : IDisposable
         Assert.Equal("MainUI", Application.loadedLevelName);
     }
 
-    /// <summary>
-    /// The game started again on a profile past the tutorial (a copy of one played once): StartGame, gift
-    /// pack 14 closed by hand, then the loading screen until MainUI is up.
-    /// </summary>
-    public GameRun ToMainUI()
+    /// <summary>A new save folder holding a copy of a profile that has played the tutorial (played once).</summary>
+    public static string PlayedTutorial()
     {
         if (pastTutorial == null)
         {
@@ -79,10 +76,27 @@ public sealed class GameRun : IDisposable
             using (first) first.PlayTutorial();
             pastTutorial = first.DataDir;
         }
-        foreach (string f in Directory.GetFiles(pastTutorial)) File.Copy(f, Path.Combine(DataDir, Path.GetFileName(f)), true);
-        // The game starts again, on that profile.
-        UnityEngine.Random.InitState(1);
-        Host.Start(DataDir);
+        string dir = Path.Combine(Path.GetTempPath(), "gametest-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        foreach (string f in Directory.GetFiles(pastTutorial)) File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
+        return dir;
+    }
+
+    /// <summary>
+    /// To MainUI: StartGame, gift pack 14 closed by hand, then the loading screen. A run on a new folder
+    /// first starts the game again on a profile that has played the tutorial (PlayedTutorial); a run on an
+    /// earlier run's folder keeps its profile.
+    /// </summary>
+    public GameRun ToMainUI()
+    {
+        if (!File.Exists(Path.Combine(DataDir, "aotaomanfeichedazhan.jd")))
+        {
+            string played = PlayedTutorial();
+            foreach (string f in Directory.GetFiles(played)) File.Copy(f, Path.Combine(DataDir, Path.GetFileName(f)), true);
+            Directory.Delete(played, true);
+            UnityEngine.Random.InitState(1);
+            Host.Start(DataDir);
+        }
         ToStartUI();
         Do("tap UI Root/Panel/Btn_StartGame", "wait 1");
         Do("tap " + OpenPack("14") + "/Btn_close", "wait 4");
