@@ -61,8 +61,9 @@ public sealed class GameRun : IDisposable
         Do("tap " + OpenPack("14") + "/Btn_close");
         for (float t = 0; t < 200 && Application.loadedLevelName != "MainUI"; t += 0.5f)
         {
-            string pack = OpenPack(null);
-            Do(pack != null ? "tap " + pack + "/Btn_close" : "wait 0", "wait 0.5");
+            Do("wait 0.5");
+            // A pack is closed once it has been up a moment, as a player taps it.
+            if (OpenPack(null) != null) Do("wait 0.5", "tap " + OpenPack(null) + "/Btn_close");
         }
         Assert.Equal("MainUI", Application.loadedLevelName);
     }
