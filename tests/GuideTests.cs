@@ -6,7 +6,8 @@ using Xunit;
 public class GuideTests
 {
     static bool On(string path) { GameObject go = GameHost.AtPath(path); return go != null && go.activeInHierarchy; }
-    const string Guide = "UI Root/GreenHandPanel_Main/";
+    const string Guide = "UI Root/GreenHandPanel_Main/", Hand = "UI Root_Tracks/GreenHandPanel/hand";
+    const string Popup = "UI Root_Tracks/Panel_popup/", Main = "UI Root_Tracks/Panel_main/";
 
     /// <summary>Runs frames until the condition holds, at most the given seconds of game time.</summary>
     static void Until(GameRun run, System.Func<bool> done, float seconds)
@@ -22,6 +23,42 @@ public class GuideTests
         return n;
     }
 
+    /// <summary>
+    /// Plays the stage until done() holds: closes each pack offered once it is up, else holds the lane button
+    /// towards the boss (or the first monster) for three frames.
+    /// </summary>
+    static void Race(GameRun run, System.Func<bool> done)
+    {
+        for (int i = 0; i < 800 && !done(); i++)
+        {
+            string pack = GameRun.OpenPack(null);
+            TrackMange tm = run.Find<TrackMange>();
+            GameObject target = tm.curboss != null ? tm.curboss : tm.enemys.Count > 0 ? tm.enemys[0] : null;
+            float dx = target == null ? 0 : target.transform.position.x - run.Find<CarControl>().transform.position.x;
+            string lane = Main + (dx < -1 ? "Btn_Left" : "Btn_Right");
+            if (pack != null) run.Do("wait 0.5", "tap " + pack + "/Btn_close", "wait 0.5");
+            else if (dx < -1 || dx > 1) run.Do("press " + lane + " on", "wait 0.05", "press " + lane + " off");
+            run.Do("wait 0.2");
+        }
+        Assert.True(done());
+    }
+
+    /// <summary>The game started again on the same save: StartGame, pack 14 closed, then the loading; returns what it printed.</summary>
+    static string Again(GameRun run)
+    {
+        run.ToStartUI();
+        string output = run.Do("tap UI Root/Panel/Btn_StartGame", "wait 1");
+        return output + run.Do("tap " + GameRun.OpenPack("14") + "/Btn_close", "wait 4");
+    }
+
+    /// <summary>The stage played to its results, then their continue button back to MainUI.</summary>
+    static void RaceToMainUI(GameRun run)
+    {
+        Race(run, () => On(Popup + "Winui") || On(Popup + "Loseui"));
+        run.Do("tap " + Popup + (On(Popup + "Winui") ? "Winui/BG" : "Loseui") + "/Btn_Continue", "wait 4");
+        Assert.Equal("MainUI", Application.loadedLevelName);
+    }
+
     [Fact]
     public void TutorialRaceShowsItsPromptsBeatsItsMonstersAndRecordsTheTutorial()
     {
@@ -30,9 +67,10 @@ public class GuideTests
         {
             first.ToStartUI();
             Player p = Player.GetInstance();
-            // No gift boxes along the track (their offers stop the game until closed).
-            p.sdk_drop_B = "false";
-            string output = first.Do("call StartUI_BtnClick.StartGame", "wait 1", "call LiBaoCenter.HideByHand 14", "wait 4");
+            // No gift boxes along the track (their offers stop the game until closed): the activity's switch.
+            Engine.UnitySendMessage("ReturnKey", "Isdrop_B", "false");
+            first.Do("wait 0.1", "tap UI Root/Panel/Btn_StartGame", "wait 1");
+            string output = first.Do("tap " + GameRun.OpenPack("14") + "/Btn_close", "wait 4");
             Assert.Contains("[activity] startlevel(35)", output);
             Assert.Equal("GreenhandScene", Application.loadedLevelName);
             GreenHandPanel panel = first.Find<GreenHandPanel>();
@@ -40,12 +78,13 @@ public class GuideTests
             Transform car = control.transform;
             TrackMange track = first.Find<TrackMange>();
 
-            // Prompt 1 stops the car until its hand is tapped: it moves a lane left.
+            // A hand is refused until its prompt shows; prompt 1 stops the car until tapped: a lane left.
+            Assert.Contains("refused", first.Do("tap " + Hand + "1"));
             Until(first, () => panel.hand1.activeInHierarchy, 15);
             float z = car.position.z;
             first.Do("wait 1");
             Assert.Equal(z, car.position.z);
-            first.Do("call GreenHandPanel.Hand1", "wait 1");
+            first.Do("tap " + Hand + "1", "wait 1");
             Assert.True(car.position.x < -3 && car.position.z > z && !panel.gameObject.activeSelf);
             // Prompt 2 untapped acts by itself after 2 s: back a lane right.
             Until(first, () => panel.hand2.activeInHierarchy, 10);
@@ -56,37 +95,34 @@ public class GuideTests
             // Prompt 3: the first monster; the car locks on and shoots it down.
             Until(first, () => panel.hand3.activeInHierarchy, 10);
             Assert.True(panel.monster1.activeInHierarchy);
-            first.Do("call GreenHandPanel.Hand3");
+            first.Do("tap " + Hand + "3");
             Until(first, () => panel.monster1 == null, 5);
             Assert.Empty(track.enemys);
             // The wave (prompt 6) fires its shots, which show prompt 4: the shield.
             Until(first, () => panel.hand4.activeInHierarchy, 10);
             Assert.True(panel.monster6.activeInHierarchy && track.enemys.Count == 5);
-            first.Do("call GreenHandPanel.Hand4", "wait 0.5");
+            first.Do("tap " + Hand + "4", "wait 0.5");
             Assert.True(((GameObject)SceneKit.Get(control, "wudihudun")).activeSelf);
             // Prompt 5: the final skill beats the wave, each monster once.
             Until(first, () => panel.hand5.activeInHierarchy, 10);
-            first.Do("call GreenHandPanel.Hand5");
+            first.Do("tap " + Hand + "5");
             Until(first, () => panel.monster2 == null && panel.monster6 == null, 10);
             Assert.Empty(track.enemys);
             for (int i = 1; i <= 6; i++) Assert.Equal(1, Deaths("monster" + i));
             // Prompt 7, the end: the tutorial is recorded, the free packs 18 and 19 (and 14) close, then MainUI.
             Until(first, () => p.IsGreenHandTishi, 15);
-            LiBaoPanel packs = first.Find<LiBaoPanel>();
-            foreach (string pack in new[] { "libao18_1", "libao19_1", "libao14_1" })
+            foreach (string pack in new[] { "18", "19", "14" })
             {
-                Until(first, () => ((GameObject)SceneKit.Get(packs, pack)).activeSelf, 3);
-                first.Do("wait 0.5", "call LiBaoCenter.HideLibao");
+                Until(first, () => GameRun.OpenPack(pack) != null, 3);
+                first.Do("wait 0.5", "tap " + GameRun.OpenPack(pack) + "/Btn_close");
             }
             first.Do("wait 4");
             Assert.Equal("MainUI", Application.loadedLevelName);
         }
         using (GameRun second = new GameRun(first.DataDir))
         {
-            second.ToStartUI();
+            Assert.DoesNotContain("startlevel", Again(second));
             Assert.True(Player.GetInstance().IsGreenHandTishi);
-            string output = second.Do("call StartUI_BtnClick.StartGame", "wait 1", "call LiBaoCenter.HideByHand 14", "wait 4");
-            Assert.DoesNotContain("startlevel", output);
             Assert.Equal("MainUI", Application.loadedLevelName);
         }
         first.DeleteData();
@@ -104,53 +140,49 @@ public class GuideTests
             GreenHandlibao libao = first.Find<GreenHandlibao>();
             Assert.Equal("libao1_19", libao.textture1.mainTexture.name);
             Assert.Equal("libao2_9", libao.textture2.mainTexture.name);
-            Assert.True(On(Guide + "Greenlibao/Btn_get"));
-            first.Do("call GreenHandPanel_Main.LiBaoget", "wait 0.1");
+            first.Do("tap " + Guide + "Greenlibao/Btn_get", "wait 0.1");
             Assert.True(p.IsGetGreenHandlibao && p.item3num == 1 && p.item4num == 1);
             Assert.True(On(Guide + "GreenHand1") && !On(Guide + "GreenHand1/tishi") && !On(Guide + "Greenlibao"));
 
-            first.Do("call GreenHandPanel_Main.HandClick1", "wait 0.5");
-            Assert.True(On("UI Root/ModelSelect") && !On(Guide + "GreenHand2"));
-            first.Do("wait 0.6");
-            Assert.True(On(Guide + "GreenHand2"));
-            first.Do("call GreenHandPanel_Main.HandClick2", "wait 1.2");
+            // Each hand opens the next step; the second is refused until it shows, a second later.
+            first.Do("tap " + Guide + "GreenHand1", "wait 0.5");
+            Assert.True(On("UI Root/ModelSelect"));
+            Assert.Contains("refused", first.Do("tap " + Guide + "GreenHand2"));
+            first.Do("wait 0.6", "tap " + Guide + "GreenHand2", "wait 1.2");
             Assert.Equal("StoryModel", p.GameModel);
             Assert.True(On("UI Root/Panel_ModelSelect") && On(Guide + "GreenHand4"));
-            first.Do("call GreenHandPanel_Main.HandClick4", "wait 1");
+            first.Do("tap " + Guide + "GreenHand4", "wait 1");
             Assert.False(On("UI Root/GreenHandPanel_Main"));
-            first.Do("call LiBaoCenter.HideByHand 13", "wait 4");
-            Assert.Equal("1", Application.loadedLevelName);
-            // The results of the first stage past the tutorial record the fragment hint (CenterFPU.jiesuan).
-            p.GreenHandOperation(4);
+            // The last hand starts the newest open stage, 2; the pack offered before it is closed.
+            first.Do("tap " + GameRun.OpenPack(null) + "/Btn_close", "wait 4");
+            Assert.Equal(2, p.curtrackid);
+            Assert.Equal(p.storymodeldatas[2].sceneid.ToString(), Application.loadedLevelName);
+            // The results of the first stage past the tutorial record the fragment hint (CenterFPU.jiesuan);
+            // back in MainUI the guide's next hand leads to the warehouse's upgrade.
+            RaceToMainUI(first);
+            Assert.True(p.IsSuipianTishi && !p.ISqianghuanFirst);
+            Assert.True(On(Guide + "GreenHand3") && !On(Guide + "GreenHand1") && !On(Guide + "Greenlibao"));
+            first.Do("tap " + Guide + "GreenHand3", "wait 0.5");
+            Assert.False(On(Guide + "QianghuaBtn"));
+            first.Do("wait 0.3");
+            Assert.True(On("UI Root/Panel_canku") && On(Guide + "QianghuaBtn"));
+            int gold = p.gold, level = p.Playeritems_weapon[0].level;
+            first.Do("tap " + Guide + "QianghuaBtn", "wait 0.5");
+            Assert.Equal(level + 1, p.Playeritems_weapon[0].level);
+            Assert.True(p.gold < gold && p.ISqianghuanFirst && !On("UI Root/GreenHandPanel_Main"));
+            Assert.NotNull(GameRun.OpenPack("11"));
+            // The online time counts from this step, ten seconds at a time.
+            Assert.Equal(0f, p.OnLineTime);
+            first.Do("wait 10");
+            Assert.Equal(10f, p.OnLineTime);
         }
         using (GameRun second = new GameRun(first.DataDir))
         {
-            second.ToMainUI();
-            Player p = Player.GetInstance();
-            Assert.True(p.IsGetGreenHandlibao && p.IsSuipianTishi && !p.ISqianghuanFirst);
-            Assert.True(On(Guide + "GreenHand3") && !On(Guide + "GreenHand1") && !On(Guide + "Greenlibao"));
-            second.Do("call GreenHandPanel_Main.HandClick3", "wait 0.5");
-            Assert.False(On(Guide + "QianghuaBtn"));
-            second.Do("wait 0.3");
-            Assert.True(On("UI Root/Panel_canku") && On(Guide + "QianghuaBtn"));
-            int gold = p.gold, level = p.Playeritems_weapon[0].level;
-            second.Do("call GreenHandPanel_Main.QianghuaClick", "wait 0.5");
-            Assert.Equal(level + 1, p.Playeritems_weapon[0].level);
-            Assert.True(p.gold < gold && p.ISqianghuanFirst && !On("UI Root/GreenHandPanel_Main"));
-            LiBaoPanel packs = second.Find<LiBaoPanel>();
-            Assert.True(((GameObject)SceneKit.Get(packs, "libao11")).activeSelf || ((GameObject)SceneKit.Get(packs, "libao11_1")).activeSelf);
-            // The online time counts from this step, ten seconds at a time.
-            Assert.Equal(0f, p.OnLineTime);
-            second.Do("wait 10");
-            Assert.Equal(10f, p.OnLineTime);
-        }
-        using (GameRun third = new GameRun(first.DataDir))
-        {
             // Every step done: the guide removes itself, and the online time counts from the start.
-            third.ToMainUI();
+            Again(second);
             Assert.Null(GameHost.AtPath("UI Root/GreenHandPanel_Main"));
             float online = Player.GetInstance().OnLineTime;
-            third.Do("wait 10");
+            second.Do("wait 10");
             Assert.True(Player.GetInstance().OnLineTime > online);
         }
         first.DeleteData();
@@ -163,19 +195,22 @@ public class GuideTests
         {
             run.ToMainUI();
             Player p = Player.GetInstance();
-            p.curmaxlevel = 4;
+            // Each track is opened by winning the one before it.
             for (int track = 2; track <= 4; track++)
             {
-                Application.LoadLevel("MainUI");
-                run.Do("wait 2", "call MainUI_MenuBtnClick.StartGame", "wait 1", "tap UI Root/ModelSelect/Story", "wait 1");
-                run.Do("call ModelSelectPanel1.Guanka" + track + "Click", "call ModelSelectPanel1.StartGame", "wait 1", "call LiBaoCenter.HideLibao", "wait 5");
+                run.Do("tap UI Root/Panel_Menu/TaoZhuan/Btn_StartGame", "wait 1", "tap UI Root/ModelSelect/Story", "wait 1");
+                run.Do("tap UI Root/Panel_ModelSelect/StoryGuanka/page1/guanka" + track, "tap UI Root/Panel_ModelSelect/Btn_StartGame", "wait 1");
+                run.Do("tap " + GameRun.OpenPack(null) + "/Btn_close", "wait 5");
                 Assert.Equal(p.storymodeldatas[track].sceneid.ToString(), Application.loadedLevelName);
                 GreenHandInit init = run.Find<GreenHandInit>();
                 Assert.Equal(new[] { track == 2, track == 3, track == 4 }, new[] { init.greendHand2.activeSelf, init.greendHand3.activeSelf, init.greendHand4.activeSelf });
+                if (track == 4) break;
+                RaceToMainUI(run);
+                Assert.Equal(track + 1, p.curmaxlevel);
             }
             // Track 4's boss is the story's first: a second after it falls, its guide shows and time stops.
             GreenHandPanel_Track guide = run.Find<GreenHandPanel_Track>();
-            Until(run, () => p.IsBossKillTishi, 100);
+            Race(run, () => p.IsBossKillTishi);
             Assert.False(guide.gameObject.activeSelf);
             run.Do("wait 1.1");
             Assert.True(guide.gameObject.activeSelf && Time.timeScale == 0);
