@@ -43,10 +43,13 @@ namespace Host
             TweenAlpha tamp = MenuTween<TweenAlpha>(menu, 0.3f);
             tamp.from = 0;
             MainUI_MenuBtnClick menubtn = menu.AddComponent<MainUI_MenuBtnClick>();
-            GameObject taskbtn = Obj("Btn_task", menu);
+            GameObject taskbtn = Btn(menu, "Btn_task", menubtn.TaskClick);
             At<UILabel>(taskbtn, "title/Label");
             Path(taskbtn, "title").SetActive(false);
             Set(menubtn, "TaskBtn", taskbtn);
+            Btn(menu, "Btn_check", menubtn.CheckClick);
+            Btn(menu, "Btn_exchange", menubtn.ExchangeClick);
+            Btn(menu, "Btn_turntable", menubtn.TurnTbaleClick);
 
             TaoZuanPanel suits = Make<TaoZuanPanel>("TaoZhuan", menu);
             suits.menupanel = menumodels;
