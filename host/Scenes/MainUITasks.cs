@@ -1,4 +1,5 @@
-// MainUI's task panel, daily check-in, online-time rewards and crystal exchange (issue 6).
+// MainUI's task panel, daily check-in, online-time rewards and crystal exchange (issue 6), each button
+// joined to its handler.
 using System.Collections.Generic;
 using UnityEngine;
 using static Host.SceneKit;
@@ -29,7 +30,10 @@ namespace Host
             return ts;
         }
 
-        /// <summary>"TaskPanel" (on) holds MainUI_TaskPanel; its "task" (off) has the tabs and four task rows.</summary>
+        /// <summary>
+        /// "TaskPanel" (on) holds MainUI_TaskPanel; its "task" (off) has the tabs (a tap on the plain one
+        /// selects it), four task rows with their claim buttons, and the close button.
+        /// </summary>
         static GameObject TaskPanel(GameObject root)
         {
             MainUI_TaskPanel panel = Make<MainUI_TaskPanel>("TaskPanel", root);
@@ -37,10 +41,13 @@ namespace Host
             Set(panel, "task", task);
             Set(panel, "TS", PopTween(task.AddComponent<TweenScale>()));
             string[] tabs = { "greenhandtask", "DayTask", "achievementTask" };
+            EventDelegate.Callback[] selected = { panel.greenhandtaskClickC, panel.DayTaskClickC, panel.achievementTaskClickC };
+            EventDelegate.Callback[] select = { panel.greenhandtaskC, panel.DayTaskC, panel.achievementTaskC };
+            EventDelegate.Callback[] claims = { panel.AwardgetClick1, panel.AwardgetClick2, panel.AwardgetClick3, panel.AwardgetClick4 };
             for (int i = 0; i < tabs.Length; i++)
             {
                 // The selected tab ("...Click") and the plain one, each with its badge.
-                GameObject on = Obj(tabs[i] + "Click", task, i == 0), off = Obj(tabs[i], task, i != 0);
+                GameObject on = Btn(Obj(tabs[i] + "Click", task, i == 0), selected[i]), off = Btn(Obj(tabs[i], task, i != 0), select[i]);
                 Make<UILabel>("Label", Obj("title", on, false));
                 Make<UILabel>("Label", Obj("title", off, false));
                 Set(panel, tabs[i] + "Click", on);
@@ -63,15 +70,16 @@ namespace Host
                 At<UISprite>(row, "award/Moneykind");
                 At<UILabel>(row, "award/Label");
                 Obj("mask", Path(row, "award"), false);
-                At<UIButton>(row, "Btn_Get").gameObject.AddComponent<UISprite>();
+                Btn(row, "Btn_Get", claims[i]).AddComponent<UISprite>();
                 At<UISprite>(row, "TaskState");
                 wrap.items[i] = row;
                 panel.taskitems.Add(row);
             }
+            Btn(task, "Btn_close", panel.hide);
             return panel.gameObject;
         }
 
-        /// <summary>"CheckPanel" (off): "BG" with its scale-in, the seven days and the claim button.</summary>
+        /// <summary>"CheckPanel" (off): "BG" with its scale-in, the seven days, the claim and close buttons.</summary>
         static void CheckPanelOn(GameObject root)
         {
             CheckPanel check = Make<CheckPanel>("CheckPanel", root, false);
@@ -87,10 +95,11 @@ namespace Host
                 Obj("today", day, false);
                 check.days[i] = day;
             }
-            check.Btn_Get = Obj("Btn_Get", bg, false);
+            check.Btn_Get = Btn(Obj("Btn_Get", bg, false), check.AwardGetClick);
+            Btn(bg, "Btn_close", check.closePanel);
         }
 
-        /// <summary>"OnLinetimePanel" (on): the countdown label, and the reward popup (Mask and BG, off).</summary>
+        /// <summary>"OnLinetimePanel" (on): the countdown label, and the reward popup (Mask and BG, off) with its go-to-wheel and close buttons.</summary>
         static void OnLinetimePanelOn(GameObject root)
         {
             OnLinetimePanel online = Make<OnLinetimePanel>("OnLinetimePanel", root);
@@ -99,10 +108,15 @@ namespace Host
             online.BG = Obj("BG", online.gameObject, false);
             online.ChoujiangBtn = Make<UIButton>("Btn_Choujiang", online.BG);
             online.ChoujiangBtn.gameObject.AddComponent<UISprite>();
+            Btn(online.ChoujiangBtn.gameObject, online.GoChoujiangClick);
+            Btn(online.BG, "Btn_close", online.hide);
             online.tishi = Obj("tishi", online.gameObject, false);
         }
 
-        /// <summary>"ExChangePanel" (off): ExChange with its effect, the crystal count, the free and six exchange buttons, the popup.</summary>
+        /// <summary>
+        /// "ExChangePanel" (off): ExChange with its effect, the crystal count, the free button (whose collider
+        /// the code turns off once taken), six exchange buttons, the close button and the popup (a tap hides it).
+        /// </summary>
         static void ExChangeOn(GameObject root)
         {
             ExChange ex = Make<ExChange>("ExChangePanel", root, false);
@@ -111,17 +125,20 @@ namespace Host
             Set(ex, "ShuijinHave", Make<UILabel>("ShuijinHave", ex.gameObject));
             UIButton free = Make<UIButton>("Btn_ShuijinGet", ex.gameObject);
             free.gameObject.AddComponent<UISprite>();
-            free.gameObject.AddComponent<BoxCollider>();
+            Btn(free.gameObject, ex.GetShuiJinClick);
             Set(ex, "Btn_ShuijinGet", free);
+            EventDelegate.Callback[] starts = { ex.StartClick1, ex.StartClick2, ex.StartClick3, ex.StartClick4, ex.StartClick5, ex.StartClick6 };
             UIButton[] btns = new UIButton[6];
             for (int i = 0; i < btns.Length; i++)
             {
-                btns[i] = Make<UIButton>("Btn_Exchange" + (i + 1), ex.gameObject);
+                btns[i] = Btn(ex.gameObject, "Btn_Exchange" + (i + 1), starts[i]).GetComponent<UIButton>();
                 btns[i].gameObject.AddComponent<UISprite>();
             }
             Set(ex, "Exchangebtns", btns);
+            Btn(ex.gameObject, "Btn_close", ex.ClosePanel);
             ex.Tanchan = Make<UIButton>("Tanchuan", ex.gameObject, false);
             ex.Tanchan.gameObject.AddComponent<UISprite>();
+            Btn(ex.Tanchan.gameObject, ex.TanchuanHide);
             ex.TA_tanchuan = ex.Tanchan.gameObject.AddComponent<TweenAlpha>();
             ex.TA_tanchuan.duration = 0.3f;
             ex.TA_tanchuan.enabled = false;
