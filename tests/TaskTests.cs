@@ -103,4 +103,35 @@ public class TaskTests
         }
         first.DeleteData();
     }
+
+    [Fact]
+    public void OnlineTimeOffersAFreeSpinAtItsFirstStepAndStartsOverOnANewNetworkDay()
+    {
+        const string Guide = "UI Root/GreenHandPanel_Main/", Popup = "UI Root_Tracks/Panel_popup/", Online = "UI Root/OnLinetimePanel/";
+        GameRun first = new GameRun().ToMainUI();
+        using (first)
+        {
+            // Online time counts from the menu guide's upgrade: the starter gift, stage 1 played to its
+            // results (each pack offered closed), then the guide's hand to the warehouse's upgrade.
+            first.Do("tap " + Guide + "Greenlibao/Btn_get", "tap " + Guide + "GreenHand1", "wait 1.1", "tap " + Guide + "GreenHand2", "wait 1.2", "tap " + Guide + "GreenHand4", "wait 1");
+            first.Do("tap " + GameRun.OpenPack(null) + "/Btn_close", "wait 4");
+            for (int i = 0; i < 400 && !On(Popup + "Winui") && !On(Popup + "Loseui"); i++)
+                first.Do(GameRun.OpenPack(null) != null ? "tap " + GameRun.OpenPack(null) + "/Btn_close" : "wait 0", "wait 0.5");
+            first.Do("tap " + Popup + (On(Popup + "Winui") ? "Winui/BG" : "Loseui") + "/Btn_Continue", "wait 4");
+            first.Do("tap " + Guide + "GreenHand3", "wait 0.8", "tap " + Guide + "QianghuaBtn", "wait 0.5");
+            first.Do("tap " + GameRun.OpenPack("11") + "/Btn_close");
+            Player p = Player.GetInstance();
+            Assert.True(p.ISqianghuanFirst);
+            Assert.False(On(Online + "BG"));
+            for (int i = 0; i < 30 && !On(Online + "BG"); i++) first.Do("wait 1");
+            Assert.Equal(1, p.GetComponent<GameDataMange>().gameData.Online_count);
+            Assert.Equal("4", Text(Online + "timelabel"));
+            first.Do("tap " + Online + "BG/Btn_Choujiang", "wait 1");
+            Assert.False(On(Online + "BG"));
+            Assert.True(On("UI Root/Turntable"));
+        }
+        using (GameRun later = NetTests.Menu(s => s.Date = DateTime.Today.AddDays(1), first.DataDir))
+            Assert.Equal(0, Player.GetInstance().Online_count);
+        first.DeleteData();
+    }
 }
