@@ -99,7 +99,7 @@ namespace Host
             Btn(bg, "Btn_close", check.closePanel);
         }
 
-        /// <summary>"OnLinetimePanel" (on): the countdown label, and the reward popup (Mask and BG, off) with its go-to-wheel and close buttons.</summary>
+        /// <summary>"OnLinetimePanel" (on): the countdown label, and the reward popup (Mask and BG, off) with its wheel and close buttons.</summary>
         static void OnLinetimePanelOn(GameObject root)
         {
             OnLinetimePanel online = Make<OnLinetimePanel>("OnLinetimePanel", root);
