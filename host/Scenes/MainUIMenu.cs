@@ -37,16 +37,27 @@ namespace Host
             menumodels.weapons = menuset[10..15];
             MainUI_AnimatorControl[] cankuset = Models(Obj("CanKu", world));
 
-            // The menu, with the task badge and the suits panel.
+            // The menu: its buttons (the task button with its badge; the monthly pass's, shown by
+            // Start when the activity offers it) and the suits panel.
             GameObject menu = Obj("Panel_Menu", root);
             menu.AddComponent<UIPanel>();
             TweenAlpha tamp = MenuTween<TweenAlpha>(menu, 0.3f);
             tamp.from = 0;
             MainUI_MenuBtnClick menubtn = menu.AddComponent<MainUI_MenuBtnClick>();
-            GameObject taskbtn = Obj("Btn_task", menu);
+            GameObject taskbtn = Btn(menu, "Btn_task", menubtn.TaskClick);
             At<UILabel>(taskbtn, "title/Label");
             Path(taskbtn, "title").SetActive(false);
             Set(menubtn, "TaskBtn", taskbtn);
+            Btn(menu, "Btn_canku", menubtn.CanKuClick);
+            Btn(menu, "Btn_chaoren", menubtn.ChaoRenClick);
+            Btn(menu, "Btn_car", menubtn.CarClick);
+            Btn(menu, "Btn_weapon", menubtn.WeaponClick);
+            HuoDong huodong = menu.AddComponent<HuoDong>();
+            Btn(Btn(menu, "Btn_huodong", menubtn.HouDongClick), huodong.SetHD);
+            Btn(menu, "Btn_check", menubtn.CheckClick);
+            Btn(menu, "Btn_exchange", menubtn.ExchangeClick);
+            Btn(menu, "Btn_turntable", menubtn.TurnTbaleClick);
+            menubtn.Btn_taohuibaoyue = Btn(menu, "Btn_taohuibaoyue", menubtn.baoyueclick);
 
             TaoZuanPanel suits = Make<TaoZuanPanel>("TaoZhuan", menu);
             suits.menupanel = menumodels;
@@ -56,7 +67,9 @@ namespace Host
             suits.menus_1 = menumodels.chaorens;
             suits.Camera = suitcam;
             suits.StartGameBtn = Btn(suits.gameObject, "Btn_StartGame", menubtn.StartGame);
-            suits.Btn_Buy = Obj("Btn_Buy", suits.gameObject, false);
+            suits.Btn_Buy = Btn(Obj("Btn_Buy", suits.gameObject, false), suits.UnlockClick);
+            suits.Btn_for = Btn(suits.gameObject, "Btn_for", suits.ForwardClick);
+            suits.Btn_Next = Btn(suits.gameObject, "Btn_Next", suits.NextClick);
             suits.JieSuoSucesseffect = Obj("JieSuoSucesseffect", suits.gameObject, false);
 
             // The warehouse, off until the switch has moved the camera: its item slots and the selected
@@ -77,14 +90,20 @@ namespace Host
                 pool.items[i] = slot;
             }
             MainUI_CanKuBtnClick cankubtn = canku.AddComponent<MainUI_CanKuBtnClick>();
+            // The tabs select their pool's first item, as the menu's warehouse buttons do.
+            Btn(Btn(canku, "Btn_chaoren", cankubtn.chaorenbtnclick), cankubtn.ItemClick1);
+            Btn(Btn(canku, "Btn_car", cankubtn.carbtnclick), cankubtn.ItemClick1);
+            Btn(Btn(canku, "Btn_weapon", cankubtn.weaponbtnclick), cankubtn.ItemClick1);
+            EventDelegate.Callback[] itemclicks = { cankubtn.ItemClick1, cankubtn.ItemClick2, cankubtn.ItemClick3, cankubtn.ItemClick4, cankubtn.ItemClick5 };
+            for (int i = 0; i < 5; i++) Btn(pool.items[i], itemclicks[i]);
             cankubtn.levellabel = At<UILabel>(canku, "info/level");
             cankubtn.attributelabel = At<UILabel>(canku, "info/attribute");
             cankubtn.moneylabel = At<UILabel>(canku, "info/money");
             cankubtn.gold = Path(canku, "info/gold");
             cankubtn.zuanshi = Path(canku, "info/zuanshi");
-            cankubtn.UPBtn = Path(canku, "info/Btn_UP");
-            cankubtn.UnlockBtn = Path(canku, "info/Btn_Unlock");
-            cankubtn.EquipBtn = Path(canku, "info/Btn_Equip");
+            cankubtn.UPBtn = Btn(canku, "info/Btn_UP", cankubtn.UPbtnclick);
+            cankubtn.UnlockBtn = Btn(canku, "info/Btn_Unlock", cankubtn.UnLockbtnclick);
+            cankubtn.EquipBtn = Btn(canku, "info/Btn_Equip", cankubtn.Equipbtnclick);
             Set(menubtn, "CanKuPanel", canku);
 
             MainUI_SwitchPanel switchpanel = Make<MainUI_SwitchPanel>("SwitchPanel", root);
@@ -96,7 +115,8 @@ namespace Host
             Set(switchpanel, "TA_MP", tamp);
             Set(switchpanel, "TA_CP", tacp);
 
-            // The header: balances with their floating change labels, settings and the top-up panel.
+            // The header: balances with their buy buttons and floating change labels, settings and the
+            // top-up panel.
             GameObject header = Obj("Panel_biaoti", root);
             MainUI_biaotiBtnClick biaoti = header.AddComponent<MainUI_biaotiBtnClick>();
             biaoti.goldlabel = Make<UILabel>("gold", header);
@@ -114,13 +134,18 @@ namespace Host
             Set(biaoti, "menupanel", menu);
             Set(biaoti, "cankupanel", canku);
             Btn(header, "Btn_back", biaoti.BackClick);
+            Btn(header, "Btn_set", biaoti.SetBtnClick);
+            Btn(header, "Btn_goldbuy", biaoti.GoldBuy);
+            Btn(header, "Btn_zuanshibuy", biaoti.ZuanshiBuy);
 
             GameObject setpanel = Obj("SetPanel", root, false);
             Setting_UI setting = setpanel.AddComponent<Setting_UI>();
             setting.ts = MenuTween<TweenScale>(Obj("BG", setpanel), 0.3f);
             setting.ts.from = new Vector3(0.1f, 0.1f, 0.1f);
-            Set(setting, "Btn_audioclose", Obj("Btn_audioclose", setpanel));
-            Set(setting, "btn_audioopne", Obj("Btn_audioopen", setpanel));
+            Set(setting, "Btn_audioclose", Btn(setpanel, "Btn_audioclose", setting.AudioClose));
+            Set(setting, "btn_audioopne", Btn(setpanel, "Btn_audioopen", setting.AudioOpen));
+            Btn(setpanel, "Btn_close", setting.SettingClose);
+            Btn(setpanel, "Btn_exit", setting.exit);
             Set(biaoti, "setpanel", setpanel);
 
             chongzhipanel chongzhi = Make<chongzhipanel>("chongzhipanel", root, false);
@@ -133,6 +158,7 @@ namespace Host
                 chongzhi.TAS_Zuanshi[i] = MenuTween<TweenAlpha>(Obj("zuanshi" + (i + 1), chongzhi.gameObject, false), 0.3f);
                 chongzhi.TAS_Zuanshi[i].from = 0;
             }
+            Btn(chongzhi.gameObject, "Btn_close", chongzhi.Hidepanel);
         }
 
         /// <summary>A tween of the given length on go, off until played.</summary>
