@@ -180,6 +180,10 @@ public class MainUITests
             // Back through the pages, past the worn gear, wrapping past the first to suit 5 (locked).
             run.Do("tap " + Suits + "Btn_for", "tap " + Suits + "Btn_for", "tap " + Suits + "Btn_for", "wait 0.5");
             Assert.True(Model("Menu", 5) && Model("Menu", 15) && Model("Menu", 25));
+            // Its offer (pack 7) closed unpaid, the page steps back to the next cheaper suit.
+            run.Do("tap " + Suits + "Btn_Buy", "wait 0.5");
+            run.Do("tap " + GameRun.OpenPack("7") + "/Btn_close", "wait 0.5");
+            Assert.True(Model("Menu", 4) && Model("Menu", 14) && Model("Menu", 24) && !Model("Menu", 5));
             Assert.True(On(Suits + "Btn_Buy"));
         }
     }
