@@ -52,6 +52,7 @@ namespace Host
             Btn(menu, "Btn_chaoren", menubtn.ChaoRenClick);
             Btn(menu, "Btn_car", menubtn.CarClick);
             Btn(menu, "Btn_weapon", menubtn.WeaponClick);
+            // The activity button: the menu's handler, then HuoDong's, which opens the activity's page.
             HuoDong huodong = menu.AddComponent<HuoDong>();
             Btn(Btn(menu, "Btn_huodong", menubtn.HouDongClick), huodong.SetHD);
             Btn(menu, "Btn_check", menubtn.CheckClick);
@@ -146,6 +147,7 @@ namespace Host
             Set(setting, "btn_audioopne", Btn(setpanel, "Btn_audioopen", setting.AudioOpen));
             Btn(setpanel, "Btn_close", setting.SettingClose);
             Btn(setpanel, "Btn_exit", setting.exit);
+            // exit_mainui (back to MainUI) belongs to the fight scene's settings; here it would reload this scene paused.
             Set(biaoti, "setpanel", setpanel);
 
             chongzhipanel chongzhi = Make<chongzhipanel>("chongzhipanel", root, false);
