@@ -84,13 +84,14 @@ public sealed class GameRun : IDisposable
     }
 
     /// <summary>
-    /// To MainUI: StartGame, gift pack 14 closed by hand, then the loading screen. A run on a new folder
-    /// first starts the game again on a profile that has played the tutorial (PlayedTutorial); a run on an
-    /// earlier run's folder keeps its profile.
+    /// To MainUI: StartGame, gift pack 14 closed by hand, then the loading screen. A run whose profile has
+    /// not played the tutorial first starts the game again on one that has (PlayedTutorial); a run on an
+    /// earlier run's folder past the tutorial keeps its profile.
     /// </summary>
     public GameRun ToMainUI()
     {
-        if (!File.Exists(Path.Combine(DataDir, "aotaomanfeichedazhan.jd")))
+        string save = Path.Combine(DataDir, "aotaomanfeichedazhan.jd");
+        if (!File.Exists(save) || !File.ReadAllText(save).Contains("<IsGreenHandTishi>true</IsGreenHandTishi>"))
         {
             string played = PlayedTutorial();
             foreach (string f in Directory.GetFiles(played)) File.Copy(f, Path.Combine(DataDir, Path.GetFileName(f)), true);
