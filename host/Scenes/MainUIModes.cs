@@ -14,8 +14,9 @@ namespace Host
             GameObject stages = StageSelectOn(root, buy);
             MainUI_ModelSelect modes = ModeSelectOn(root, buy, stages);
 
-            // The menu's start button opens the mode select; the header's back button closes the stage
-            // select back to the menu, which the mode select hides when a mode is picked.
+            // The menu's start button opens the mode select; the header's back button closes it (its
+            // ClosePanel: the mode select has no close button of its own) and the stage select back to the
+            // menu, which the mode select hides when a mode is picked.
             foreach (MainUI_MenuBtnClick menu in root.GetComponentsInChildren<MainUI_MenuBtnClick>(true))
             {
                 Set(menu, "ModelSelectPanel", modes.gameObject);
@@ -131,9 +132,11 @@ namespace Host
             ItemBtnClick_MSP itembtns = Make<ItemBtnClick_MSP>("items", go);
             Set(itembtns, "UseItemBuy", buy);
             panel.items = new GameObject[4];
+            // Each item of the row is its button: it picks the item and opens the purchase pop-up.
+            EventDelegate.Callback[] picks = { itembtns.Item1Click, itembtns.Item2Click, itembtns.Item3Click, itembtns.Item4Click };
             for (int i = 0; i < 4; i++)
             {
-                panel.items[i] = Obj("item" + (i + 1), itembtns.gameObject);
+                panel.items[i] = Btn(Obj("item" + (i + 1), itembtns.gameObject), picks[i]);
                 Obj("Sprite", panel.items[i], false);
                 At<UILabel>(panel.items[i], "Sprite/Label");
             }
@@ -155,7 +158,10 @@ namespace Host
             return set;
         }
 
-        /// <summary>"UseItemBuy" (off): the purchase pop-up, its "BG" scaling in, the count and the price.</summary>
+        /// <summary>
+        /// "UseItemBuy" (off): the purchase pop-up, its "BG" scaling in, the count and the price, with its
+        /// close, buy and count up and down buttons.
+        /// </summary>
         static GameObject UseItemBuyOn(GameObject root)
         {
             UseItemBuyTanchuan buy = Make<UseItemBuyTanchuan>("UseItemBuy", root, false);
@@ -168,6 +174,10 @@ namespace Host
             buy.moneytype = Make<UISprite>("moneytype", bg);
             buy.itemico = Make<UISprite>("itemico", bg);
             buy.itemdescribe = Make<UISprite>("itemdescribe", bg);
+            Btn(bg, "Btn_close", buy.CloseBtnClick);
+            Btn(bg, "Btn_buy", buy.BuyBtnClick);
+            Btn(bg, "Btn_add", buy.AddBtnClick);
+            Btn(bg, "Btn_reduce", buy.ReduceBtnClick);
             return buy.gameObject;
         }
     }
