@@ -219,6 +219,7 @@ public class MainUI_ModelSelect : MonoBehaviour
     }
     public void ClosePanel()
     {
+        biaoti.curpanelname = "Panel_Menu";
         // The exit is 0.2 seconds shorter than the entry, for example 0.5 becomes 0.3, and slides
         // each card 2000 units left from its rest position.
         TP_S.duration = TPS_Duration-0.2f;

@@ -371,8 +371,8 @@ public class ModelSelectPanel1 : MonoBehaviour
 
     #region StroyModel
     /// <summary>
-    /// Only the first call to StartGame does anything. Repeated taps while a gift offer or loading
-    /// is pending are ignored for the rest of this component's life.
+    /// Only the first start does anything. Repeated taps while a gift offer or loading is pending
+    /// are ignored for the rest of this component's life; a tap on a locked stage is not counted.
     /// </summary>
     private int startgamecount = 0;
     public void StartGame()
@@ -470,6 +470,10 @@ public class ModelSelectPanel1 : MonoBehaviour
                             StoryLoading();
                         }
                     }
+                }
+                else
+                {
+                    startgamecount = 0;
                 }
             }
             else if (player.GameModel == "UnlimitedModel")
