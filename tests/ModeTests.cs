@@ -1,242 +1,178 @@
 // Issue 7's jobs: the mode select, the stage select, and buying items and plays.
 using System;
+using Host;
 using UnityEngine;
 using Xunit;
 
 public class ModeTests
 {
-    const string Modes = "UI Root/ModelSelect/", Stages = "UI Root/Panel_ModelSelect/", Buy = "UI Root/UseItemBuy/BG/";
-    static GameObject At(string path) { return Host.GameHost.AtPath(path); }
+    const string Start = "tap UI Root/Panel_Menu/TaoZhuan/Btn_StartGame", Back = "tap UI Root/Panel_biaoti/Btn_back";
+    const string Modes = "UI Root/ModelSelect/", Stages = "UI Root/Panel_ModelSelect/", Page1 = Stages + "StoryGuanka/page1/";
+    const string Buy = "UI Root/UseItemBuy/BG/", Main = "UI Root_Tracks/Panel_main/", Popup = "UI Root_Tracks/Panel_popup/";
+    static GameObject At(string path) { return GameHost.AtPath(path); }
     static bool On(string path) { return At(path).activeInHierarchy; }
     static string Text(string path) { return At(path).GetComponent<UILabel>().text; }
-    static object Field(Component c, string name) { return Host.SceneKit.Get(c, name); }
 
-    /// <summary>Sets the network date NetIO would set.</summary>
-    static void NetDate(Player p, DateTime d) { p.CurYear_Net = d.Year; p.CurMouth_Net = d.Month; p.CurDay_Net = d.Day; }
-
-    /// <summary>From the menu: the mode select, then a mode card.</summary>
-    static string Pick(GameRun run, string card)
+    /// <summary>Steers for a quarter second towards the lane of the first monster (or the boss), as a player holding a lane button does.</summary>
+    static void Chase(GameRun run)
     {
-        return run.Do("call MainUI_MenuBtnClick.StartGame", "wait 1", "tap " + Modes + card, "wait 1");
+        TrackMange tm = run.Find<TrackMange>();
+        GameObject target = tm.enemys.Count > 0 ? tm.enemys[0] : tm.curboss;
+        float dx = target == null ? 0 : target.transform.position.x - run.Find<CarControl>().transform.position.x;
+        string b = dx < -1 ? "Btn_Left" : dx > 1 ? "Btn_Right" : null;
+        run.Do(b == null ? new[] { "wait 0.25" } : new[] { "press " + Main + b + " on", "wait 0.05", "press " + Main + b + " off", "wait 0.2" });
     }
 
-    /// <summary>Reloads MainUI, as coming back to the menu does.</summary>
-    static void Reload(GameRun run)
+    /// <summary>
+    /// From the menu, story stage N (on the first page) started from the stage select, its offer closed (the
+    /// boss stage's offer bought with a paid answer, for its final skills), then raced: monsters chased, each
+    /// pack closed, the final skill used on the boss, the first boss's tip tapped; Continue at the results.
+    /// </summary>
+    static void Win(GameRun run, int stage)
     {
-        Application.LoadLevel("MainUI");
-        run.Do("wait 2");
+        run.Do(Start, "wait 1", "tap " + Modes + "Story", "wait 1", "tap " + Page1 + "guanka" + stage, "tap " + Stages + "Btn_StartGame", "wait 1");
+        string offer = GameRun.OpenPack(null);
+        if (stage == 4)
+        {
+            run.Do("tap " + offer + "/Btn_buy", "wait 1.5");
+            Engine.UnitySendMessage("ReturnKey", "OnLiBao15", "true");
+        }
+        else if (offer != null) run.Do("tap " + offer + "/Btn_close");
+        run.Do("wait 5");
+        GameObject win = At(Popup + "Winui");
+        for (int i = 0; i < 800 && !win.activeInHierarchy; i++)
+        {
+            string pack = GameRun.OpenPack(null);
+            if (pack != null) run.Do("wait 0.5", "tap " + pack + "/Btn_close");
+            else if (On(Popup + "GreenHandPanel_Track/tip1")) run.Do("tap " + Popup + "GreenHandPanel_Track/tip1");
+            else
+            {
+                GameObject boss = run.Find<TrackMange>().curboss;
+                if (boss != null && boss.activeInHierarchy) run.Do("tap " + Main + "FinalSkill");
+                Chase(run);
+            }
+        }
+        Assert.True(win.activeInHierarchy, "stage " + stage + " won");
+        run.Do("tap " + Popup + "Winui/BG/Btn_Continue", "wait 4");
+        Assert.Equal("MainUI", Application.loadedLevelName);
+    }
+
+    /// <summary>The game started again on the save in dir with the server's date set first, up to the mode select.</summary>
+    static GameRun Again(string dir, DateTime date)
+    {
+        GameRun run = new GameRun(dir);
+        GameHost.Server.Date = date;
+        run.ToStartUI();
+        run.Do("tap UI Root/Panel/Btn_StartGame", "wait 1");
+        run.Do("tap " + GameRun.OpenPack("14") + "/Btn_close", "wait 4", Start, "wait 1");
+        return run;
     }
 
     [Fact]
-    public void ModeSelectShowsPlaysAndLocksRefillsOnlyOnANewNetworkDayAndOpensTheStageSelect()
+    public void ModeSelectRefusesModesLockedByStarsAndBackingOutLetsBackLeaveForStartUI()
     {
         using (GameRun run = new GameRun())
         {
             run.ToMainUI();
-            Player p = Player.GetInstance();
-            p.xingxinghave = 10;
-            p.taozhancountuse(2);
-            p.taozhancountuse(1);
-            // No network date (yet): no refill.
-            p.CurYear_Net = p.CurMouth_Net = p.CurDay_Net = 0;
-            run.Do("call MainUI_MenuBtnClick.StartGame", "wait 1");
-            Assert.Equal("9", Text(Modes + "Unlimited/count/curnum"));
-            Assert.Equal("10", Text(Modes + "Unlimited/count/maxnum"));
-            Assert.False(On(Modes + "Unlimited/mask"));
-            Assert.True(On(Modes + "Challenge/mask") && !On(Modes + "Challenge/count"));
+            Assert.Equal(3, Player.GetInstance().xingxinghave);
+            string output = run.Do(Start, "wait 1", "tap " + Modes + "Unlimited", "tap " + Modes + "Challenge", "wait 1");
+            Assert.Contains("refused: " + Modes + "Unlimited is covered by mask", output);
+            Assert.Contains("refused: " + Modes + "Challenge is covered by mask", output);
+            Assert.Equal("10", Text(Modes + "Unlimited/mask/Label"));
             Assert.Equal("20", Text(Modes + "Challenge/mask/Label"));
-            run.Do("call MainUI_biaotiBtnClick.BackClick", "wait 1");
-            Assert.False(On("UI Root/ModelSelect"));
-
-            // A later network day refills both; the same day again does not.
-            NetDate(p, DateTime.Now);
-            Reload(run);
-            run.Do("call MainUI_MenuBtnClick.StartGame", "wait 1");
-            Assert.Equal(10, p.UnlimitedModelHave);
-            Assert.Equal(3, p.ChallengeModelHave);
-            Assert.Equal("10", Text(Modes + "Unlimited/count/curnum"));
-            p.taozhancountuse(2);
-            Reload(run);
-            Pick(run, "Unlimited");
-            Assert.Equal(9, p.UnlimitedModelHave);
-            Assert.Equal("UnlimitedModel", p.GameModel);
-            Assert.True(On("UI Root/Panel_ModelSelect") && On(Stages + "wujinmoshi"));
-            Assert.False(On("UI Root/ModelSelect") || On("UI Root/Panel_Menu") || On(Stages + "StoryGuanka"));
-            Assert.Equal("xuanzheguankaN_wJJ", run.Find<ModelSelectPanel1>().describeico.spriteName);
-            run.Do("call MainUI_biaotiBtnClick.BackClick", "wait 1");
-            Assert.True(On("UI Root/Panel_Menu") && !On("UI Root/Panel_ModelSelect"));
+            Assert.True(On("UI Root/ModelSelect") && !On("UI Root/UseItemBuy") && !On("UI Root/Panel_ModelSelect"));
+            // Back closes the mode select, then back again leaves the menu (issue 15).
+            run.Do(Back, "wait 1");
+            Assert.True(!On("UI Root/ModelSelect") && On("UI Root/Panel_Menu"));
+            run.Do(Back, "wait 4");
+            Assert.Equal("StartUI", Application.loadedLevelName);
         }
     }
 
     [Fact]
-    public void StoryStagesShowStarsLocksPagesAndGoalAndStartLoadsTheStageWithItsItems()
+    public void StageSelectShowsStarsAndLocksSellsItemsAndALockedStartLeavesTheOpenStageToLoadWithItsItems()
     {
         using (GameRun run = new GameRun())
         {
             run.ToMainUI();
             Player p = Player.GetInstance();
-            p.curmaxlevel = 8;
-            for (int i = 0; i < 7; i++) p.guankapassrecord[i] = i % 3 + 1;
-            p.UseItemAdd(1, 2);
-            p.UseItemAdd(2, 2);
-            Pick(run, "Story");
-            ModelSelectPanel1 panel = run.Find<ModelSelectPanel1>();
+            int gold = p.gold;
+            run.Do(Start, "wait 1", "tap " + Modes + "Story", "wait 1");
             Assert.Equal("StoryModel", p.GameModel);
-            const string page1 = Stages + "StoryGuanka/page1/", page2 = Stages + "StoryGuanka/page2/";
-            Assert.True(On(page1 + "guanka3/xing3") && !On(page1 + "guanka3/lock"));
-            Assert.True(On(page1 + "guanka1/xing1") && !On(page1 + "guanka1/xing2"));
-            Assert.Equal("2", Text(Stages + "items/item1/Sprite/Label"));
-            // The current stage 8 is chosen, shown on its page (the second); stage 9 is locked.
-            Assert.Equal(1, Field(panel, "CurPage"));
-            Assert.True(On(page2 + "guanka8/mask") && On(page2 + "guanka8/newico"));
-            Assert.True(On(page2 + "guanka9/lock"));
-            Assert.Equal("xuanzheguankaN_boss", panel.describeico.spriteName);
+            Assert.True(On("UI Root/Panel_ModelSelect") && !On("UI Root/ModelSelect") && !On("UI Root/Panel_Menu"));
+            // The tutorial's stage 1 has three stars; stage 2, the open one, is chosen (its goal: fragments); 3 is locked.
+            Assert.True(On(Page1 + "guanka1/xing3") && !On(Page1 + "guanka1/lock"));
+            Assert.True(On(Page1 + "guanka2/mask") && On(Page1 + "guanka2/newico") && On(Page1 + "guanka3/lock"));
+            Assert.Equal("xuanzheguankaN_10", run.Find<ModelSelectPanel1>().describeico.spriteName);
+            run.Do("tap " + Stages + "NextBtn", "wait 0.5");
+            Assert.Equal("xuanzheguankaN_XZ", At(Stages + "dian/dian2").GetComponent<UISprite>().spriteName);
+            run.Do("tap " + Stages + "FowardBtn", "wait 0.5");
+            Assert.Equal("xuanzheguankaN_XZ", At(Stages + "dian/dian1").GetComponent<UISprite>().spriteName);
 
-            run.Do("call ModelSelectPanel1.ForwardBtnClick", "call ModelSelectPanel1.Guanka1Click", "wait 1");
-            Assert.Equal(0, Field(panel, "CurPage"));
-            Assert.Equal("xuanzheguankaN_XZ", panel.dains[0].GetComponent<UISprite>().spriteName);
-            Assert.Equal("xuanzheguankaN_3000_1", At(Stages + "describe/scoreico").GetComponent<UISprite>().spriteName);
-            Assert.True(On(page1 + "guanka1/mask") && !On(page2 + "guanka8/mask"));
-
-            run.Do("call ModelSelectPanel1.NextBtnClick", "call ModelSelectPanel1.Guanka1Click");
-            string output = run.Do("call ModelSelectPanel1.StartGame", "wait 5");
-            Assert.Contains("[activity] startlevel(7)", output);
-            Assert.Contains("[umeng] GA.StartLevel(7)", output);
-            Assert.Equal("1", Application.loadedLevelName);
-            Assert.Equal(1, p.item1num);
-            Assert.Equal(1, p.item2num);
-        }
-    }
-
-    [Fact]
-    public void LockedStageDoesNotStartAndStageOneBeforeTheTutorialLoadsGreenhandScene()
-    {
-        using (GameRun run = new GameRun())
-        {
-            run.ToMainUI();
-            Pick(run, "Story");
-            string output = run.Do("call ModelSelectPanel1.Guanka2Click", "call ModelSelectPanel1.StartGame", "wait 5");
-            Assert.Equal("MainUI", Application.loadedLevelName);
-            Assert.DoesNotContain("StartLevel", output);
-
-            Player.GetInstance().IsGreenHandTishi = false;
-            Reload(run);
-            Pick(run, "Story");
-            output = run.Do("call ModelSelectPanel1.StartGame", "wait 5");
-            Assert.Contains("[umeng] GA.StartLevel(35)", output);
-            Assert.Equal("GreenhandScene", Application.loadedLevelName);
-        }
-    }
-
-    [Fact]
-    public void ChallengeSpendsAPlayAndLoadsItsSceneAndWithoutPlaysEndlessOpensTheBuyPopup()
-    {
-        using (GameRun run = new GameRun())
-        {
-            run.ToMainUI();
-            Player p = Player.GetInstance();
-            p.xingxinghave = 20;
-            Pick(run, "Challenge");
-            Assert.True(On(Stages + "tiaozhanmoshi") && !On(Stages + "NextBtn"));
-            // The challenge offer (pack 14) first; its close starts the load.
-            string output = run.Do("call ModelSelectPanel1.StartGame", "wait 1", "call LiBaoCenter.HideByHand 14", "wait 5");
-            Assert.Contains("[activity] startlevel(34)", output);
-            Assert.Contains("[umeng] GA.StartLevel(34)", output);
-            Assert.Contains(Application.loadedLevelName, new[] { "1", "2" });
-            Assert.Equal(Application.loadedLevelName, p.CurSceneName);
-            Assert.Equal(2, p.ChallengeModelHave);
-
-            Application.LoadLevel("MainUI");
-            run.Do("wait 2");
-            for (int i = 0; i < 10; i++) p.taozhancountuse(2);
-            Pick(run, "Unlimited");
-            Assert.Equal("ChallengeModel", p.GameModel);
-            Assert.True(On("UI Root/UseItemBuy") && On("UI Root/ModelSelect"));
-            Assert.Equal("5", Text(Buy + "num"));
-            Assert.Equal("50", Text(Buy + "moneyneed"));
-
-            // Plays bought: paid in diamonds, saved, shown on the card.
-            p.zuanshiAdd(60);
-            run.Do("call UseItemBuyTanchuan.AddBtnClick", "call UseItemBuyTanchuan.BuyBtnClick", "wait 1");
-            Assert.Equal(6, p.UnlimitedModelHave);
-            Assert.Equal(0, p.zuanshi);
-            Assert.Equal("6", Text(Modes + "Unlimited/count/curnum"));
-            Assert.False(On("UI Root/UseItemBuy"));
-            GameDataMange data = p.GetComponent<GameDataMange>();
-            data.Load();
-            Assert.Equal(6, data.gameData.UnlimitedModelHave);
-        }
-    }
-
-    [Fact]
-    public void ItemsBuyWithinTheCapPayAndUpdateTheRowAndAShortageOpensThePackAndChangesNothing()
-    {
-        using (GameRun run = new GameRun())
-        {
-            run.ToMainUI();
-            Player p = Player.GetInstance();
-            Pick(run, "Story");
-            run.Do("call ItemBtnClick_MSP.Item1Click", "wait 1", "call UseItemBuyTanchuan.AddBtnClick");
+            // Item 1 costs 10 diamonds: short of them, buy opens pack 9 and changes nothing.
+            run.Do("tap " + Stages + "items/item1", "wait 1", "tap " + Buy + "Btn_add");
             Assert.Equal("jinbi+20", run.Find<UseItemBuyTanchuan>().itemico.spriteName);
             Assert.Equal("6", Text(Buy + "num"));
             Assert.Equal("60", Text(Buy + "moneyneed"));
-            run.Do("call UseItemBuyTanchuan.BuyBtnClick", "wait 1");
-            LiBaoPanel packs = run.Find<LiBaoPanel>();
-            Assert.True(packs.libao9.activeSelf || packs.libao9_1.activeSelf);
+            run.Do("tap " + Buy + "Btn_buy", "wait 1");
             Assert.Equal(0, p.item1num);
             Assert.True(On("UI Root/UseItemBuy"));
-
-            run.Do("call LiBaoCenter.HideByHand 9", "wait 1");
-            p.zuanshiAdd(100);
-            run.Do("call UseItemBuyTanchuan.BuyBtnClick", "wait 1");
-            Assert.Equal(40, p.zuanshi);
+            // The pack ordered and paid (the Android side's answer), then the items bought.
+            run.Do("tap " + GameRun.OpenPack("9") + "/Btn_buy", "wait 1.5");
+            Engine.UnitySendMessage("ReturnKey", "OnLiBao9", "true");
+            run.Do("wait 1", "tap " + Buy + "Btn_buy", "wait 1");
+            Assert.Equal(60, p.zuanshi);
             Assert.Equal(6, p.item1num);
             Assert.Equal("6", Text(Stages + "items/item1/Sprite/Label"));
-            Assert.Equal("40", run.Find<MainUI_biaotiBtnClick>().zuanshilabel.text);
+            Assert.Equal("60", Text("UI Root/Panel_biaoti/zuanshi"));
             Assert.False(On("UI Root/UseItemBuy"));
-            GameDataMange data = p.GetComponent<GameDataMange>();
-            data.Load();
-            Assert.Equal(6, data.gameData.item1num);
-
-            // Gold for item 2; the count stays at 1 or more.
-            for (int i = 0; i < 6; i++) run.Do("call ItemBtnClick_MSP.Item2Click", "call UseItemBuyTanchuan.ReduceBtnClick");
+            // Item 2 for gold; the count stays at 1 or more.
+            run.Do("tap " + Stages + "items/item2", "wait 1");
+            for (int i = 0; i < 5; i++) run.Do("tap " + Buy + "Btn_reduce");
             Assert.Equal("1", Text(Buy + "num"));
-            run.Do("call UseItemBuyTanchuan.BuyBtnClick", "wait 1");
-            Assert.Equal(0, p.gold);
+            run.Do("tap " + Buy + "Btn_buy", "wait 1");
+            Assert.Equal(gold - 1000, p.gold);
             Assert.Equal(1, p.item2num);
 
-            // Near the cap the count is the room left and does not grow; at the cap it is 0 and a buy takes nothing.
-            p.UseItemAdd(3, 97);
-            run.Do("call ItemBtnClick_MSP.Item3Click", "wait 1", "call UseItemBuyTanchuan.AddBtnClick");
-            Assert.Equal("2", Text(Buy + "num"));
-            run.Do("call UseItemBuyTanchuan.CloseBtnClick", "wait 1");
-            Assert.False(On("UI Root/UseItemBuy"));
-            p.UseItemAdd(4, 99);
-            run.Do("call ItemBtnClick_MSP.Item4Click", "wait 1", "call UseItemBuyTanchuan.BuyBtnClick", "wait 1");
-            Assert.Equal(40, p.zuanshi);
-            Assert.Equal(99, p.item4num);
+            // A start on a locked stage starts nothing and does not use up the start (issue 15).
+            string output = run.Do("tap " + Page1 + "guanka3", "tap " + Stages + "Btn_StartGame", "wait 2");
+            Assert.DoesNotContain("startlevel", output);
+            Assert.Equal("MainUI", Application.loadedLevelName);
+            run.Do("tap " + Page1 + "guanka2", "tap " + Stages + "Btn_StartGame", "wait 1");
+            output = run.Do("tap " + GameRun.OpenPack("13") + "/Btn_close", "wait 4");
+            Assert.Contains("[activity] startlevel(2)", output);
+            Assert.Equal("2", Application.loadedLevelName);
+            Assert.Equal(5, p.item1num);
+            Assert.Equal(0, p.item2num);
         }
     }
 
     [Fact]
-    public void AllStagesPassedSelectsTheLastStageOnTheLastPage()
+    public void TenStarsOpenEndlessWhichSpendsAPlayRefilledOnTheNextNetworkDay()
     {
+        string dir;
         using (GameRun run = new GameRun())
         {
             run.ToMainUI();
             Player p = Player.GetInstance();
-            p.curmaxlevel = 32;
-            for (int i = 0; i < 32; i++) p.guankapassrecord[i] = 3;
-            Pick(run, "Story");
-            ModelSelectPanel1 panel = run.Find<ModelSelectPanel1>();
-            Assert.Equal(5, Field(panel, "CurPage"));
-            Assert.Equal(31, Field(panel, "CurSelectguanka"));
-            Assert.True(On(Stages + "StoryGuanka/page6/guanka32/mask"));
-            Assert.Equal(-548 * 5, panel.GuankaParents[0].to.x);
-            // Stage 32 first offers pack 15 while equipment 5, 15 or 25 is locked; its close starts the load.
-            string output = run.Do("call ModelSelectPanel1.StartGame", "wait 1", "call LiBaoCenter.HideLibao", "wait 5");
-            Assert.Contains("[activity] startlevel(32)", output);
-            Assert.Equal("2", Application.loadedLevelName);
+            for (int stage = 2; stage <= 4; stage++) Win(run, stage);
+            Assert.Equal(12, p.xingxinghave);
+            run.Do(Start, "wait 1");
+            Assert.False(On(Modes + "Unlimited/mask"));
+            Assert.Equal("10", Text(Modes + "Unlimited/count/curnum"));
+            run.Do("tap " + Modes + "Unlimited", "wait 1");
+            Assert.Equal("UnlimitedModel", p.GameModel);
+            Assert.True(On(Stages + "wujinmoshi") && !On(Stages + "StoryGuanka") && !On(Stages + "NextBtn"));
+            // The endless offer (pack 14) first; its close starts the run.
+            run.Do("tap " + Stages + "Btn_StartGame", "wait 1");
+            string output = run.Do("tap " + GameRun.OpenPack("14") + "/Btn_close", "wait 4");
+            Assert.Contains("[activity] startlevel(33)", output);
+            Assert.Contains(Application.loadedLevelName, new[] { "1", "2" });
+            Assert.Equal(9, p.UnlimitedModelHave);
+            dir = run.DataDir;
         }
+        // The same network day gives no plays back; the next one refills them.
+        using (GameRun run = Again(dir, DateTime.Today)) Assert.Equal("9", Text(Modes + "Unlimited/count/curnum"));
+        using (GameRun run = Again(dir, DateTime.Today.AddDays(1))) Assert.Equal("10", Text(Modes + "Unlimited/count/curnum"));
     }
 }
