@@ -84,14 +84,6 @@ namespace Host
             return t;
         }
 
-        /// <summary>A button whose click runs what its NGUI onClick list would.</summary>
-        static GameObject Button(GameObject parent, string name, Action click)
-        {
-            GameObject b = Obj(name, parent);
-            UIEventListener.Get(b).onClick = g => click();
-            return b;
-        }
-
         static BoxCollider Box(GameObject go, Vector3 size, Vector3 center, bool trigger)
         {
             BoxCollider b = go.AddComponent<BoxCollider>();

@@ -46,13 +46,14 @@ namespace Host
             Make<UILabel>("Label", ui.Score);
             Tween<TweenAlpha>(Obj("New", ui.Score, false), 0.5f);
 
-            ui.DefenseSkillBtn = SkillButton(main, "DefenseSkill");
-            ui.FinalSkillBtn = SkillButton(main, "FinalSkill");
+            ui.DefenseSkillBtn = SkillButton(main, "DefenseSkill", ui.UseDefenseSkill, ui.BuyItem3);
+            ui.FinalSkillBtn = SkillButton(main, "FinalSkill", ui.UseFinalSkill, ui.BuyItem4);
             ui.DefenseSkillNumLabel = ui.DefenseSkillBtn.transform.Find("Label").GetComponent<UILabel>();
             ui.FinalSkillNumLabel = ui.FinalSkillBtn.transform.Find("Label").GetComponent<UILabel>();
             ui.normalatkBtn = Obj("Btn_ATK", main);
             ui.LeftMovebtn = Obj("Btn_Left", main);
             ui.RightMoveBtn = Obj("Btn_Right", main);
+            Btn(main, "Btn_Stop", ui.GameStop);
 
             hp.GoldLabel = Make<UILabel>("GoldLabel", main);
             hp.TSGold = Tween<TweenScale>(hp.GoldLabel.gameObject, 0.3f);
@@ -78,8 +79,8 @@ namespace Host
             TweenScale losets = Tween<TweenScale>(Obj("BG", ui.loseui), 0.3f);
             losets.from = new Vector3(0.1f, 0.1f, 0.1f);
             Set(ui.loseui.AddComponent<Loseui>(), "TS", losets);
-            Button(ui.loseui, "Btn_Continue", () => ui.BtnContinueClick(ui.loseui));
-            Button(ui.loseui, "Btn_Again", ui.Recover);
+            Btn(ui.loseui, "Btn_Continue", () => ui.BtnContinueClick(ui.loseui));
+            Btn(ui.loseui, "Btn_Again", ui.Recover);
             Set(ui, "ResurgenceUI", RevivePanel(popup, ui));
 
             BossShowTipControl tip = Make<BossShowTipControl>("BossShowTip", popup, false);
@@ -90,11 +91,15 @@ namespace Host
             UseItemBuyTanchuan buy = Make<UseItemBuyTanchuan>("UseItemBuy", popup, false);
             Set(buy, "ts", Tween<TweenScale>(buy.gameObject, 0.2f));
             buy.mainui = ui;
+            Btn(buy.gameObject, "Btn_buy", buy.BuyBtnClick);
+            Btn(buy.gameObject, "Btn_close", buy.CloseBtnClick);
+            Btn(buy.gameObject, "Btn_add", buy.AddBtnClick);
+            Btn(buy.gameObject, "Btn_reduce", buy.ReduceBtnClick);
             ui.UseItemBuyPanel = buy.gameObject;
 
             GreenHandPanel_Track guide = Make<GreenHandPanel_Track>("GreenHandPanel_Track", popup, false);
-            guide.tip = Obj("tip", guide.gameObject, false);
-            guide.tip1 = Obj("tip1", guide.gameObject, false);
+            guide.tip = Btn(Obj("tip", guide.gameObject, false), guide.ResureClick);
+            guide.tip1 = Btn(Obj("tip1", guide.gameObject, false), guide.Tip1Click);
             Set(center, "GreenhandPanel", guide);
 
             LoadingPanel loading = LoadingPanelOn(root);
@@ -103,18 +108,18 @@ namespace Host
             setting.ts = Tween<TweenScale>(setting.gameObject, 0.2f);
             setting.ts.from = new Vector3(0.1f, 0.1f, 0.1f);
             setting.loadingpanel = loading;
-            Button(setting.gameObject, "Btn_Continue", () =>
-            {
-                setting.SettingClose();
-                ui.GameRecover();
-                CenterFPU.Getinstance.GameStop(false);
-            });
-            Button(setting.gameObject, "Btn_MainUI", setting.exit_mainui);
+            // Continue's onClick list: the panel closes, the pause flag clears and the game runs on.
+            GameObject cont = Btn(setting.gameObject, "Btn_Continue", setting.SettingClose);
+            Btn(cont, ui.GameRecover);
+            Btn(cont, () => CenterFPU.Getinstance.GameStop(false));
+            Btn(setting.gameObject, "Btn_MainUI", setting.exit_mainui);
+            Set(setting, "Btn_audioclose", Btn(setting.gameObject, "Btn_audioclose", setting.AudioClose));
+            Set(setting, "btn_audioopne", Btn(setting.gameObject, "Btn_audioopen", setting.AudioOpen));
             ui.setting = setting;
 
             tousupanel tousu = TousuPanel(root);
             tousu.fightscenemainui = ui;
-            Button(main, "Btn_Tousu", tousu.tousuClick);
+            Btn(main, "Btn_Tousu", tousu.tousuClick);
 
             LiBao(root).mainui = ui;
             return root;
@@ -141,17 +146,16 @@ namespace Host
             return go;
         }
 
-        /// <summary>A skill button: its collider, cooldown sprite "CD", buy button and count label.</summary>
-        static GameObject SkillButton(GameObject parent, string name)
+        /// <summary>A skill button (use), its cooldown sprite "CD", its buy button (shown when none are left, over it) and count label.</summary>
+        static GameObject SkillButton(GameObject parent, string name, EventDelegate.Callback use, EventDelegate.Callback buy)
         {
-            GameObject b = Obj(name, parent);
-            b.AddComponent<BoxCollider>();
+            GameObject b = Btn(Obj(name, parent), use);
             GameObject cd = Obj("CD", b, false);
             cd.AddComponent<UISprite>();
             TweenFillAmount tf = Tween<TweenFillAmount>(cd, 5f);
             tf.from = 1f;
             tf.to = 0f;
-            Obj("Btn_buy", b, false);
+            Btn(Obj("Btn_buy", b, false), buy);
             Make<UILabel>("Label", b);
             return b;
         }
@@ -163,22 +167,22 @@ namespace Host
             return Tween<TweenFillAmount>(go, 0.3f);
         }
 
-        /// <summary>The revive panel: price label, close button and the countdown that gives up when it runs out.</summary>
+        /// <summary>The revive panel: revive button with its price, close button and the countdown that gives up when it runs out.</summary>
         static GameObject RevivePanel(GameObject popup, FightSceneMainUI ui)
         {
             GameObject panel = Obj("Resurgence", popup, false);
             GameObject box = Obj("GameObject", panel);
             Tween<TweenScale>(box, 0.3f).from = new Vector3(0.1f, 0.1f, 0.1f);
-            Tween<TweenAlpha>(Obj("Btn_Close", box), 0.5f).from = 0f;
+            Tween<TweenAlpha>(Btn(box, "Btn_Close", ui.ResurgenceCloseBtnClick), 0.5f).from = 0f;
             GameObject cd = Obj("CD", box);
             cd.AddComponent<UISprite>();
             TweenFillAmount count = Tween<TweenFillAmount>(cd, 8f);
             count.SetOnFinished(ui.ResurgenceCloseBtnClick);
-            Make<UILabel>("Label", Obj("Btn_Resurgence", cd));
+            Make<UILabel>("Label", Btn(cd, "Btn_Resurgence", ui.ResurgenceBtnClick));
             return panel;
         }
 
-        /// <summary>The results panel with its stars and the four flip cards.</summary>
+        /// <summary>The results panel with its stars, the four flip cards (each its own button), a random flip, continue and again.</summary>
         static GameObject WinPanel(GameObject popup, FightSceneMainUI ui)
         {
             GameObject win = Obj("Winui", popup, false);
@@ -196,12 +200,13 @@ namespace Host
                 Tween<TweenScale>(star, 0.25f);
             }
             w.cards = new GameObject[4];
+            EventDelegate.Callback[] flips = { w.CardClick1, w.CardClick2, w.CardClick3, w.CardClick4 };
             for (int i = 0; i < 4; i++)
             {
                 GameObject slot = Obj("Card" + (i + 1), bg);
                 GameObject card = Obj("card", slot);
                 Tween<TweenRotation>(card, 0.3f).to = new Vector3(0, 90, 0);
-                card.AddComponent<BoxCollider>();
+                Btn(card, flips[i]);
                 Obj("Free", card);
                 Make<UILabel>("Label", Obj("show", card));
                 GameObject award = Obj("Award", slot);
@@ -211,8 +216,9 @@ namespace Host
                 Make<UISprite>("nameico", award);
                 w.cards[i] = card;
             }
-            Button(bg, "Btn_Continue", () => ui.BtnContinueClick(win));
-            Button(bg, "Btn_Again", ui.Recover);
+            Btn(bg, "Btn_Rand", w.RandCardClick);
+            Btn(bg, "Btn_Continue", () => ui.BtnContinueClick(win));
+            Btn(bg, "Btn_Again", ui.Recover);
             return win;
         }
     }
