@@ -63,7 +63,7 @@ public class FightTests
 
     /// <summary>
     /// Plays on for up to the given seconds until done() holds, as a player watching the road: each pack
-    /// that opens (a gift box, the rewards) is closed, and the car is steered to the lane target() names
+    /// that opens (a gift box, the rewards) is closed once it has shown, and the car is steered to the lane target() names
     /// (its x; null: left alone).
     /// </summary>
     static void Drive(GameRun run, float seconds, Func<bool> done, Func<float?> target)
@@ -73,7 +73,7 @@ public class FightTests
         {
             string pack = GameRun.OpenPack(null);
             float dx = (target() ?? car.position.x) - car.position.x;
-            run.Do(pack != null ? new[] { "tap " + pack + "/Btn_close", "wait 0.25" }
+            run.Do(pack != null ? new[] { "wait 0.5", "tap " + pack + "/Btn_close", "wait 0.25" }
                 : dx < -1 ? Steer("Btn_Left") : dx > 1 ? Steer("Btn_Right") : new[] { "wait 0.25" });
         }
     }
@@ -81,13 +81,13 @@ public class FightTests
     /// <summary>Plays on, the car left to itself.</summary>
     static void Play(GameRun run, float seconds, Func<bool> done) { Drive(run, seconds, done, () => null); }
 
-    /// <summary>Drives into the lane of the first monster (the boss when there is none), where the car locks on and shoots.</summary>
+    /// <summary>Drives into the lane of the boss, else of the first monster, where the car locks on and shoots.</summary>
     static void Chase(GameRun run, float seconds, Func<bool> done)
     {
         TrackMange tm = run.Find<TrackMange>();
         Drive(run, seconds, done, () =>
         {
-            GameObject m = tm.enemys.Find(e => e != null) ?? tm.curboss;
+            GameObject m = tm.curboss != null && tm.curboss.activeInHierarchy ? tm.curboss : tm.enemys.Find(e => e != null);
             return m != null ? m.transform.position.x : (float?)null;
         });
     }
@@ -270,6 +270,55 @@ public class FightTests
             run.Do("tap " + Main + "Btn_Tousu", "wait 0.1");
             Assert.True(At("UI Root_Tracks/tousupanel").activeSelf);
             Assert.Equal(0f, Time.timeScale);
+        }
+    }
+
+    [Fact]
+    public void BossStageWarnsThenTheClockRunsOutToTheGuideAndTheKillEndsIt()
+    {
+        // Story track 4, the first boss: time running out there opens the guide (a new clock), the kill its tip.
+        using (GameRun run = ToMainUI(3))
+        {
+            Player p = Player.GetInstance();
+            StartStage(run, 4);
+            GreenHandPanel_Track guide = run.Find<GreenHandPanel_Track>();
+            CarControl car = run.Find<CarControl>();
+            TrackMange tm = run.Find<TrackMange>();
+            RaceRecord rr = run.Find<RaceRecord>();
+            run.Do("wait 2.5");
+            Assert.True(At(Popup + "BossShowTip/Bosshowtip").activeInHierarchy);
+            float z = car.transform.position.z;
+            run.Do("wait 5");
+            Assert.Equal(z, car.transform.position.z);
+            Assert.True(tm.curboss.activeInHierarchy);
+            Assert.Equal("100", Text(Main + "takstip/bosshud/Sprite/Label"));
+            // Out of the boss's lane, so it is not beaten in time.
+            Drive(run, 150, () => guide.tip.activeInHierarchy, () =>
+                tm.curboss != null && Mathf.Abs(tm.curboss.transform.position.x - car.transform.position.x) < 2 ? tm.curboss.transform.position.x + (car.transform.position.x > 0 ? -3.2f : 3.2f) : (float?)null);
+            Assert.True(rr.PlayerHp > 0);
+            Assert.Equal(0f, Time.timeScale);
+            // The clock stops at 0 and no longer pulses.
+            Assert.Equal("0", Text(Main + "Time/Label"));
+            Assert.False(At(Main + "Time/Label").GetComponent<TweenScale>().enabled);
+            run.Do("tap " + Popup + "GreenHandPanel_Track/tip", "wait 1");
+            Assert.Equal(1f, rr.PlayerHp);
+            Assert.Equal(1f, Time.timeScale);
+            // The boss fights back; beaten, its bar stops at zero and the tip stops time.
+            bool shots = false;
+            Chase(run, 150, () =>
+            {
+                foreach (GameObject g in Engine.LiveObjects()) shots |= g.name == "zidan_monster(Clone)";
+                return guide.tip1.activeInHierarchy;
+            });
+            Assert.True(shots);
+            Assert.Equal(0f, rr.BossHud);
+            Assert.Equal("0", Text(Main + "takstip/bosshud/Sprite/Label"));
+            Assert.True(p.IsBossKillTishi);
+            Assert.Equal(0f, Time.timeScale);
+            run.Do("tap " + Popup + "GreenHandPanel_Track/tip1", "wait 2");
+            Assert.True(run.Find<Winui>().gameObject.activeInHierarchy);
+            Assert.Equal(3, p.guankapassrecord[3]);
+            Assert.Equal(5, p.curmaxlevel);
         }
     }
 }
