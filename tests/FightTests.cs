@@ -4,15 +4,12 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 public class FightTests
 {
     const string Main = "UI Root_Tracks/Panel_main/", Popup = "UI Root_Tracks/Panel_popup/";
     static GameObject At(string path) { return Host.GameHost.AtPath(path); }
     static string Text(string path) { return At(path).GetComponent<UILabel>().text; }
-    readonly ITestOutputHelper log;
-    public FightTests(ITestOutputHelper log) { this.log = log; }
 
     /// <summary>Save folders of profiles that have won the story stages up to N, each made once by playing.</summary>
     static readonly Dictionary<int, string> wonUpTo = new Dictionary<int, string>();
@@ -27,8 +24,10 @@ public class FightTests
         if (!wonUpTo.ContainsKey(won))
             using (GameRun first = ToMainUI(won - 1))
             {
-                StartStage(first, won);
-                Chase(first, 150, () => first.Find<Winui>().gameObject.activeInHierarchy);
+                Start(first, "Story", won);
+                GameObject tip1 = At(Popup + "GreenHandPanel_Track/tip1");
+                Chase(first, 150, () => first.Find<Winui>().gameObject.activeInHierarchy || tip1.activeInHierarchy);
+                if (tip1.activeInHierarchy) first.Do("tap " + Popup + "GreenHandPanel_Track/tip1", "wait 2");
                 first.Do("wait 3", "tap " + Popup + "Winui/BG/Btn_Continue", "wait 6");
                 Assert.Equal("MainUI", Application.loadedLevelName);
                 Assert.Equal(won + 1, Player.GetInstance().curmaxlevel);
@@ -44,15 +43,16 @@ public class FightTests
         return run;
     }
 
-    /// <summary>From MainUI: the menu's start, story, the stage's slot and start; the pack offered closed, then the loading.</summary>
-    static void StartStage(GameRun run, int stage)
+    /// <summary>From MainUI: the menu's start, the mode's card (and a story stage's slot) and start; the pack offered closed, then the loading.</summary>
+    static void Start(GameRun run, string mode, int stage = 0)
     {
-        run.Do("tap UI Root/Panel_Menu/TaoZhuan/Btn_StartGame", "wait 1", "tap UI Root/ModelSelect/Story", "wait 1",
-            "tap UI Root/Panel_ModelSelect/StoryGuanka/page1/guanka" + stage, "tap UI Root/Panel_ModelSelect/Btn_StartGame", "wait 1");
+        run.Do("tap UI Root/Panel_Menu/TaoZhuan/Btn_StartGame", "wait 1", "tap UI Root/ModelSelect/" + mode, "wait 1");
+        if (stage > 0) run.Do("tap UI Root/Panel_ModelSelect/StoryGuanka/page1/guanka" + stage);
+        run.Do("tap UI Root/Panel_ModelSelect/Btn_StartGame", "wait 1");
         string pack = GameRun.OpenPack(null);
         if (pack != null) run.Do("tap " + pack + "/Btn_close");
         run.Do("wait 4");
-        Assert.StartsWith("UI Root_Tracks", At("UI Root_Tracks").name);
+        Assert.NotNull(At("UI Root_Tracks"));
     }
 
     /// <summary>A tap on a lane button, held for three frames.</summary>
@@ -63,8 +63,8 @@ public class FightTests
 
     /// <summary>
     /// Plays on for up to the given seconds until done() holds, as a player watching the road: each pack
-    /// that opens (a gift box, the rewards) is closed once it has shown, and the car is steered to the lane target() names
-    /// (its x; null: left alone).
+    /// that opens (a gift box, the rewards) is closed once it has shown, and the car is steered to the
+    /// lane target() names (its x; null: left alone).
     /// </summary>
     static void Drive(GameRun run, float seconds, Func<bool> done, Func<float?> target)
     {
@@ -121,6 +121,7 @@ public class FightTests
         return num ? int.Parse(award.Find("numLabel").GetComponent<UILabel>().text.TrimStart('+')) : 0;
     }
 
+    /// <summary>How many heroes, cars and weapons the profile has unlocked.</summary>
     static int Unlocked(Player p)
     {
         return Array.FindAll(p.Playeritems_chaoren, e => e.unlock).Length + Array.FindAll(p.Playeritems_car, e => e.unlock).Length
@@ -133,7 +134,8 @@ public class FightTests
         using (GameRun run = ToMainUI(1))
         {
             Player p = Player.GetInstance();
-            StartStage(run, 1);
+            int gold = p.gold;
+            Start(run, "Story", 1);
             run.Do("wait 2");
             run.Do(Steer("Btn_Right"));
             Assert.Equal(1, run.Get("CenterFPU.CurTrackIndex_player"));
@@ -142,12 +144,14 @@ public class FightTests
             Assert.True(win.gameObject.activeInHierarchy);
             Assert.True(win.transform.Find("BG/Xingxing/xingxing3").gameObject.activeSelf);
             Assert.Equal(3, p.guankapassrecord[0]);
+            Assert.True(p.gold > gold);
             Assert.Contains("[activity] finishlevel(1)", run.Output);
             Assert.Contains("[umeng] GA.FinishLevel(1)", run.Output);
 
             // Two flips are free; each card pays its prize once, into the save.
             run.Do("wait 3");
-            int gold = p.gold, zuanshi = p.zuanshi, unlocked = Unlocked(p);
+            gold = p.gold;
+            int zuanshi = p.zuanshi, unlocked = Unlocked(p);
             run.Do("tap " + Popup + "Winui/BG/Card2/card", "tap " + Popup + "Winui/BG/Card4/card", "wait 1");
             Assert.Equal(2, win.clickcount);
             Assert.Contains("is disabled", run.Do("tap " + Popup + "Winui/BG/Card2/card"));
@@ -178,7 +182,7 @@ public class FightTests
         using (GameRun run = ToMainUI(2))
         {
             Player p = Player.GetInstance();
-            StartStage(run, 3);
+            Start(run, "Story", 3);
             GameObject revive = At(Popup + "Resurgence");
             // Into every obstacle, away from the monsters: the car is worn down before the clock runs out.
             Crash(run, 120, () => revive.activeSelf);
@@ -212,8 +216,9 @@ public class FightTests
         using (GameRun run = ToMainUI(1))
         {
             Player p = Player.GetInstance();
-            StartStage(run, 2);
-            run.Do("wait 2");
+            Start(run, "Story", 2);
+            // The gift boxes across the road 10 s in: their packs are closed first.
+            Play(run, 15, () => false);
             CarControl car = run.Find<CarControl>();
             GameObject setting = At("UI Root_Tracks/Setting_UI");
             run.Do("tap " + Main + "Btn_Stop", "wait 0.5");
@@ -229,6 +234,13 @@ public class FightTests
             run.Do("tap UI Root_Tracks/Setting_UI/Btn_Continue", "wait 1");
             Assert.False(setting.activeSelf);
             Assert.True(car.transform.position.z > z + 20);
+            // The distance follows game time, not frames: a second at 30 frames a second goes as far as one at 60.
+            RaceRecord rr = run.Find<RaceRecord>();
+            int d0 = rr._traveldistance;
+            run.Do("wait 1");
+            int at60 = rr._traveldistance - d0;
+            for (int i = 0; i < 30; i++) Engine.Frame(1f / 30f);
+            Assert.InRange(rr._traveldistance - d0 - at60, at60 - 2, at60 + 2);
 
             // No shields: the buy button covers the skill. Buying 5 x 10 diamonds, short of them, opens pack 9; it is paid.
             Assert.Contains("covered by Btn_buy", run.Do("tap " + Main + "DefenseSkill"));
@@ -258,13 +270,15 @@ public class FightTests
             Assert.Equal(30, p.zuanshi);
             TrackMange tm = run.Find<TrackMange>();
             Play(run, 10, () => tm.enemys.Count > 0);
-            int hurt = (int)run.Get("RaceRecord._hurtout");
+            int hurt = rr._hurtout;
             run.Do("tap " + Main + "FinalSkill");
             Assert.True(At("SkillPrefabs/1").activeSelf);
             Assert.Equal("jiekejineng", run.Get("AudioMange.Playersouce.clip.name").ToString());
             Assert.Contains("is disabled", run.Do("tap " + Main + "FinalSkill"));
             run.Do("wait 2");
-            Assert.True((int)run.Get("RaceRecord._hurtout") > hurt);
+            Assert.True(rr._hurtout > hurt);
+            // The suit's 5% raises the skill's blow on each enemy, shown x10.
+            Assert.Contains("-" + (p.SkillHurt + p.SkillHurt / 20) * 10, run.Do("labels " + Main.TrimEnd('/')));
             Assert.Equal(3, p.item4num);
 
             run.Do("tap " + Main + "Btn_Tousu", "wait 0.1");
@@ -280,7 +294,7 @@ public class FightTests
         using (GameRun run = ToMainUI(3))
         {
             Player p = Player.GetInstance();
-            StartStage(run, 4);
+            Start(run, "Story", 4);
             GreenHandPanel_Track guide = run.Find<GreenHandPanel_Track>();
             CarControl car = run.Find<CarControl>();
             TrackMange tm = run.Find<TrackMange>();
@@ -319,6 +333,68 @@ public class FightTests
             Assert.True(run.Find<Winui>().gameObject.activeInHierarchy);
             Assert.Equal(3, p.guankapassrecord[3]);
             Assert.Equal(5, p.curmaxlevel);
+        }
+    }
+
+    /// <summary>Gives up at the revive panel and plays on through the packs until the results show.</summary>
+    static Winui GiveUp(GameRun run)
+    {
+        Winui win = run.Find<Winui>();
+        run.Do("tap " + Popup + "Resurgence/GameObject/Btn_Close", "wait 1");
+        Play(run, 30, () => win.gameObject.activeInHierarchy);
+        Assert.True(win.gameObject.activeInHierarchy);
+        return win;
+    }
+
+    [Fact]
+    public void EndlessAndChallengeRunsGrowHarderRecordTheirBestAndAgainCostsAPlayThenDiamonds()
+    {
+        using (GameRun run = ToMainUI(7))
+        {
+            Player p = Player.GetInstance();
+            Start(run, "Unlimited");
+            Assert.Equal(9, p.UnlimitedModelHave);
+            TrackMange tm = run.Find<TrackMange>();
+            GameObject revive = At(Popup + "Resurgence");
+            Assert.Equal(5, tm.Maxmonsternum);
+            bool boss = false;
+            Crash(run, 300, () =>
+            {
+                boss |= tm.curboss != null;
+                return revive.activeSelf;
+            });
+            // Every 30 s one more monster and stronger blows; a boss came.
+            Assert.True(boss && tm.Maxmonsternum > 6 && tm.CurAtkPer > 1.5f);
+            GiveUp(run);
+            int score = p.wujinmoshiscore;
+            Assert.Equal(Text(Main + "Score/Label"), score.ToString());
+            Assert.Contains("[activity] finishlevel(33)", run.Output);
+            run.Do("tap " + Popup + "Winui/BG/Btn_Again", "wait 2");
+            Assert.Equal(8, p.UnlimitedModelHave);
+            // The next run marks passing the best.
+            GameObject best = At(Main + "Score/New");
+            Play(run, 300, () => best.activeSelf);
+            Assert.True(best.activeSelf && int.Parse(Text(Main + "Score/Label")) > score);
+            run.Do("tap " + Main + "Btn_Stop", "wait 0.5", "tap UI Root_Tracks/Setting_UI/Btn_MainUI", "wait 4");
+            Assert.Equal("MainUI", Application.loadedLevelName);
+
+            Start(run, "Challenge");
+            // Each again takes a play; with none left, 20 diamonds.
+            for (int plays = 2; plays >= 0; plays--)
+            {
+                Assert.Equal(plays, p.ChallengeModelHave);
+                revive = At(Popup + "Resurgence");
+                Crash(run, 300, () => revive.activeSelf);
+                Winui win = GiveUp(run);
+                Assert.True(p.tiaozhanmoshiscore > 0);
+                int zuanshi = p.zuanshi;
+                CenterFPU before = run.Find<CenterFPU>();
+                run.Do("tap " + Popup + "Winui/BG/Btn_Again");
+                Assert.Equal(plays > 0 ? 0 : 20, zuanshi - p.zuanshi + Prize(win, 1, "zhuanshibit1") + Prize(win, 2, "zhuanshibit1"));
+                run.Do("wait 2");
+                Assert.NotSame(before, run.Find<CenterFPU>());
+            }
+            Assert.Contains("[activity] finishlevel(34)", run.Output);
         }
     }
 }
