@@ -347,7 +347,7 @@ public class FightTests
     }
 
     [Fact]
-    public void EndlessAndChallengeRunsGrowHarderRecordTheirBestAndAgainCostsAPlayThenDiamonds()
+    public void EndlessAndChallengeRunsGrowHarderRevivesDoubleInPriceBestIsRecordedAndAgainCostsAPlayThenDiamonds()
     {
         using (GameRun run = ToMainUI(7))
         {
@@ -358,11 +358,21 @@ public class FightTests
             GameObject revive = At(Popup + "Resurgence");
             Assert.Equal(5, tm.Maxmonsternum);
             bool boss = false;
-            Crash(run, 300, () =>
+            Func<bool> dead = () =>
             {
                 boss |= tm.curboss != null;
                 return revive.activeSelf;
-            });
+            };
+            // A revive costs 10 diamonds (the stages' cards paid some), the next one twice that.
+            Crash(run, 300, dead);
+            Assert.Equal("10", Text(Popup + "Resurgence/GameObject/CD/Btn_Resurgence/Label"));
+            int zuanshi = p.zuanshi;
+            run.Do("tap " + Popup + "Resurgence/GameObject/CD/Btn_Resurgence", "wait 1");
+            Assert.Equal(zuanshi - 10, p.zuanshi);
+            Assert.Equal(1f, run.Get("RaceRecord.PlayerHp"));
+            Assert.Equal(1f, Time.timeScale);
+            Crash(run, 300, dead);
+            Assert.Equal("20", Text(Popup + "Resurgence/GameObject/CD/Btn_Resurgence/Label"));
             // Every 30 s one more monster and stronger blows; a boss came.
             Assert.True(boss && tm.Maxmonsternum > 6 && tm.CurAtkPer > 1.5f);
             GiveUp(run);
@@ -387,7 +397,7 @@ public class FightTests
                 Crash(run, 300, () => revive.activeSelf);
                 Winui win = GiveUp(run);
                 Assert.True(p.tiaozhanmoshiscore > 0);
-                int zuanshi = p.zuanshi;
+                zuanshi = p.zuanshi;
                 CenterFPU before = run.Find<CenterFPU>();
                 run.Do("tap " + Popup + "Winui/BG/Btn_Again");
                 Assert.Equal(plays > 0 ? 0 : 20, zuanshi - p.zuanshi + Prize(win, 1, "zhuanshibit1") + Prize(win, 2, "zhuanshibit1"));
