@@ -281,9 +281,13 @@ public class FightTests
             Assert.Contains("-" + (p.SkillHurt + p.SkillHurt / 20) * 10, run.Do("labels " + Main.TrimEnd('/')));
             Assert.Equal(3, p.item4num);
 
+            // A complaint typed in the fight reaches the server.
             run.Do("tap " + Main + "Btn_Tousu", "wait 0.1");
             Assert.True(At("UI Root_Tracks/tousupanel").activeSelf);
             Assert.Equal(0f, Time.timeScale);
+            const string Tousu = "UI Root_Tracks/tousupanel/";
+            run.Do("type " + Tousu + "Content 打不过", "type " + Tousu + "Phone 13900139000", "tap " + Tousu + "Btn_TiJiao", "wait 0.1");
+            Assert.Equal(new[] { "打不过|13900139000" }, Host.GameHost.Server.Complaints);
         }
     }
 
