@@ -7,7 +7,7 @@ using Xunit;
 
 public class FightTests
 {
-    const string Main = "UI Root_Tracks/Panel_main/", Popup = "UI Root_Tracks/Panel_popup/";
+    const string Main = GameRun.FightMain, Popup = "UI Root_Tracks/Panel_popup/";
     static GameObject At(string path) { return Host.GameHost.AtPath(path); }
     static string Text(string path) { return At(path).GetComponent<UILabel>().text; }
 
@@ -24,72 +24,16 @@ public class FightTests
         if (!wonUpTo.ContainsKey(won))
             using (GameRun first = ToMainUI(won - 1))
             {
-                Start(first, "Story", won);
+                first.StartStage("Story", won);
                 GameObject tip1 = At(Popup + "GreenHandPanel_Track/tip1");
-                Chase(first, 150, () => first.Find<Winui>().gameObject.activeInHierarchy || tip1.activeInHierarchy);
+                first.Chase(150, () => first.Find<Winui>().gameObject.activeInHierarchy || tip1.activeInHierarchy);
                 if (tip1.activeInHierarchy) first.Do("tap " + Popup + "GreenHandPanel_Track/tip1", "wait 2");
                 first.Do("wait 3", "tap " + Popup + "Winui/BG/Btn_Continue", "wait 6");
                 Assert.Equal("MainUI", Application.loadedLevelName);
                 Assert.Equal(won + 1, Player.GetInstance().curmaxlevel);
                 wonUpTo[won] = first.DataDir;
             }
-        string dir = Path.Combine(Path.GetTempPath(), "gametest-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        foreach (string f in Directory.GetFiles(wonUpTo[won])) File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
-        GameRun run = new GameRun(dir).ToStartUI();
-        run.Do("tap UI Root/Panel/Btn_StartGame", "wait 1");
-        run.Do("tap " + GameRun.OpenPack("14") + "/Btn_close", "wait 4");
-        Assert.Equal("MainUI", Application.loadedLevelName);
-        return run;
-    }
-
-    /// <summary>From MainUI: the menu's start, the mode's card (and a story stage's slot) and start; the pack offered closed, then the loading.</summary>
-    static void Start(GameRun run, string mode, int stage = 0)
-    {
-        run.Do("tap UI Root/Panel_Menu/TaoZhuan/Btn_StartGame", "wait 1", "tap UI Root/ModelSelect/" + mode, "wait 1");
-        if (stage > 0) run.Do("tap UI Root/Panel_ModelSelect/StoryGuanka/page1/guanka" + stage);
-        run.Do("tap UI Root/Panel_ModelSelect/Btn_StartGame", "wait 1");
-        string pack = GameRun.OpenPack(null);
-        if (pack != null) run.Do("tap " + pack + "/Btn_close");
-        run.Do("wait 4");
-        Assert.NotNull(At("UI Root_Tracks"));
-    }
-
-    /// <summary>A tap on a lane button, held for three frames.</summary>
-    static string[] Steer(string button)
-    {
-        return new[] { "press " + Main + button + " on", "wait 0.05", "press " + Main + button + " off", "wait 0.2" };
-    }
-
-    /// <summary>
-    /// Plays on for up to the given seconds until done() holds, as a player watching the road: each pack
-    /// that opens (a gift box, the rewards) is closed once it has shown, and the car is steered to the
-    /// lane target() names (its x; null: left alone).
-    /// </summary>
-    static void Drive(GameRun run, float seconds, Func<bool> done, Func<float?> target)
-    {
-        Transform car = run.Find<CarControl>().transform;
-        for (float t = 0; t < seconds && !done(); t += 0.25f)
-        {
-            string pack = GameRun.OpenPack(null);
-            float dx = (target() ?? car.position.x) - car.position.x;
-            run.Do(pack != null ? new[] { "wait 0.5", "tap " + pack + "/Btn_close", "wait 0.25" }
-                : dx < -1 ? Steer("Btn_Left") : dx > 1 ? Steer("Btn_Right") : new[] { "wait 0.25" });
-        }
-    }
-
-    /// <summary>Plays on, the car left to itself.</summary>
-    static void Play(GameRun run, float seconds, Func<bool> done) { Drive(run, seconds, done, () => null); }
-
-    /// <summary>Drives into the lane of the boss, else of the first monster, where the car locks on and shoots.</summary>
-    static void Chase(GameRun run, float seconds, Func<bool> done)
-    {
-        TrackMange tm = run.Find<TrackMange>();
-        Drive(run, seconds, done, () =>
-        {
-            GameObject m = tm.curboss != null && tm.curboss.activeInHierarchy ? tm.curboss : tm.enemys.Find(e => e != null);
-            return m != null ? m.transform.position.x : (float?)null;
-        });
+        return GameRun.Again(GameRun.Copy(wonUpTo[won]));
     }
 
     /// <summary>Drives into the lane of the nearest obstacle ahead, out of the monsters' lanes (so the car does not lock on to them).</summary>
@@ -99,7 +43,7 @@ public class FightTests
         TrackMange tm = run.Find<TrackMange>();
         Func<float, bool> monster = x => tm.enemys.Exists(e => e != null && Mathf.Abs(e.transform.position.x - x) < 1.6f
             && e.transform.position.z > car.position.z - 5 && e.transform.position.z < car.position.z + 80);
-        Drive(run, seconds, done, () =>
+        run.Drive(seconds, done, () =>
         {
             float target = car.position.x, best = float.MaxValue;
             foreach (GameObject g in Engine.LiveObjects())
@@ -135,12 +79,12 @@ public class FightTests
         {
             Player p = Player.GetInstance();
             int gold = p.gold;
-            Start(run, "Story", 1);
+            run.StartStage("Story", 1);
             run.Do("wait 2");
-            run.Do(Steer("Btn_Right"));
+            run.Do("press " + Main + "Btn_Right on", "wait 0.05", "press " + Main + "Btn_Right off", "wait 0.2");
             Assert.Equal(1, run.Get("CenterFPU.CurTrackIndex_player"));
             Winui win = run.Find<Winui>();
-            Chase(run, 120, () => win.gameObject.activeInHierarchy);
+            run.Chase(120, () => win.gameObject.activeInHierarchy);
             Assert.True(win.gameObject.activeInHierarchy);
             Assert.True(win.transform.Find("BG/Xingxing/xingxing3").gameObject.activeSelf);
             Assert.Equal(3, p.guankapassrecord[0]);
@@ -182,7 +126,7 @@ public class FightTests
         using (GameRun run = ToMainUI(2))
         {
             Player p = Player.GetInstance();
-            Start(run, "Story", 3);
+            run.StartStage("Story", 3);
             GameObject revive = At(Popup + "Resurgence");
             // Into every obstacle, away from the monsters: the car is worn down before the clock runs out.
             Crash(run, 120, () => revive.activeSelf);
@@ -216,9 +160,9 @@ public class FightTests
         using (GameRun run = ToMainUI(1))
         {
             Player p = Player.GetInstance();
-            Start(run, "Story", 2);
+            run.StartStage("Story", 2);
             // The gift boxes across the road 10 s in: their packs are closed first.
-            Play(run, 15, () => false);
+            run.Play(15, () => false);
             CarControl car = run.Find<CarControl>();
             GameObject setting = At("UI Root_Tracks/Setting_UI");
             run.Do("tap " + Main + "Btn_Stop", "wait 0.5");
@@ -269,7 +213,7 @@ public class FightTests
             Assert.Equal(4, p.item4num);
             Assert.Equal(30, p.zuanshi);
             TrackMange tm = run.Find<TrackMange>();
-            Play(run, 10, () => tm.enemys.Count > 0);
+            run.Play(10, () => tm.enemys.Count > 0);
             int hurt = rr._hurtout;
             run.Do("tap " + Main + "FinalSkill");
             Assert.True(At("SkillPrefabs/1").activeSelf);
@@ -298,7 +242,7 @@ public class FightTests
         using (GameRun run = ToMainUI(3))
         {
             Player p = Player.GetInstance();
-            Start(run, "Story", 4);
+            run.StartStage("Story", 4);
             GreenHandPanel_Track guide = run.Find<GreenHandPanel_Track>();
             CarControl car = run.Find<CarControl>();
             TrackMange tm = run.Find<TrackMange>();
@@ -311,7 +255,7 @@ public class FightTests
             Assert.True(tm.curboss.activeInHierarchy);
             Assert.Equal("100", Text(Main + "takstip/bosshud/Sprite/Label"));
             // Out of the boss's lane, so it is not beaten in time.
-            Drive(run, 150, () => guide.tip.activeInHierarchy, () =>
+            run.Drive(150, () => guide.tip.activeInHierarchy, () =>
                 tm.curboss != null && Mathf.Abs(tm.curboss.transform.position.x - car.transform.position.x) < 2 ? tm.curboss.transform.position.x + (car.transform.position.x > 0 ? -3.2f : 3.2f) : (float?)null);
             Assert.True(rr.PlayerHp > 0);
             Assert.Equal(0f, Time.timeScale);
@@ -323,7 +267,7 @@ public class FightTests
             Assert.Equal(1f, Time.timeScale);
             // The boss fights back; beaten, its bar stops at zero and the tip stops time.
             bool shots = false;
-            Chase(run, 150, () =>
+            run.Chase(150, () =>
             {
                 foreach (GameObject g in Engine.LiveObjects()) shots |= g.name == "zidan_monster(Clone)";
                 return guide.tip1.activeInHierarchy;
@@ -345,7 +289,7 @@ public class FightTests
     {
         Winui win = run.Find<Winui>();
         run.Do("tap " + Popup + "Resurgence/GameObject/Btn_Close", "wait 1");
-        Play(run, 30, () => win.gameObject.activeInHierarchy);
+        run.Play(30, () => win.gameObject.activeInHierarchy);
         Assert.True(win.gameObject.activeInHierarchy);
         return win;
     }
@@ -356,7 +300,7 @@ public class FightTests
         using (GameRun run = ToMainUI(7))
         {
             Player p = Player.GetInstance();
-            Start(run, "Unlimited");
+            run.StartStage("Unlimited");
             Assert.Equal(9, p.UnlimitedModelHave);
             TrackMange tm = run.Find<TrackMange>();
             GameObject revive = At(Popup + "Resurgence");
@@ -387,12 +331,12 @@ public class FightTests
             Assert.Equal(8, p.UnlimitedModelHave);
             // The next run marks passing the best.
             GameObject best = At(Main + "Score/New");
-            Play(run, 300, () => best.activeSelf);
+            run.Play(300, () => best.activeSelf);
             Assert.True(best.activeSelf && int.Parse(Text(Main + "Score/Label")) > score);
             run.Do("tap " + Main + "Btn_Stop", "wait 0.5", "tap UI Root_Tracks/Setting_UI/Btn_MainUI", "wait 4");
             Assert.Equal("MainUI", Application.loadedLevelName);
 
-            Start(run, "Challenge");
+            run.StartStage("Challenge");
             // Each again takes a play; with none left, 20 diamonds.
             for (int plays = 2; plays >= 0; plays--)
             {

@@ -7,7 +7,7 @@ public class GuideTests
 {
     static bool On(string path) { GameObject go = GameHost.AtPath(path); return go != null && go.activeInHierarchy; }
     const string Guide = "UI Root/GreenHandPanel_Main/", Hand = "UI Root_Tracks/GreenHandPanel/hand";
-    const string Popup = "UI Root_Tracks/Panel_popup/", Main = "UI Root_Tracks/Panel_main/";
+    const string Popup = "UI Root_Tracks/Panel_popup/";
 
     /// <summary>Runs frames until the condition holds, at most the given seconds of game time.</summary>
     static void Until(GameRun run, System.Func<bool> done, float seconds)
@@ -23,38 +23,10 @@ public class GuideTests
         return n;
     }
 
-    /// <summary>
-    /// Plays the stage until done() holds: closes each pack offered once it is up, else holds the lane button
-    /// towards the boss (or the first monster) for three frames.
-    /// </summary>
-    static void Race(GameRun run, System.Func<bool> done)
-    {
-        for (int i = 0; i < 800 && !done(); i++)
-        {
-            string pack = GameRun.OpenPack(null);
-            TrackMange tm = run.Find<TrackMange>();
-            GameObject target = tm.curboss != null ? tm.curboss : tm.enemys.Count > 0 ? tm.enemys[0] : null;
-            float dx = target == null ? 0 : target.transform.position.x - run.Find<CarControl>().transform.position.x;
-            string lane = Main + (dx < -1 ? "Btn_Left" : "Btn_Right");
-            if (pack != null) run.Do("wait 0.5", "tap " + pack + "/Btn_close", "wait 0.5");
-            else if (dx < -1 || dx > 1) run.Do("press " + lane + " on", "wait 0.05", "press " + lane + " off");
-            run.Do("wait 0.2");
-        }
-        Assert.True(done());
-    }
-
-    /// <summary>The game started again on the same save: StartGame, pack 14 closed, then the loading; returns what it printed.</summary>
-    static string Again(GameRun run)
-    {
-        run.ToStartUI();
-        string output = run.Do("tap UI Root/Panel/Btn_StartGame", "wait 1");
-        return output + run.Do("tap " + GameRun.OpenPack("14") + "/Btn_close", "wait 4");
-    }
-
     /// <summary>The stage played to its results, then their continue button back to MainUI.</summary>
     static void RaceToMainUI(GameRun run)
     {
-        Race(run, () => On(Popup + "Winui") || On(Popup + "Loseui"));
+        run.Chase(200, () => On(Popup + "Winui") || On(Popup + "Loseui"));
         run.Do("tap " + Popup + (On(Popup + "Winui") ? "Winui/BG" : "Loseui") + "/Btn_Continue", "wait 4");
         Assert.Equal("MainUI", Application.loadedLevelName);
     }
@@ -119,9 +91,9 @@ public class GuideTests
             first.Do("wait 4");
             Assert.Equal("MainUI", Application.loadedLevelName);
         }
-        using (GameRun second = new GameRun(first.DataDir))
+        using (GameRun second = GameRun.Again(first.DataDir))
         {
-            Assert.DoesNotContain("startlevel", Again(second));
+            Assert.DoesNotContain("startlevel", second.Output);
             Assert.True(Player.GetInstance().IsGreenHandTishi);
             Assert.Equal("MainUI", Application.loadedLevelName);
         }
@@ -176,10 +148,9 @@ public class GuideTests
             first.Do("wait 10");
             Assert.Equal(10f, p.OnLineTime);
         }
-        using (GameRun second = new GameRun(first.DataDir))
+        using (GameRun second = GameRun.Again(first.DataDir))
         {
             // Every step done: the guide removes itself, and the online time counts from the start.
-            Again(second);
             Assert.Null(GameHost.AtPath("UI Root/GreenHandPanel_Main"));
             float online = Player.GetInstance().OnLineTime;
             second.Do("wait 10");
@@ -198,9 +169,7 @@ public class GuideTests
             // Each track is opened by winning the one before it.
             for (int track = 2; track <= 4; track++)
             {
-                run.Do("tap UI Root/Panel_Menu/TaoZhuan/Btn_StartGame", "wait 1", "tap UI Root/ModelSelect/Story", "wait 1");
-                run.Do("tap UI Root/Panel_ModelSelect/StoryGuanka/page1/guanka" + track, "tap UI Root/Panel_ModelSelect/Btn_StartGame", "wait 1");
-                run.Do("tap " + GameRun.OpenPack(null) + "/Btn_close", "wait 5");
+                run.StartStage("Story", track);
                 Assert.Equal(p.storymodeldatas[track].sceneid.ToString(), Application.loadedLevelName);
                 GreenHandInit init = run.Find<GreenHandInit>();
                 Assert.Equal(new[] { track == 2, track == 3, track == 4 }, new[] { init.greendHand2.activeSelf, init.greendHand3.activeSelf, init.greendHand4.activeSelf });
@@ -210,7 +179,8 @@ public class GuideTests
             }
             // Track 4's boss is the story's first: a second after it falls, its guide shows and time stops.
             GreenHandPanel_Track guide = run.Find<GreenHandPanel_Track>();
-            Race(run, () => p.IsBossKillTishi);
+            run.Chase(200, () => p.IsBossKillTishi);
+            Assert.True(p.IsBossKillTishi);
             Assert.False(guide.gameObject.activeSelf);
             run.Do("wait 1.1");
             Assert.True(guide.gameObject.activeSelf && Time.timeScale == 0);

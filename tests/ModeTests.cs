@@ -8,20 +8,10 @@ public class ModeTests
 {
     const string Start = "tap UI Root/Panel_Menu/TaoZhuan/Btn_StartGame", Back = "tap UI Root/Panel_biaoti/Btn_back";
     const string Modes = "UI Root/ModelSelect/", Stages = "UI Root/Panel_ModelSelect/", Page1 = Stages + "StoryGuanka/page1/";
-    const string Buy = "UI Root/UseItemBuy/BG/", Main = "UI Root_Tracks/Panel_main/", Popup = "UI Root_Tracks/Panel_popup/";
+    const string Buy = "UI Root/UseItemBuy/BG/", Main = GameRun.FightMain, Popup = "UI Root_Tracks/Panel_popup/";
     static GameObject At(string path) { return GameHost.AtPath(path); }
     static bool On(string path) { return At(path).activeInHierarchy; }
     static string Text(string path) { return At(path).GetComponent<UILabel>().text; }
-
-    /// <summary>Steers for a quarter second towards the lane of the first monster (or the boss), as a player holding a lane button does.</summary>
-    static void Chase(GameRun run)
-    {
-        TrackMange tm = run.Find<TrackMange>();
-        GameObject target = tm.enemys.Count > 0 ? tm.enemys[0] : tm.curboss;
-        float dx = target == null ? 0 : target.transform.position.x - run.Find<CarControl>().transform.position.x;
-        string b = dx < -1 ? "Btn_Left" : dx > 1 ? "Btn_Right" : null;
-        run.Do(b == null ? new[] { "wait 0.25" } : new[] { "press " + Main + b + " on", "wait 0.05", "press " + Main + b + " off", "wait 0.2" });
-    }
 
     /// <summary>
     /// From the menu, story stage N (on the first page) started from the stage select, its offer closed (the
@@ -49,23 +39,12 @@ public class ModeTests
             {
                 GameObject boss = run.Find<TrackMange>().curboss;
                 if (boss != null && boss.activeInHierarchy) run.Do("tap " + Main + "FinalSkill");
-                Chase(run);
+                run.Chase(0.25f, () => false);
             }
         }
         Assert.True(win.activeInHierarchy, "stage " + stage + " won");
         run.Do("tap " + Popup + "Winui/BG/Btn_Continue", "wait 4");
         Assert.Equal("MainUI", Application.loadedLevelName);
-    }
-
-    /// <summary>The game started again on the save in dir with the server's date set first, up to the mode select.</summary>
-    static GameRun Again(string dir, DateTime date)
-    {
-        GameRun run = new GameRun(dir);
-        GameHost.Server.Date = date;
-        run.ToStartUI();
-        run.Do("tap UI Root/Panel/Btn_StartGame", "wait 1");
-        run.Do("tap " + GameRun.OpenPack("14") + "/Btn_close", "wait 4", Start, "wait 1");
-        return run;
     }
 
     [Fact]
@@ -172,7 +151,15 @@ public class ModeTests
             dir = run.DataDir;
         }
         // The same network day gives no plays back; the next one refills them.
-        using (GameRun run = Again(dir, DateTime.Today)) Assert.Equal("9", Text(Modes + "Unlimited/count/curnum"));
-        using (GameRun run = Again(dir, DateTime.Today.AddDays(1))) Assert.Equal("10", Text(Modes + "Unlimited/count/curnum"));
+        using (GameRun run = GameRun.Again(dir, s => s.Date = DateTime.Today))
+        {
+            run.Do(Start, "wait 1");
+            Assert.Equal("9", Text(Modes + "Unlimited/count/curnum"));
+        }
+        using (GameRun run = GameRun.Again(dir, s => s.Date = DateTime.Today.AddDays(1)))
+        {
+            run.Do(Start, "wait 1");
+            Assert.Equal("10", Text(Modes + "Unlimited/count/curnum"));
+        }
     }
 }

@@ -12,27 +12,11 @@ public class NetTests
     static bool On(string path) { return GameHost.AtPath(path).activeInHierarchy; }
     static string Text(string path) { return GameHost.AtPath(path).GetComponent<UILabel>().text; }
 
-    /// <summary>
-    /// The game started on the save in dir (a new profile past the tutorial when null) with the server set
-    /// first, then StartGame and gift pack 14 closed, up to MainUI.
-    /// </summary>
-    internal static GameRun Menu(Action<GameServer.Server> set, string dir = null)
-    {
-        if (dir == null) using (GameRun first = new GameRun()) dir = first.ToMainUI().DataDir;
-        GameRun run = new GameRun(dir);
-        set(Server);
-        run.ToStartUI();
-        run.Do("tap UI Root/Panel/Btn_StartGame", "wait 1");
-        run.Do("tap " + GameRun.OpenPack("14") + "/Btn_close", "wait 4");
-        Assert.Equal("MainUI", Application.loadedLevelName);
-        return run;
-    }
-
     [Fact]
     public void StartupTakesFlagOddsAndDateFromTheServerAndKefuFromTheActivity()
     {
         DateTime d = DateTime.Today.AddDays(3);
-        using (GameRun run = Menu(s => { s.Activity = false; s.PhonePrizes = false; s.Weights = new[] { 1, 2, 3, 4, 5, 6, 7, 8 }; s.Date = d; }))
+        using (GameRun run = GameRun.Again(GameRun.PlayedTutorial(), s => { s.Activity = false; s.PhonePrizes = false; s.Weights = new[] { 1, 2, 3, 4, 5, 6, 7, 8 }; s.Date = d; }))
         {
             Player p = Player.GetInstance();
             Assert.Equal("860000000000001", p.imei);
@@ -51,7 +35,7 @@ public class NetTests
     [Fact]
     public void WheelSpinsOnceANetworkDayAndTakesATypedPhoneNumberForPhoneCredit()
     {
-        GameRun first = Menu(s => s.Weights = new[] { 0, 0, 0, 0, 0, 0, 1, 0 });
+        GameRun first = GameRun.Again(GameRun.PlayedTutorial(), s => s.Weights = new[] { 0, 0, 0, 0, 0, 0, 1, 0 });
         using (first)
         {
             Player p = Player.GetInstance();
@@ -71,7 +55,7 @@ public class NetTests
             first.Do("tap " + Wheel + "Btn_close", "wait 1");
             Assert.False(wheel.gameObject.activeSelf);
         }
-        using (GameRun later = Menu(s => { s.Date = DateTime.Today.AddDays(1); s.Weights = new[] { 1, 0, 0, 0, 0, 0, 0, 0 }; }, first.DataDir))
+        using (GameRun later = GameRun.Again(first.DataDir, s => { s.Date = DateTime.Today.AddDays(1); s.Weights = new[] { 1, 0, 0, 0, 0, 0, 0, 0 }; }))
         {
             later.Do("tap UI Root/Panel_Menu/Btn_turntable", "wait 1", "tap " + Wheel + "Btn_ChouJiang", "wait 5");
             Assert.Equal(new[] { "1" }, Server.Awards);
@@ -144,7 +128,7 @@ public class NetTests
     [Fact]
     public void WithoutPhonePrizesThePhoneArcsGiveGoldInstead()
     {
-        using (GameRun run = Menu(s => { s.PhonePrizes = false; s.Weights = new[] { 1, 0, 0, 0, 0, 0, 0, 0 }; }))
+        using (GameRun run = GameRun.Again(GameRun.PlayedTutorial(), s => { s.PhonePrizes = false; s.Weights = new[] { 1, 0, 0, 0, 0, 0, 0, 0 }; }))
         {
             int gold = Player.GetInstance().gold;
             run.Do("tap UI Root/Panel_Menu/Btn_turntable", "wait 1", "tap " + Wheel + "Btn_ChouJiang", "wait 5");
@@ -157,7 +141,7 @@ public class NetTests
     [Fact]
     public void WithTheServerDownNothingIsAnsweredAndTheDateStaysUnknown()
     {
-        using (GameRun run = Menu(s => s.Stop()))
+        using (GameRun run = GameRun.Again(GameRun.PlayedTutorial(), s => s.Stop()))
         {
             Player p = Player.GetInstance();
             Assert.Equal(0, p.CurYear_Net + p.CurMouth_Net + p.CurDay_Net);

@@ -96,7 +96,7 @@ public class TaskTests
             // Reopened the same network day: still taken.
             Assert.Contains("disabled", first.Do("tap UI Root/Panel_Menu/Btn_exchange", "wait 1", "tap " + Ex + "Btn_ShuijinGet"));
         }
-        using (GameRun later = NetTests.Menu(s => s.Date = DateTime.Today.AddDays(1), first.DataDir))
+        using (GameRun later = GameRun.Again(first.DataDir, s => s.Date = DateTime.Today.AddDays(1)))
         {
             later.Do("tap UI Root/Panel_Menu/Btn_exchange", "wait 1", "tap " + Ex + "Btn_ShuijinGet", "wait 0.5");
             Assert.Equal(crystals + 4, Player.GetInstance().shuijin);
@@ -115,8 +115,7 @@ public class TaskTests
             // results (each pack offered closed), then the guide's hand to the warehouse's upgrade.
             first.Do("tap " + Guide + "Greenlibao/Btn_get", "tap " + Guide + "GreenHand1", "wait 1.1", "tap " + Guide + "GreenHand2", "wait 1.2", "tap " + Guide + "GreenHand4", "wait 1");
             first.Do("tap " + GameRun.OpenPack(null) + "/Btn_close", "wait 4");
-            for (int i = 0; i < 400 && !On(Popup + "Winui") && !On(Popup + "Loseui"); i++)
-                first.Do(GameRun.OpenPack(null) != null ? "tap " + GameRun.OpenPack(null) + "/Btn_close" : "wait 0", "wait 0.5");
+            first.Play(200, () => On(Popup + "Winui") || On(Popup + "Loseui"));
             first.Do("tap " + Popup + (On(Popup + "Winui") ? "Winui/BG" : "Loseui") + "/Btn_Continue", "wait 4");
             first.Do("tap " + Guide + "GreenHand3", "wait 0.8", "tap " + Guide + "QianghuaBtn", "wait 0.5");
             first.Do("tap " + GameRun.OpenPack("11") + "/Btn_close");
@@ -130,7 +129,7 @@ public class TaskTests
             Assert.False(On(Online + "BG"));
             Assert.True(On("UI Root/Turntable"));
         }
-        using (GameRun later = NetTests.Menu(s => s.Date = DateTime.Today.AddDays(1), first.DataDir))
+        using (GameRun later = GameRun.Again(first.DataDir, s => s.Date = DateTime.Today.AddDays(1)))
             Assert.Equal(0, Player.GetInstance().Online_count);
         first.DeleteData();
     }
