@@ -119,18 +119,20 @@ namespace Host
         {
             GameObject go = AtPath(path);
             if (go == null || !go.activeInHierarchy) throw new HostError("no active object " + path);
-            Collider own = go.GetComponent<Collider>();
-            UIButton button = go.GetComponent<UIButton>();
-            if ((own != null && !own.enabled) || (button != null && !button.enabled)) throw new HostError(path + " is disabled");
-            foreach (Collider c in go.GetComponentsInChildren<Collider>())
-                if (c.gameObject != go && c.enabled) throw new HostError(path + " is covered by " + c.name);
+            string blocked = Blocked(go);
+            if (blocked != null) throw new HostError(path + blocked);
             return go;
         }
 
-        static bool Reaches(string path)
+        /// <summary>Why a tap does not reach the active object go (" is disabled", " is covered by …"), or null.</summary>
+        static string Blocked(GameObject go)
         {
-            try { Reachable(path); return true; }
-            catch (HostError) { return false; }
+            Collider own = go.GetComponent<Collider>();
+            UIButton button = go.GetComponent<UIButton>();
+            if ((own != null && !own.enabled) || (button != null && !button.enabled)) return " is disabled";
+            foreach (Collider c in go.GetComponentsInChildren<Collider>())
+                if (c.gameObject != go && c.enabled) return " is covered by " + c.name;
+            return null;
         }
 
         static bool Tappable(GameObject go)
@@ -236,7 +238,7 @@ namespace Host
                 foreach (UILabel l in r.GetComponentsInChildren<UILabel>())
                     Console.WriteLine(PathOf(l.transform) + ": " + l.text);
                 foreach (Transform t in r.GetComponentsInChildren<Transform>())
-                    if (Tappable(t.gameObject) && Reaches(PathOf(t))) Console.WriteLine(PathOf(t) + " [button]");
+                    if (Tappable(t.gameObject) && Blocked(t.gameObject) == null) Console.WriteLine(PathOf(t) + " [button]");
             }
         }
 
