@@ -27,7 +27,7 @@ namespace Host
             Directory.CreateDirectory(dataDir);
             Application.persistentDataPath = Path.GetFullPath(dataDir);
             if (Server != null) Server.Stop();
-            Server = new GameServer.Server();
+            Server = new GameServer.Server(Application.persistentDataPath);
             Scenes.RegisterAll();
             Engine.LoadFirstScene(Scenes.First);
         }

@@ -284,6 +284,26 @@ public class FightTests
         }
     }
 
+    [Fact]
+    public void SuitTrialsKeepOfferOrdersNothingAndLeadsToPack7()
+    {
+        using (GameRun run = ToMainUI(4))
+        {
+            Player p = Player.GetInstance();
+            // Without the delay, as time stands still while the offer is open.
+            Engine.UnitySendMessage("ReturnKey", "Istime", "false");
+            run.StartStage("Story", 4);
+            run.Chase(150, () => GameRun.OpenPack("17") != null);
+            run.Do("wait 0.5", "tap " + GameRun.OpenPack("17") + "/Btn_close", "wait 0.5");
+            run.Chase(60, () => GameRun.OpenPack("16") != null);
+            string output = run.Do("wait 0.5", "tap " + GameRun.OpenPack("16") + "/Btn_buy", "wait 1.2");
+            Assert.DoesNotContain("order(", output);
+            Assert.Null(GameRun.OpenPack("16"));
+            Assert.Contains("[activity] order(007)", run.Do("tap " + GameRun.OpenPack("7") + "/Btn_buy", "wait 0.1"));
+            Assert.False(p.EquipLockState(5) || p.EquipLockState(15) || p.EquipLockState(25));
+        }
+    }
+
     /// <summary>Gives up at the revive panel and plays on through the packs until the results show.</summary>
     static Winui GiveUp(GameRun run)
     {

@@ -69,10 +69,12 @@ public class NetTests
     }
 
     [Fact]
-    public void TypedGiftCodeIsCheckedByLengthThenGoodOnce()
+    public void TypedGiftCodeIsCheckedByLengthThenGoodOncePerSave()
     {
+        string dir;
         using (GameRun run = new GameRun().ToMainUI())
         {
+            dir = run.DataDir;
             Player p = Player.GetInstance();
             run.Do("tap UI Root/Panel_Menu/Btn_ExchangeCode", "type " + Code + "Input NEWPLAY", "tap " + Code + "Btn_send", "wait 0.1");
             Assert.Equal("错误兑换码，请重新输入", Text(Code + "ResultLabel"));
@@ -91,6 +93,12 @@ public class NetTests
             Assert.Equal(had[0] + 1000, p.gold);
             run.Do("tap " + Code + "Btn_close");
             Assert.False(On("UI Root/ExchangeCode"));
+        }
+        // The server remembers the codes used on this save across starts.
+        using (GameRun again = GameRun.Again(dir))
+        {
+            again.Do("tap UI Root/Panel_Menu/Btn_ExchangeCode", "type " + Code + "Input NEWPLAYER1", "tap " + Code + "Btn_send", "wait 0.5");
+            Assert.Equal("兑换码无效或已使用", Text(Code + "ResultLabel"));
         }
     }
 

@@ -118,6 +118,15 @@ public class ShopTests
             Assert.Contains("[umeng] GA.Pay(6, 不知道, 0)", run.Output);
             Assert.False(On(panel.libao8_1) || On(panel.libaoBg));
 
+            // The third diamond offer (pack 20) orders 010; paid, 400 diamonds.
+            zuanshi = p.zuanshi;
+            run.Do("tap " + Menu + "Btn_libao", "wait 0.5", "tap " + Shop + "item1/libao3/Btn_buy", "wait 0.5");
+            Assert.Contains("[activity] order(010)", run.Do("tap " + GameRun.OpenPack("20") + "/Btn_buy", "wait 1.2"));
+            Assert.Equal(zuanshi, p.zuanshi);
+            Engine.UnitySendMessage("ReturnKey", "OnLiBao10", "true");
+            run.Do("wait 0.5");
+            Assert.Equal(zuanshi + 400, p.zuanshi);
+
             // The one-time bundle: paid, it is granted, the shop comes back on its tab marked bought,
             // and its buy button is gone.
             run.Do("tap " + Shop + "Btn_xianshi", "tap " + Shop + "item3/libao4/Btn_buy", "wait 0.5");

@@ -215,8 +215,8 @@ namespace Host
         /// <summary>
         /// LiBaoCenter with its LiBaoPanel: the background and every gift pack (libaoN, and libaoN_1, the art
         /// shown while sdk_istime is "true"), each off, with its scale-up effect, a buy button, a price label,
-        /// a mark and a close button. The buy button orders the pack (libaoNbuy; packs 15 and 16 lead on to
-        /// pack 7 through libaoNshow; the free packs have none), the close button closes through
+        /// a mark and a close button. The buy button orders the pack (libaoNbuy, pack 20 through libao10buy;
+        /// packs 15 and 16 lead on to pack 7 through libaoNshow; the free packs have none), the close button closes through
         /// LiBaoCenter.HideLibao. The scene's Button (made here when the scene has none) sets their art
         /// and alpha from the sdk_* switches.
         /// </summary>
@@ -241,8 +241,9 @@ namespace Host
                     UIButton buy = Make<UIButton>("Btn_buy", pack);
                     buy.gameObject.AddComponent<UISprite>().spriteName = "lijiqianggou2";
                     string n = f.Name.Substring(5).Split('_')[0];
-                    MethodInfo order = typeof(LiBaoPanel).GetMethod("libao" + n + "buy", BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase)
-                        ?? typeof(LiBaoPanel).GetMethod("libao" + n + "show");
+                    if (n == "20") n = "10";
+                    MethodInfo order = typeof(LiBaoPanel).GetMethod("libao" + n + "show")
+                        ?? typeof(LiBaoPanel).GetMethod("libao" + n + "buy", BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
                     if (order != null) Btn(buy.gameObject, (EventDelegate.Callback)order.CreateDelegate(typeof(EventDelegate.Callback), panel));
                     buys.Add(buy);
                     prices.Add(Make<UILabel>("zifei", pack).gameObject);

@@ -1,7 +1,8 @@
 // Stand-in for the game's server, the one NetIO talks to: a plain HTTP server on 127.0.0.1 at a free
 // port. Each NetIO call is a form post to <Address><call>; the answers are in the forms the game's
 // callers parse (GetKey.HD and getProbability, ExchangeCode.ResultDeal). It holds a small table of gift
-// codes, each good once, the wheel's eight weights (award ids 1-8), the activity flag, and a record of
+// codes, each good once per save (the codes used are kept in usedcodes.txt in the data folder and read
+// back when it starts), the wheel's eight weights (award ids 1-8), the activity flag, and a record of
 // prize reports, phone numbers and complaints. Each call prints its name and fields. Every reply's Date
 // header is its date, settable (today unless set), which the game takes as the network date.
 using System;
@@ -53,9 +54,13 @@ namespace GameServer
         /// <summary>Complaints: "content|phone".</summary>
         public readonly List<string> Complaints = new List<string>();
 
-        /// <summary>Starts listening on a free loopback port.</summary>
-        public Server()
+        readonly string usedFile;
+
+        /// <summary>Starts listening on a free loopback port; the codes used are kept in dataDir.</summary>
+        public Server(string dataDir)
         {
+            usedFile = Path.Combine(dataDir, "usedcodes.txt");
+            if (File.Exists(usedFile)) UsedCodes.AddRange(File.ReadAllLines(usedFile));
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -128,6 +133,7 @@ namespace GameServer
                     if (Codes.TryGetValue(code, out goods) && !UsedCodes.Contains(code))
                     {
                         UsedCodes.Add(code);
+                        File.AppendAllText(usedFile, code + "\n");
                         return "{\"result\":\"1\",\"code\":\"" + goods + "\"}";
                     }
                     return "{\"result\":\"0\",\"code\":\"\"}";
