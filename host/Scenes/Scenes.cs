@@ -216,9 +216,9 @@ namespace Host
         /// LiBaoCenter with its LiBaoPanel: the background and every gift pack (libaoN, and libaoN_1, the art
         /// shown while sdk_istime is "true"), each off, with its scale-up effect, a buy button, a price label,
         /// a mark and a close button. The buy button orders the pack (libaoNbuy, pack 20 through libao10buy;
-        /// packs 15 and 16 lead on to pack 7 through libaoNshow; the free packs have none), the close button closes through
-        /// LiBaoCenter.HideLibao. The scene's Button (made here when the scene has none) sets their art
-        /// and alpha from the sdk_* switches.
+        /// packs 15 and 16 lead on to pack 7 through libaoNshow; the free packs have none), the close button
+        /// closes through LiBaoCenter.HideLibao. The scene's Button (made here when the scene has none) sets
+        /// their art and alpha from the sdk_* switches.
         /// </summary>
         static LiBaoCenter LiBao(GameObject root)
         {
