@@ -589,19 +589,19 @@ public class CarControl : MonoBehaviour
         Invoke("EffectStop", 1f);
         _sf.distance = _sfDistace * 3;
 
-        // The side is chosen from the last stored raycast hit, not from the enemy. The camera move
-        // amount is the z gap divided by Saidaowigth.
-        if (hit.point.x > transform.position.x)
+        // The side is chosen from the enemy's position. The camera move amount is the z gap divided
+        // by Saidaowigth.
+        if (enemypoint.position.x > transform.position.x)
         {
             isrightmove = true;
             isleftmpove = false;
-            centerfpu.RightMove(Mathf.Abs(hit.point.z - transform.position.z) / Saidaowigth); 
+            centerfpu.RightMove(Mathf.Abs(enemypoint.position.z - transform.position.z) / Saidaowigth); 
         }
         else
         {
             isleftmpove = true;
             isrightmove = false;
-            centerfpu.LeftMove(Mathf.Abs(hit.point.z - transform.position.z) / Saidaowigth);  
+            centerfpu.LeftMove(Mathf.Abs(enemypoint.position.z - transform.position.z) / Saidaowigth);  
         }
         Canfollow = false;
 

@@ -920,9 +920,8 @@ public class CenterFPU : MonoBehaviour {
         {
             
             Player t=Player.GetInstance();
-            // In the boss stage the 3-star test compares BossHud directly, while the 2 and 1 star
-            // tests compare BossHud*100, so the three thresholds are read on different scales.
-            if(t.storymodeldatas[t.curtrackid].Starlevel3num>=racecount.BossHud)
+            // In the boss stage each threshold is the boss's remaining HP in percent (BossHud*100).
+            if(t.storymodeldatas[t.curtrackid].Starlevel3num>=racecount.BossHud*100)
             {
                 return 3;
             }
