@@ -25,13 +25,13 @@ public class CameraShake : MonoBehaviour
         {
             Vector3 temp = this.transform.localPosition;
             Vector3 poi=new Vector3(temp.x+10,temp.y+10,temp.z+10);
-            temp = Vector3.MoveTowards(temp, poi, 5f);
+            this.transform.localPosition = Vector3.MoveTowards(temp, poi, 5f);
         }
         else if (timetmep >= 0)
         {
             Vector3 temp = this.transform.localPosition;
             Vector3 poi = new Vector3(temp.x - 10, temp.y - 10, temp.z - 10);
-            temp = Vector3.MoveTowards(temp, poi, 5f);
+            this.transform.localPosition = Vector3.MoveTowards(temp, poi, 5f);
         }
         else
         {

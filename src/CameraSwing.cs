@@ -22,7 +22,7 @@ public class CameraSwing : MonoBehaviour
 
     void Init()
     {
-        CameraInitRoation = transform.rotation;
+        CameraInitRoation = transform.localRotation;
         CameraInitEuler = transform.localEulerAngles;
     }
 

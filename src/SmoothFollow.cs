@@ -74,7 +74,7 @@ public class SmoothFollow : MonoBehaviour {
         _targetTrans = target1;
         _camTrans = transform;
 		
-        CameraInitRoation = transform.rotation;
+        CameraInitRoation = transform.localRotation;
         CameraInitEuler = transform.localEulerAngles;
 
         if (HudMask == null)
