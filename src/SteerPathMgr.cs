@@ -44,7 +44,7 @@ public class SteerPathMgr : MonoBehaviour {
         if (_currentNode + 1 < _nodes.Length ) {
             _currentNode++;
         }
-        targetroation = Quaternion.FromToRotation(_player.forward, _nodes[_currentNode].forward);
+        targetroation = Quaternion.FromToRotation(_player.forward, _nodes[_currentNode].forward) * _player.localRotation;
         Isroation = true;
     }
     private bool Isroation = false;

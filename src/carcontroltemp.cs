@@ -34,6 +34,7 @@ public class carcontroltemp : MonoBehaviour
 
     RaycastHit hit;
     static Dictionary<string, int> cw;
+    private bool IsTap;//Update 记下的点击 留给下一次物理步
 
     // Use this for initialization
     void Start()
@@ -64,8 +65,22 @@ public class carcontroltemp : MonoBehaviour
     private void OnHandleBSPCollisionEnter(Collider other)
     {
 
-        // Hitting the BSP layer points travel back along moveforward, even mid-move.
+        // Hitting the BSP layer points travel back along moveforward, even mid-move, and ends a
+        // dash as arriving does.
         moveDirction = moveforward;
+        IsMoveToEnemy = false;
+        curspeed = origalSpeed;
+        _speedEffect.SetActive(false);
+        _sf.distance = _sfDistace;
+    }
+
+    void Update()
+    {
+        // The button-down event lasts one frame, which may have no physics step.
+        if (Input.GetMouseButtonDown(0))
+        {
+            IsTap = true;
+        }
     }
 
 
@@ -82,8 +97,9 @@ public class carcontroltemp : MonoBehaviour
             rigidbody.velocity = moveforward * curspeed;
         }
 
-        if (Input.GetMouseButtonDown(0))
+        if (IsTap)
         {
+            IsTap = false;
             ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             // The Enemy layer is tested first, so an enemy wins over the track behind it.
             if (Physics.Raycast(ray, out hit, Mathf.Infinity, 1 << LayerMask.NameToLayer("Enemy")))
