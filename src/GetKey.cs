@@ -385,7 +385,7 @@ public class GetKey : MonoBehaviour
 
     public void SetYiledTime(string time)
     {
-        float t = float.Parse(time);
+        float t = float.Parse(time, System.Globalization.CultureInfo.InvariantCulture);
         Player.GetInstance().sdk_yieldTime = t;
     }
 
@@ -408,7 +408,7 @@ public class GetKey : MonoBehaviour
     }
     public void ZiFeiScale(string str)
     {
-        float f = float.Parse(str);
+        float f = float.Parse(str, System.Globalization.CultureInfo.InvariantCulture);
         Player.GetInstance().sdk_ZiFeiScale = f;
     }
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class UmengManager : MonoBehaviour
 {
-	private bool isPause = true;
+	private bool isPause = false;
 
 	void Start ()
 	{
@@ -12,10 +12,11 @@ public class UmengManager : MonoBehaviour
 		Umeng.Analytics.onResume(Umeng.Analytics.AppKey, Umeng.Analytics.ChannelId);
 	}
 
-	void OnApplicationPause()
+	void OnApplicationPause(bool pauseStatus)
 	{
-		// The flag flips on every call and assumes pause and resume alternate. The first call
-		// reports a pause.
+		// Unity passes whether the app is pausing: true going to the background, false coming
+		// back and once at start-up.
+		isPause = pauseStatus;
 		if(isPause)
 		{
 			Umeng.Analytics.onPause();
@@ -24,8 +25,6 @@ public class UmengManager : MonoBehaviour
 		{
 			Umeng.Analytics.onResume(Umeng.Analytics.AppKey, Umeng.Analytics.ChannelId);
 		}
-		
-		isPause = !isPause;
 	}
 
 	void OnApplicationQuit() 

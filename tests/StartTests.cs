@@ -1,5 +1,7 @@
 // Issue 2's jobs: launch, the profile, the start screen.
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -33,6 +35,32 @@ public class StartTests
             int players = 0;
             foreach (GameObject go in Engine.LiveObjects()) if (go.name == "player" && go.activeSelf) players++;
             Assert.Equal(1, players);
+        }
+    }
+
+    [Fact]
+    public void PausesReachUmengAsTheyHappenAndTheSdkScaleReadsTheSameInACommaCulture()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.ToStartUI();
+            // Unity's calls: not paused once at start-up, then the phone to the background and back.
+            int start = run.Output.Length;
+            foreach (bool paused in new[] { false, true, false }) Engine.Broadcast("OnApplicationPause", paused);
+            string[] told = run.Output.Substring(start).Split('\n').Where(l => l.StartsWith("[umeng] on"))
+                .Select(l => l.StartsWith("[umeng] onPause") ? "pause" : "resume").ToArray();
+            Assert.Equal(new[] { "resume", "pause", "resume" }, told);
+
+            // The Android side sends the scale with a dot, whatever the device's culture.
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                Engine.UnitySendMessage("ReturnKey", "ZiFeiScale", "0.5");
+                run.Do("wait 0.1");
+            }
+            finally { CultureInfo.CurrentCulture = culture; }
+            Assert.Equal(0.5f, Player.GetInstance().sdk_ZiFeiScale);
         }
     }
 
