@@ -20,8 +20,13 @@ public class TimeHelper : MonoBehaviour {
         {
             CurTime_Deal += Time.deltaTime;
             CurTime_Real +=RealTime.deltaTime;
-            for (int i = Timers.Count - 1; i >= 0; i--)
+            // A callback may cancel timers or clear them all, so the loop goes on below what is left,
+            // and each timer is removed by its id and object, taken before its callback runs.
+            for (int i = Timers.Count - 1; i >= 0; i = System.Math.Min(i, Timers.Count) - 1)
             {
+                int id = Timers_ID[i];
+                GameObject obj = Timer_Object[i];
+                bool byObject = Timer_CleraByObject[i];
                 if (Timers_IgnoreScale[i])
                 {
                     if (CurTime_Real >= Timers[i])
@@ -30,21 +35,23 @@ public class TimeHelper : MonoBehaviour {
                         {
                             if (TimerEvents[i] != null)
                                 TimerEvents[i]();
-                            if (Timer_CleraByObject[i])
+                            if (byObject)
                             {
-                                delete(Timer_Object[i]);
+                                delete(obj);
                                 JugeEventCount();
                                 break;
                             }
                             else
                             {
-                                delete(i);
+                                DelTimer(id);
                                 JugeEventCount();
                             }
                         }
                         catch (System.Exception e)
                         {
                             Debug.LogError(e);
+                            DelTimer(id);
+                            JugeEventCount();
                         }
 
                     }
@@ -55,15 +62,15 @@ public class TimeHelper : MonoBehaviour {
                     {
                         if (TimerEvents[i] != null)
                             TimerEvents[i]();
-                        if (Timer_CleraByObject[i])
+                        if (byObject)
                         {
-                            delete(Timer_Object[i]);
+                            delete(obj);
                             JugeEventCount();
                             break;
                         }
                         else
                         {
-                            delete(i);
+                            DelTimer(id);
                             JugeEventCount();
                         }
                      
@@ -128,9 +135,9 @@ public class TimeHelper : MonoBehaviour {
     }
     void JugeEventCount()
     {
+        // IndexCount is not reset, so an old id never names a later timer.
         if (Timers.Count == 0)
         {
-            IndexCount = 0;
             CurTime_Deal = 0;
             CurTime_Real = 0;
         }
