@@ -11,7 +11,9 @@ public class GameMessage : MonoBehaviour {
 	}
     public void IsType(string str) {
         Player.GetInstance().sdk_type = str;
-        // Only "1" to "11" change the sprite; other values are stored but leave it as it is.
+        // Only "1" to "11" change the sprite; other values are stored but leave it as it is, and
+        // so does every value once test() has let the sprite go outside StartUI.
+        if (sprite == null) return;
         if(str == "1") {
             sprite.spriteName = "1";
         }
