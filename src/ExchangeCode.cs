@@ -42,7 +42,7 @@ public class ExchangeCode : MonoBehaviour
         string[] s = Regex.Split(result, "\",\"", RegexOptions.IgnoreCase);
         if (s[0].Contains("1"))//兑换成功
         {
-            string s1 = s[1].Replace("code\":\"", string.Empty);
+            string s1 = s[1].Replace("code\":\"", string.Empty).TrimEnd('"');
             string[] itemsarray = s1.Split('|');
             for (int i = 0; i < itemsarray.Length; ++i)
             {

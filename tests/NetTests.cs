@@ -103,6 +103,20 @@ public class NetTests
     }
 
     [Fact]
+    public void GiftCodeWhoseGoodsCloseTheReplyPaysTheLastOneToo()
+    {
+        // The reply's code field is its last: without a trailing '|', its closing quote follows the last goods.
+        using (GameRun run = GameRun.Again(GameRun.PlayedTutorial(), s => s.Codes["GOLDGEMS1"] = "1,500|2,5"))
+        {
+            Player p = Player.GetInstance();
+            int gold = p.gold, zuanshi = p.zuanshi;
+            run.Do("tap UI Root/Panel_Menu/Btn_ExchangeCode", "type " + Code + "Input GOLDGEMS1", "tap " + Code + "Btn_send", "wait 1");
+            Assert.Equal(new[] { gold + 500, zuanshi + 5 }, new[] { p.gold, p.zuanshi });
+            Assert.True(On(Code + "tishi"));
+        }
+    }
+
+    [Fact]
     public void TypedComplaintIsCheckedSentAndClosesWithTimeRunningAgain()
     {
         using (GameRun run = new GameRun().ToMainUI())
