@@ -61,7 +61,7 @@ public class LoadChaoRen:MonoBehaviour
 	
 	public string GetName(int num)
 	{
-		return Array [num].ToString ();
+		return Array [num] [0];
 	}
 	
 	public int GetSize()

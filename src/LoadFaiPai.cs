@@ -48,7 +48,7 @@ public class LoadFaiPai : MonoBehaviour {
 	}
 	public string GetName(int num)
 	{
-		return Array[num].ToString ();
+		return Array[num][0];
 	}
 	public int GetSize()
 	{

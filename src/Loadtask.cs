@@ -50,7 +50,7 @@ public class Loadtask : MonoBehaviour {
 	}
 	public string GetName(int num)
 	{
-		return Array[num].ToString ();
+		return Array[num][0];
 	}
 	public int GetSize()
 	{
