@@ -36,6 +36,9 @@ public class LoadingPanel : MonoBehaviour
 
     private void Update()
     {
+        // The load is only asked for at the end of the frame that started it.
+        if (asyoperation == null)
+            return;
         progress = asyoperation.progress;
         // The async load does not report past 0.9 until activation is allowed, so activation waits
         // for the slider to reach 0.9.
@@ -64,6 +67,7 @@ public class LoadingPanel : MonoBehaviour
         // The load starts only after the end of the current frame.
         yield return new WaitForEndOfFrame();
         asyoperation = Application.LoadLevelAsync(scenename);
+        asyoperation.allowSceneActivation = false;
         yield return asyoperation;
 
     }
