@@ -229,8 +229,8 @@ public class ModelSelectPanel : MonoBehaviour {
         // page's mask from curmaxlevel.
         NGUITools.SetActive(items[curitempoint].transform.Find("mask").gameObject, true);
         UseItemEffectShow(curitempoint);
-        // Only the dots from the current index onward are switched on here.
-        for (int i = curitempoint; i < dians.Count; i++)
+        // Every dot is switched on here, as Hide1 switched them all off.
+        for (int i = 0; i < dians.Count; i++)
         {
             NGUITools.SetActive(dians[i].gameObject, true);
         }
@@ -264,10 +264,11 @@ public class ModelSelectPanel : MonoBehaviour {
             NGUITools.SetActive(ForwardBtn, true);
         }
 
-        // Power-up slots are shown only when the page is unlocked, meaning the index is below
-        // curmaxlevel.
+        // Power-up slots are shown, with the current counts, only when the page is unlocked,
+        // meaning the index is below curmaxlevel.
         if(player.curmaxlevel>curitempoint)
         {
+            UseItemsInit(curitempoint);
             UseItemEffectShow(curitempoint);
         }else
         {
@@ -354,6 +355,7 @@ public class ModelSelectPanel : MonoBehaviour {
                 items[i].transform.Find("level3/Sprite/Label1").GetComponent<UILabel>().text = player.storymodeldatas[i + 1].Starlevel3num.ToString();
                 NGUITools.SetActive(items[i].transform.Find("level1/Sprite/Label1").gameObject, true);
                 NGUITools.SetActive(items[i].transform.Find("level2/Sprite/Label1").gameObject, true);
+                NGUITools.SetActive(items[i].transform.Find("level3/Sprite/Label1").gameObject, true);
                 NGUITools.SetActive(items[i].transform.Find("level1/Sprite/Label").gameObject, false);
                 NGUITools.SetActive(items[i].transform.Find("level2/Sprite/Label").gameObject, false);
                 NGUITools.SetActive(items[i].transform.Find("level3/Sprite/Label").gameObject, false);
