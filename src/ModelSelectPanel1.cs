@@ -372,7 +372,8 @@ public class ModelSelectPanel1 : MonoBehaviour
     #region StroyModel
     /// <summary>
     /// Only the first start does anything. Repeated taps while a gift offer or loading is pending
-    /// are ignored for the rest of this component's life; a tap on a locked stage is not counted.
+    /// are ignored for the rest of this component's life; a tap on a locked stage, or with no
+    /// endless or challenge runs left, is not counted.
     /// </summary>
     private int startgamecount = 0;
     public void StartGame()
@@ -478,8 +479,8 @@ public class ModelSelectPanel1 : MonoBehaviour
             }
             else if (player.GameModel == "UnlimitedModel")
             {
-                // Endless and challenge runs need a positive remaining count. With none left, the
-                // click is used up and nothing starts.
+                // Endless and challenge runs need a positive remaining count. With none left,
+                // nothing starts and the click is not counted.
                 if (player.UnlimitedModelHave > 0)
                 {
                     if (player.sdk_drop_B == "true")
@@ -491,6 +492,10 @@ public class ModelSelectPanel1 : MonoBehaviour
                     {
                         unlitedloading();
                     }
+                }
+                else
+                {
+                    startgamecount = 0;
                 }
 
             }
@@ -507,6 +512,10 @@ public class ModelSelectPanel1 : MonoBehaviour
                     {
                         ChangellLoading();
                     }
+                }
+                else
+                {
+                    startgamecount = 0;
                 }
 
             }
