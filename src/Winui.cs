@@ -97,6 +97,7 @@ public class Winui : MonoBehaviour {
             //卡片转动中途不遮挡文字
 			cards[0].transform.parent.Find ("Award").localEulerAngles = new Vector3 (0, 90, 0);
 			cards[0].GetComponent<TweenRotation> ().SetOnFinished (delegate { KaipaiFanFinish (cards[0]); });
+			cards [0].GetComponent<BoxCollider> ().enabled = false;
 			clickcount++;
 			ZuanshiShowe ();
 		}
@@ -123,6 +124,7 @@ public class Winui : MonoBehaviour {
 				cards [1].transform.parent.Find ("Award").localEulerAngles = new Vector3 (0, 90, 0);
 				cards[1].GetComponent<TweenRotation> ().SetOnFinished (delegate { KaipaiFanFinish (cards[1]); });
 				AwardGet (cards [1]);
+				cards [1].GetComponent<BoxCollider> ().enabled = false;
 				clickcount++;
 				ZuanshiShowe ();
 		}
@@ -146,6 +148,7 @@ public class Winui : MonoBehaviour {
 			cards [2].transform.parent.Find ("Award").localEulerAngles = new Vector3 (0, 90, 0);
 			cards[2].GetComponent<TweenRotation> ().SetOnFinished (delegate { KaipaiFanFinish (cards[2]); });
 			AwardGet (cards [2]);
+			cards [2].GetComponent<BoxCollider> ().enabled = false;
 			clickcount++;
 			ZuanshiShowe ();
 		}
@@ -169,6 +172,7 @@ public class Winui : MonoBehaviour {
 			cards [3].transform.parent.Find ("Award").localEulerAngles = new Vector3 (0, 90, 0);
 			cards[3].GetComponent<TweenRotation> ().SetOnFinished (delegate { KaipaiFanFinish (cards[3]); });
 			AwardGet (cards [3]);
+			cards [3].GetComponent<BoxCollider> ().enabled = false;
 			clickcount++;
 			ZuanshiShowe ();
 		}
@@ -500,9 +504,14 @@ public class Winui : MonoBehaviour {
             cards[2].transform.parent.transform.Find("Award/Award").GetComponent<UISprite>().spriteName = "zhuanshibit1";
             cards[2].transform.parent.transform.Find("Award/numLabel").GetComponent<UILabel>().text = "+8";
             this.curequipid = this.GetEquipId();
-            cards[3].transform.parent.transform.Find("Award/Award").GetComponent<UISprite>().spriteName = player.faipai_equipdatas[curequipid].ico;
-            NGUITools.SetActive(cards[3].transform.parent.transform.Find("Award/nameico").gameObject, true);
-            cards[3].transform.parent.transform.Find("Award/nameico").GetComponent<UISprite>().spriteName = player.faipai_equipdatas[curequipid].nameico;
+            // GetEquipId gives -1 when the roll falls past the truncated weights; the card then
+            // keeps its face and AwardGet pays nothing for it.
+            if (curequipid >= 0)
+            {
+                cards[3].transform.parent.transform.Find("Award/Award").GetComponent<UISprite>().spriteName = player.faipai_equipdatas[curequipid].ico;
+                NGUITools.SetActive(cards[3].transform.parent.transform.Find("Award/nameico").gameObject, true);
+                cards[3].transform.parent.transform.Find("Award/nameico").GetComponent<UISprite>().spriteName = player.faipai_equipdatas[curequipid].nameico;
+            }
             Awards[0, 0] = player.faipadatas[0].awardper;
             Awards[0, 1] = 1;//1为金币1
             Awards[1, 0] = player.faipadatas[1].awardper;
@@ -524,9 +533,12 @@ public class Winui : MonoBehaviour {
             NGUITools.SetActive(cards[2].transform.parent.transform.Find("Award/numLabel").gameObject, true);
             cards[2].transform.parent.transform.Find("Award/numLabel").GetComponent<UILabel>().text = "+18";
             this.curequipid=this.GetEquipId();
-            cards[3].transform.parent.transform.Find("Award/Award").GetComponent<UISprite>().spriteName = player.faipai_equipdatas[curequipid].ico;
-            NGUITools.SetActive(cards[3].transform.parent.transform.Find("Award/nameico").gameObject, true);
-            cards[3].transform.parent.transform.Find("Award/nameico").GetComponent<UISprite>().spriteName = player.faipai_equipdatas[curequipid].nameico;
+            if (curequipid >= 0)
+            {
+                cards[3].transform.parent.transform.Find("Award/Award").GetComponent<UISprite>().spriteName = player.faipai_equipdatas[curequipid].ico;
+                NGUITools.SetActive(cards[3].transform.parent.transform.Find("Award/nameico").gameObject, true);
+                cards[3].transform.parent.transform.Find("Award/nameico").GetComponent<UISprite>().spriteName = player.faipai_equipdatas[curequipid].nameico;
+            }
             Awards[0, 0] = player.faipadatas[4].awardper;
             Awards[0, 1] = 1;//1为金币
             Awards[1, 0] = player.faipadatas[5].awardper;
@@ -545,11 +557,17 @@ public class Winui : MonoBehaviour {
             cards[1].transform.parent.transform.Find("Award/numLabel").GetComponent<UILabel>().text = "+8";
             NGUITools.SetActive(cards[1].transform.parent.transform.Find("Award/numLabel").gameObject, true);
             this.curdaojuid = this.GetItemId();
-            cards[2].transform.parent.transform.Find("Award/Award").GetComponent<UISprite>().spriteName = player.faipai_daojudatas[curdaojuid].ico;
+            if (curdaojuid >= 0)
+            {
+                cards[2].transform.parent.transform.Find("Award/Award").GetComponent<UISprite>().spriteName = player.faipai_daojudatas[curdaojuid].ico;
+            }
             this.curequipid=this.GetEquipId();
-            cards[3].transform.parent.transform.Find("Award/Award").GetComponent<UISprite>().spriteName = player.faipai_equipdatas[curequipid].ico;
-            NGUITools.SetActive(cards[3].transform.parent.transform.Find("Award/nameico").gameObject, true);
-            cards[3].transform.parent.transform.Find("Award/nameico").GetComponent<UISprite>().spriteName = player.faipai_equipdatas[curequipid].nameico;
+            if (curequipid >= 0)
+            {
+                cards[3].transform.parent.transform.Find("Award/Award").GetComponent<UISprite>().spriteName = player.faipai_equipdatas[curequipid].ico;
+                NGUITools.SetActive(cards[3].transform.parent.transform.Find("Award/nameico").gameObject, true);
+                cards[3].transform.parent.transform.Find("Award/nameico").GetComponent<UISprite>().spriteName = player.faipai_equipdatas[curequipid].nameico;
+            }
             Awards[0, 0] = player.faipadatas[8].awardper;
             Awards[0, 1] = 1;//1为金币
             Awards[1, 0] = player.faipadatas[9].awardper;
@@ -588,7 +606,7 @@ public class Winui : MonoBehaviour {
          //ID获取
          int rand= UnityEngine.Random.Range(0, 1000);
          int per = 0;
-         for (int i = 0; i < 12; i++)
+         for (int i = 0; i < player.faipai_daojudatas.Length; i++)
          {             
              per += (int)(player.faipai_daojudatas[i].awardper * 1000);
              if (rand < per)
@@ -614,13 +632,14 @@ public class Winui : MonoBehaviour {
 	private void EquipGet(int id,int zuanshi)
 	{
         // Equipment ids are grouped by range: 0-5 chaoren, 10-15 car, 20-25 weapon. Ids outside
-        // these ranges unlock nothing. An item that is already unlocked returns early, so the
-        // unlock and re-sort run only once.
+        // these ranges unlock nothing. An item that is already unlocked pays its zuanshi diamonds
+        // instead and returns early, so the unlock and re-sort run only once.
         if (id <= 05 && id >= 00)
         {
             int point = player.GetPointByIDInPlayeritems(id, "chaoren");
             if (player.Playeritems_chaoren[point].unlock)
             {
+                player.zuanshiAdd(zuanshi);
                 return;
             }
             player.equipunlock(point, "chaoren");
@@ -633,6 +652,7 @@ public class Winui : MonoBehaviour {
             int point = player.GetPointByIDInPlayeritems(id, "car");
             if (player.Playeritems_car[point].unlock)
             {
+                player.zuanshiAdd(zuanshi);
                 return;
             }
             player.equipunlock(point, "car");
@@ -643,6 +663,7 @@ public class Winui : MonoBehaviour {
             int point = player.GetPointByIDInPlayeritems(id, "weapon");
             if (player.Playeritems_weapon[point].unlock)
             {
+                player.zuanshiAdd(zuanshi);
                 return;
             }
             player.equipunlock(point, "weapon");

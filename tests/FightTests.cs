@@ -121,6 +121,45 @@ public class FightTests
     }
 
     [Fact]
+    public void PaidCardFlipsOnceAndCardGearAlreadyOwnedPaysItsDiamonds()
+    {
+        using (GameRun run = ToMainUI(1))
+        {
+            Player p = Player.GetInstance();
+            // Every suit whose gear the cards give (ids 2-5, 12-15, 22-25) bought, each pack with a paid answer.
+            const string Suits = "UI Root/Panel_Menu/TaoZhuan/";
+            Func<bool> owned = () => Array.TrueForAll(new[] { 2, 3, 4, 5 }, id => p.EquipLockState(id) && p.EquipLockState(id + 10) && p.EquipLockState(id + 20));
+            for (int i = 0; i < 20 && !owned(); i++)
+            {
+                if (!At(Suits + "Btn_Buy").activeInHierarchy) { run.Do("tap " + Suits + "Btn_Next", "wait 0.5"); continue; }
+                run.Do("tap " + Suits + "Btn_Buy", "wait 0.5");
+                string pack = GameRun.OpenPack(null);
+                run.Do("tap " + pack + "/Btn_buy", "wait 1.2");
+                Engine.UnitySendMessage("ReturnKey", "OnLiBao" + System.Text.RegularExpressions.Regex.Match(pack, "libao([0-9]+)").Groups[1].Value, "true");
+                run.Do("wait 0.5");
+            }
+            Assert.True(owned());
+            run.Do("tap UI Root/Panel_Menu/Btn_ExchangeCode", "type UI Root/ExchangeCode/Input GIFT8888", "tap UI Root/ExchangeCode/Btn_send", "wait 3");
+
+            run.StartStage("Story", 1);
+            Winui win = run.Find<Winui>();
+            run.Chase(120, () => win.gameObject.activeInHierarchy);
+            run.Do("wait 3");
+            int zuanshi = p.zuanshi;
+            run.Do("tap " + Popup + "Winui/BG/Card1/card", "tap " + Popup + "Winui/BG/Card2/card", "tap " + Popup + "Winui/BG/Card3/card", "wait 1");
+            // A paid card, once flipped, is not bought again.
+            Assert.Contains("is disabled", run.Do("tap " + Popup + "Winui/BG/Card3/card"));
+            Assert.Equal(3, win.clickcount);
+            run.Do("tap " + Popup + "Winui/BG/Card4/card", "wait 1");
+            Assert.Equal(4, win.clickcount);
+            // The four cards give the four prizes: the gear one, already owned, pays its 50 diamonds.
+            int gear = Array.FindAll(new[] { 0, 1, 2, 3 }, i => win.cards[i].transform.parent.Find("Award/nameico").gameObject.activeSelf).Length;
+            Assert.Equal(1, gear);
+            Assert.Equal(zuanshi - 10 - 20 + 50 + Prize(win, 0, "zhuanshibit1") + Prize(win, 1, "zhuanshibit1") + Prize(win, 2, "zhuanshibit1") + Prize(win, 3, "zhuanshibit1"), p.zuanshi);
+        }
+    }
+
+    [Fact]
     public void StoryStageLostOffersReviveDeclinedShowsLoseuiAndAgainRetries()
     {
         using (GameRun run = ToMainUI(2))
@@ -366,9 +405,12 @@ public class FightTests
                 Winui win = GiveUp(run);
                 Assert.True(p.tiaozhanmoshiscore > 0);
                 zuanshi = p.zuanshi;
+                int unlocked = Unlocked(p);
                 CenterFPU before = run.Find<CenterFPU>();
                 run.Do("tap " + Popup + "Winui/BG/Btn_Again");
-                Assert.Equal(plays > 0 ? 0 : 20, zuanshi - p.zuanshi + Prize(win, 1, "zhuanshibit1") + Prize(win, 2, "zhuanshibit1"));
+                // A gear card whose gear is already owned pays 50 diamonds instead.
+                int owned = Array.FindAll(new[] { 1, 2 }, i => win.cards[i].transform.parent.Find("Award/nameico").gameObject.activeSelf).Length - (Unlocked(p) - unlocked);
+                Assert.Equal(plays > 0 ? 0 : 20, zuanshi - p.zuanshi + Prize(win, 1, "zhuanshibit1") + Prize(win, 2, "zhuanshibit1") + 50 * owned);
                 run.Do("wait 2");
                 Assert.NotSame(before, run.Find<CenterFPU>());
             }
