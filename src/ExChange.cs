@@ -268,7 +268,12 @@ public class ExChange : MonoBehaviour
         Tanchan.normalSprite = "duihuan_" + index + "_1";
         NGUITools.SetActive(Tanchan.gameObject, true);
         TA_tanchuan.PlayForward();
-        // Auto-hide after one second; Taskid keeps the timer so a manual hide can cancel it.
+        // Auto-hide after one second; Taskid keeps the timer so a manual hide can cancel it. A
+        // pending one from an earlier popup is cancelled first.
+        if (Taskid != -1)
+        {
+            TimeHelper.GetInstance.DelTimer(Taskid);
+        }
         Taskid = TimeHelper.GetInstance.AddTimer(1, delegate
         {
             Taskid = -1;
