@@ -154,9 +154,16 @@ public class BossControl : MonoBehaviour {
 
     /// <summary>
     /// Ends the intro: enables attacks, hides the intro camera and effects, and lets FixedUpdate
-    /// start moving the boss. CanRun is set only here.
+    /// start moving the boss. CanRun is set only here. isrun is cleared first, so boss2 takes the
+    /// player's top speed here rather than in Boss2run's intro check.
     /// </summary>
     private void test2() {
+        if (bosstype == BossType.boss2)
+        {
+            maxspeed = player._MaxSpeed;
+            curspeed = maxspeed;
+            _origalSpeed = curspeed;
+        }
         isrun = false;
         ai.StartAtk = true;
         cameraHide();
@@ -393,7 +400,7 @@ public class BossControl : MonoBehaviour {
     }
 
     public void DestoryPlayerPoint() {
-        Destroy(Playerpoint);
+        Destroy(Playerpoint.gameObject);
         Playerpoint = null;
     }
 
