@@ -21,8 +21,8 @@ public class ObstacleCreate : MonoBehaviour
    [SerializeField]
     private Transform Endpoint; 
     /// <summary>
-    /// Fills the shared pool with indices 0..Maxnum-1 and caches each parent's children; each
-    /// parent must have at most Maxnum children or the copy overruns the array.
+    /// Fills the shared pool with indices 0..Maxnum-1 and caches each parent's children, one
+    /// array slot per child.
     /// </summary>
     void Awake()
     {
@@ -33,7 +33,7 @@ public class ObstacleCreate : MonoBehaviour
         obstacles = new List<GameObject[]>();
         for (int i=0;i< obstaclseparents.Length;i++)
         {
-            GameObject[] g = new GameObject[Maxnum];
+            GameObject[] g = new GameObject[obstaclseparents[i].childCount];
             int index=0;
             foreach (Transform t in obstaclseparents[i])
             {
@@ -82,7 +82,8 @@ public class ObstacleCreate : MonoBehaviour
         {
             for (int i = 0; i < num; i++)
             {
-                index = Getrandompoint();
+                // A parent with fewer than Maxnum children wraps the pool index onto its own.
+                index = Getrandompoint() % obstacles[j].Length;
                 GameObject go = Instantiate(CenterFPU.Getinstance.jinbi) as GameObject;
                 go.transform.position = new Vector3(obstacles[j][index].transform.position.x, go.transform.position.y,
                     obstacles[j][index].transform.position.z);
@@ -115,16 +116,16 @@ public class ObstacleCreate : MonoBehaviour
         }
         while (true)
         {
-            // num indexes the shrinking list itself, not the child indices it holds, so removed
-            // entries only narrow the range of num.
-            num = Random.Range(0, points.Count);
+            // num is a child index drawn from the shrinking list, so a tried child is not drawn
+            // again.
+            num = (int)points[Random.Range(0, points.Count)];
             if (!obstacles[index][num].activeInHierarchy)
             {                
                 break;
             }
             else
             {
-                points.RemoveAt(num);
+                points.Remove(num);
                 // If every tried child was active the loop exits and the copy still goes to the
                 // last picked child.
                 if (points.Count==0)
@@ -135,7 +136,7 @@ public class ObstacleCreate : MonoBehaviour
         }
         obj.transform.position = obstacles[index][num].transform.position;
         obj.transform.parent = obstacles[index][num].transform.parent;
-        obj.transform.parent.localScale = obstacles[index][num].transform.localScale;
+        obj.transform.localScale = obstacles[index][num].transform.localScale;
         obj.SetActive(true);
     }
     /// <summary>
