@@ -317,8 +317,8 @@ public class TrackMange : MonoBehaviour {
 	IEnumerator CreateMonster(int num){
 		for(int i=0;i<num;i++){
 			GameObject clone=Instantiate(monster[UnityEngine.Random.Range(0,monster.Count)]);
-			// If the spawn is refused, the instantiated clone is neither registered nor activated,
-			// and the batch still waits its 0.3 s.
+			// If the spawn is refused, the instantiated clone is destroyed unregistered, and the
+			// batch still waits its 0.3 s.
 			if(monsterCanCreate(clone,"monster")){
 				int randomnum=UnityEngine.Random.Range(0,monstercareatepoint.Count);
 				int indexint=(int)monstercareatepoint[randomnum];
@@ -336,6 +336,8 @@ public class TrackMange : MonoBehaviour {
 				clone.GetComponent<MonsterAI>().init(CurAtkPer);
 				enemys.Add(clone);
 				clone.SetActive(true);
+			}else{
+				Destroy(clone);
 			}
 			yield return new WaitForSeconds(0.3f);
 		}
@@ -365,7 +367,10 @@ public class TrackMange : MonoBehaviour {
 			
 			CenterFPU.Getinstance.ObscaleClear();
 		}else{
-			// A refused boss retries after 1 second, because BossCanCreate stays true.
+			// A refused boss retries after 1 second, because BossCanCreate stays true; its clone
+			// goes and its index goes back to the pool.
+			Destroy(clone);
+			bossindexs.Add(index1);
 			BossCreatetimetemp=1;
 		}
 		CanCreateZhangai=false;
