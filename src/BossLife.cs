@@ -18,6 +18,8 @@ public class BossLife : MonoBehaviour {
     [SerializeField]
     private GameObject DeathEffect;
 
+    private bool isdeath;
+
     /// <summary>
     /// Max HP is the per-id value times the multiplier, truncated. For example, 1000 × 1.25 gives
     /// 1250.
@@ -53,7 +55,9 @@ public class BossLife : MonoBehaviour {
         CenterFPU.Getinstance.BossHudUpdate((float)curhp / (float)maxhp);
         if (hud != null)
             hud.GetComponent<UISlider>().value = (float)curhp / (float)maxhp;
-        if (curhp <= 0)
+        // isdeath keeps a second hit in the same frame from running death again before the
+        // deferred Destroy takes the boss away.
+        if (curhp <= 0 && !isdeath)
         {
             death();
         }
@@ -63,6 +67,7 @@ public class BossLife : MonoBehaviour {
     /// </summary>
     void death()
     {
+        isdeath = true;
 
         if (Player.GetInstance().GameModel == "UnlimitedModel")
         {

@@ -15,6 +15,7 @@ public class GreenHand_Monster : MonoBehaviour {
 	public bool GameStop;
 	public GameObject Hud;
 	public GameObject HudSprite;
+	private bool isdeath;
 	void FixedUpdate()
 	{
 		// Velocity is rewritten every physics step while running, so collisions never change the
@@ -37,13 +38,14 @@ public class GreenHand_Monster : MonoBehaviour {
 		CenterFPU.Getinstance.ComboStart();
 		if(curhp<0)curhp=0;
 		HudSprite.transform.localScale=new Vector3((float)curhp/(float)maxhp,1,1);
-		if(curhp<=0)
+		if(curhp<=0&&!isdeath)
 		{
 			death();
 		}
 	}
 	void death()
 	{
+		isdeath=true;
 		// Removed from CenterFPU before the object is destroyed.
 		CenterFPU.Getinstance.enemyReduce_greenhand(gameObject);
 		if(DeathEffect!=null)
