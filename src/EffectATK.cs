@@ -25,7 +25,7 @@ public class EffectATK : MonoBehaviour {
         {
             hiteffect = transform.Find("hit").gameObject;
         }
-        if (Bullet != null)
+        if (Bullet == null)
         {
             Bullet = transform.Find("Bullet").gameObject;
         }

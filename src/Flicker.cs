@@ -27,6 +27,7 @@ public class Flicker : MonoBehaviour {
     public void StopFilcker()
     {
         IsFrist = true;
+        CancelInvoke("FlickerShow");
         FlickerHide();
     }
     void FlickerHide()
