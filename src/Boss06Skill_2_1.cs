@@ -44,12 +44,13 @@ public class Boss06Skill_2_1 : MonoBehaviour {
 	
 	/// <summary>
 	/// Init runs here rather than in Start because StartAttack is called at once on the new clone,
-	/// before Start would run.
+	/// before Start would run. The clone is switched on first, as the parent lookups in Init may
+	/// skip an inactive object.
 	/// </summary>
 	public void StartAttack()
 	{
-		Init();
 		gameObject.SetActive(true);
+		Init();
 		TP1.Play(true);
 		TP2.Play(true);
 		TP3.Play(true);
