@@ -151,7 +151,7 @@ public class Boss05Skill_2 : MonoBehaviour
 	
 	void HiteffectClone()
 	{
-		GameObject GameObjecttemp=(GameObject)GameObject.Instantiate(Hiteffect);
+		GameObject GameObjecttemp=GameObject.Instantiate(Hiteffect);
 		effectatk_new.SetHitEffect(GameObjecttemp);
 		  CenterFPU.Getinstance.CameraShake_Obscale();
 	}

@@ -29,7 +29,7 @@ public class Boss06Skill_2 : MonoBehaviour {
 		LogWrite.LogError("StartAttack1  " + System.DateTime.Now);
         // Each attack uses a fresh copy of the template, placed under the same parent with the
         // same local transform, so the template is never changed and can be reused.
-        GameObject clone=(GameObject)GameObject.Instantiate(AttackPartent);
+        GameObject clone=GameObject.Instantiate(AttackPartent);
         clone.transform.parent=AttackPartent.transform.parent;
         clone.transform.localPosition=AttackPartent.transform.localPosition;
         clone.transform.localScale=AttackPartent.transform.localScale;

@@ -116,21 +116,21 @@ public class Boss06Skill_2_1 : MonoBehaviour {
 	void HitEffectInstantiate1()
 	{
 		
-		GameObject GameObjecttemp=(GameObject)GameObject.Instantiate(HitEffect);
+		GameObject GameObjecttemp=GameObject.Instantiate(HitEffect);
 		effectatknew1.SetHitEffect(GameObjecttemp);
         	
 	}
 	void HitEffectInstantiate2()
 	{
 		
-		GameObject GameObjecttemp=(GameObject)GameObject.Instantiate(HitEffect);
+		GameObject GameObjecttemp=GameObject.Instantiate(HitEffect);
 		effectatknew2.SetHitEffect(GameObjecttemp);
 		
 	}
 	void HitEffectInstantiate3()
 	{
 		
-		GameObject GameObjecttemp=(GameObject)GameObject.Instantiate(HitEffect);
+		GameObject GameObjecttemp=GameObject.Instantiate(HitEffect);
 		effectatknew3.SetHitEffect(GameObjecttemp);
 		
 	}

@@ -51,7 +51,7 @@ public class Boss07Skill_2 : MonoBehaviour {
 	}
 	void HitEffcetClone()
 	{
-		GameObject GameObjecttemp=(GameObject)GameObject.Instantiate(HitEffect);
+		GameObject GameObjecttemp=GameObject.Instantiate(HitEffect);
 		effectatknew.SetHitEffect(GameObjecttemp);
 
 	}

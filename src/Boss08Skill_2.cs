@@ -26,7 +26,7 @@ public class Boss08Skill_2 : MonoBehaviour {
 	/// </summary>
 	public void StartAttack()
 	{
-		Clone=(GameObject)GameObject.Instantiate(AttackEffect);
+		Clone=GameObject.Instantiate(AttackEffect);
 		Clone.transform.parent=AttackEffect.transform.parent;
 		Clone.transform.localPosition=AttackEffect.transform.localPosition;
 		Clone.transform.localScale=AttackEffect.transform.localScale;
@@ -36,7 +36,7 @@ public class Boss08Skill_2 : MonoBehaviour {
 		CenterFPU.Getinstance.voiddel=SkillStop;
 		
 		// All damage parts of this clone share a single hit-effect instance parented to it.
-		GameObject GameObjecttemp=(GameObject)GameObject.Instantiate(hit);
+		GameObject GameObjecttemp=GameObject.Instantiate(hit);
 		GameObjecttemp.transform.parent=Clone.transform;
 		
 		anim.SetBool("ATK2",true);

@@ -83,7 +83,7 @@ public class BossAI:MonoBehaviour
                 {
                     // skill ranges over 0..9; the shot fires only for values above 5 (6..9, 40%),
                     // otherwise skill two (60%).
-                    int skill = (int)Random.Range(0, 10);
+                    int skill = Random.Range(0, 10);
 
                     // The next attack waits the cooldown plus the time the attack lasts.
                     timetemp = ATKTime + AtkContinueTime;
@@ -190,7 +190,7 @@ public class BossAI:MonoBehaviour
 		{
 			case 5:
             #region 子弹5
-            GameObject zidan = (GameObject)GameObject.Instantiate(zidantest);
+            GameObject zidan = GameObject.Instantiate(zidantest);
             zidan.transform.position=ATKpoint.position;
 			zidan.GetComponent<EffectAtk_Monster>().Init(new object[]{"Player",moveforward,GetComponent<BossControl>().curspeed-5.0f ,AtkValue,10f,bossid,new Vector2(GetTracksPostion_X(trackindex_player),0.0f)});
 			zidan.SetActive(true);
@@ -201,7 +201,7 @@ public class BossAI:MonoBehaviour
 			
 			case 6:
             #region 子弹6
-            GameObject zidan2 = (GameObject)GameObject.Instantiate(zidantest);
+            GameObject zidan2 = GameObject.Instantiate(zidantest);
             zidan2.transform.position=ATKpoint.position;
 			// Boss 6 and 7 shots carry a zero target vector, unlike 5 and 8, which aim at a lane
 			// x.
@@ -215,7 +215,7 @@ public class BossAI:MonoBehaviour
 			case 7:
             #region 子弹【7】
             GameObject Playertemp=GameObject.FindGameObjectWithTag("Player");
-			GameObject zidan3 = (GameObject)GameObject.Instantiate(zidantest);
+			GameObject zidan3 = GameObject.Instantiate(zidantest);
 			zidan3.transform.position=ATKpoint.position;
 			zidan3.GetComponent<EffectAtk_Monster>().Init(new object[]{"Player",moveforward,Playertemp.GetComponent<Car>()._MaxSpeed,AtkValue,10f,bossid,new Vector2(0f,0f)});
 			zidan3.SetActive(true);
@@ -226,8 +226,8 @@ public class BossAI:MonoBehaviour
 
 			case 8:
             #region 子弹【8】
-            GameObject zidan40 = (GameObject)GameObject.Instantiate(zidantest);
-			GameObject zidan41 = (GameObject)GameObject.Instantiate(zidantest);
+            GameObject zidan40 = GameObject.Instantiate(zidantest);
+			GameObject zidan41 = GameObject.Instantiate(zidantest);
 			zidan40.transform.position=ATKpoint.position;
 			zidan41.transform.position=ATKpoint.position;
 			zidan40.GetComponent<EffectAtk_Monster>().Init(new object[]{"Player",moveforward,GetComponent<BossControl>().curspeed  ,AtkValue,10f,bossid,new Vector2(GetTracksPostion_X(trackindex_player),0.0f)});

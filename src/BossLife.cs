@@ -29,7 +29,7 @@ public class BossLife : MonoBehaviour {
         maxhp = (int)(Player.GetInstance().GetMonsterHPById(Monsterid)*MonsterHpAddPer);
         curhp = maxhp;
 
-        CenterFPU.Getinstance.BossHudUpdate((float)curhp / (float)maxhp);
+        CenterFPU.Getinstance.BossHudUpdate((float)curhp / maxhp);
     }
 
     public int GetId() {
@@ -52,9 +52,9 @@ public class BossLife : MonoBehaviour {
         curhp -= dmage;
         CenterFPU.Getinstance.hurtoutUpdate(temp);
 
-        CenterFPU.Getinstance.BossHudUpdate((float)curhp / (float)maxhp);
+        CenterFPU.Getinstance.BossHudUpdate((float)curhp / maxhp);
         if (hud != null)
-            hud.GetComponent<UISlider>().value = (float)curhp / (float)maxhp;
+            hud.GetComponent<UISlider>().value = (float)curhp / maxhp;
         // isdeath keeps a second hit in the same frame from running death again before the
         // deferred Destroy takes the boss away.
         if (curhp <= 0 && !isdeath)
@@ -90,7 +90,7 @@ public class BossLife : MonoBehaviour {
         // The death effect and the gold spawn at the boss position before the object is destroyed.
         if (DeathEffect != null)
         {
-            GameObject effect = Instantiate(DeathEffect) as GameObject;
+            GameObject effect = Instantiate(DeathEffect);
             effect.transform.position = transform.position;
             effect.SetActive(true);
         }
@@ -114,7 +114,7 @@ public class BossLife : MonoBehaviour {
     /// </summary>
     void dropitem()
     {
-        GameObject obj = (GameObject)Instantiate(CenterFPU.Getinstance.jinbi);
+        GameObject obj = Instantiate(CenterFPU.Getinstance.jinbi);
         obj.transform.position = transform.position;
         obj.GetComponent<DropItem>().init("gold", 1);
         obj.SetActive(true);

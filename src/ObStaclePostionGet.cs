@@ -47,7 +47,7 @@ public class ObStaclePostionGet : MonoBehaviour {
             int thispoint = Getjinbipoint();
             for (int j = 0; j < jinbipostions[thispoint].Length; j++)
             {
-                GameObject temp = GameObject.Instantiate(jinbi) as GameObject;
+                GameObject temp = GameObject.Instantiate(jinbi);
                 temp.transform.position = new Vector3(jinbipostions[thispoint][j].position.x, temp.transform.position.y, jinbipostions[thispoint][j].position.z);
                 temp.isStatic = true;
                 temp.SetActive(true);
@@ -74,7 +74,7 @@ public class ObStaclePostionGet : MonoBehaviour {
         }
         for (int i = 0; i < obstaclepostions.Length; i++)
         { 
-            GameObject temp = GameObject.Instantiate(obstacles[Random.Range(0, obstacles.Length)]) as GameObject;
+            GameObject temp = GameObject.Instantiate(obstacles[Random.Range(0, obstacles.Length)]);
             temp.transform.position = new Vector3(obstaclepostions[i].position.x, temp.transform.position.y, obstaclepostions[i].position.z);
             CenterFPU.Getinstance.ObstacleAdd(temp);
             temp.isStatic = true;

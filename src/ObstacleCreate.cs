@@ -84,7 +84,7 @@ public class ObstacleCreate : MonoBehaviour
             {
                 // A parent with fewer than Maxnum children wraps the pool index onto its own.
                 index = Getrandompoint() % obstacles[j].Length;
-                GameObject go = Instantiate(CenterFPU.Getinstance.jinbi) as GameObject;
+                GameObject go = Instantiate(CenterFPU.Getinstance.jinbi);
                 go.transform.position = new Vector3(obstacles[j][index].transform.position.x, go.transform.position.y,
                     obstacles[j][index].transform.position.z);
                 go.SetActive(true);
@@ -106,7 +106,7 @@ public class ObstacleCreate : MonoBehaviour
     /// </summary>
     public void CrateSuipian(GameObject g)
     {
-        GameObject obj = Instantiate(g) as GameObject;
+        GameObject obj = Instantiate(g);
         int index = UnityEngine.Random.Range(0, obstaclseparents.Length);
         int num = 0;
         ArrayList points = new ArrayList();
@@ -192,7 +192,7 @@ public class ObstacleCreate : MonoBehaviour
                 points.Add(obstacles[index][i].transform.position);
             }
         }
-        GameObject go = Instantiate(CenterFPU.Getinstance.jinbi) as GameObject;
+        GameObject go = Instantiate(CenterFPU.Getinstance.jinbi);
         Vector3 v3 = points[UnityEngine.Random.Range(0, points.Count)];
         go.transform.position = new Vector3(v3.x, go.transform.position.y,v3.z);
         go.SetActive(true);
