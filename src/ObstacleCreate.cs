@@ -68,7 +68,7 @@ public class ObstacleCreate : MonoBehaviour
         {
             num = Maxnum;
         }
-        int index = -1;
+        int index;
         if (_space > 0)
         {
             lanspace = _space;
@@ -108,7 +108,7 @@ public class ObstacleCreate : MonoBehaviour
     {
         GameObject obj = Instantiate(g);
         int index = UnityEngine.Random.Range(0, obstaclseparents.Length);
-        int num = 0;
+        int num;
         ArrayList points = new ArrayList();
         for (int i = 0; i < obstacles[index].Length; i++)
         {

@@ -587,7 +587,7 @@ public class TrackMange : MonoBehaviour {
 	#endregion
 	#region 赛道的销毁与再生
 	public void TrackReplace(Transform g,float length,string kind){//赛道的重生
-		int temp=0;
+		int temp;
 		// CurSaidaoLength is the running distance ahead of the leaving piece. The old length is
 		// subtracted here and the chosen piece's length added back below.
 		CurSaidaoLength-=length;//获取当前Replace所在位置 传递过来的length为Replace的长度   这里为9
