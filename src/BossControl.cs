@@ -131,8 +131,8 @@ public class BossControl : MonoBehaviour {
             transform.position = new Vector3(0, transform.position.y, player.transform.position.z + distcane);
         }
         CenterFPU.Getinstance.bosstiphidenew();
-        // The intro always ends after BossShowtime seconds through test2.
-        TimeHelper.GetInstance.AddTimer(BossShowtime, () => { test2(); });
+        // The intro always ends after BossShowtime seconds through ShowEnd.
+        TimeHelper.GetInstance.AddTimer(BossShowtime, () => { ShowEnd(); });
 
         if (IsshadowHide)
         {
@@ -157,7 +157,7 @@ public class BossControl : MonoBehaviour {
     /// start moving the boss. CanRun is set only here. isrun is cleared first, so boss2 takes the
     /// player's top speed here rather than in Boss2run's intro check.
     /// </summary>
-    private void test2() {
+    private void ShowEnd() {
         if (bosstype == BossType.boss2)
         {
             maxspeed = player._MaxSpeed;
@@ -414,11 +414,11 @@ public class BossControl : MonoBehaviour {
        
         ShowCamera.SetActive(true);
 
-        TimeHelper.GetInstance.AddTimer(0.5f, () => { test1(); });
+        TimeHelper.GetInstance.AddTimer(0.5f, () => { StartAnimEnd(); });
 
     }
 
-    private void test1() {
+    private void StartAnimEnd() {
         anim.SetBool("Start", false);
         LogWrite.Log("test1  "+System.DateTime.Now);
     }
