@@ -151,8 +151,8 @@ public class Boss05Skill_2 : MonoBehaviour
 	
 	void HiteffectClone()
 	{
-		GameObject GameObjecttemp=GameObject.Instantiate(Hiteffect);
-		effectatk_new.SetHitEffect(GameObjecttemp);
+		GameObject effect=GameObject.Instantiate(Hiteffect);
+		effectatk_new.SetHitEffect(effect);
 		  CenterFPU.Getinstance.CameraShake_Obscale();
 	}
 	

@@ -116,22 +116,22 @@ public class Boss06Skill_2_1 : MonoBehaviour {
 	void HitEffectInstantiate1()
 	{
 		
-		GameObject GameObjecttemp=GameObject.Instantiate(HitEffect);
-		effectatknew1.SetHitEffect(GameObjecttemp);
+		GameObject effect=GameObject.Instantiate(HitEffect);
+		effectatknew1.SetHitEffect(effect);
         	
 	}
 	void HitEffectInstantiate2()
 	{
 		
-		GameObject GameObjecttemp=GameObject.Instantiate(HitEffect);
-		effectatknew2.SetHitEffect(GameObjecttemp);
+		GameObject effect=GameObject.Instantiate(HitEffect);
+		effectatknew2.SetHitEffect(effect);
 		
 	}
 	void HitEffectInstantiate3()
 	{
 		
-		GameObject GameObjecttemp=GameObject.Instantiate(HitEffect);
-		effectatknew3.SetHitEffect(GameObjecttemp);
+		GameObject effect=GameObject.Instantiate(HitEffect);
+		effectatknew3.SetHitEffect(effect);
 		
 	}
 }

@@ -51,8 +51,8 @@ public class Boss07Skill_2 : MonoBehaviour {
 	}
 	void HitEffcetClone()
 	{
-		GameObject GameObjecttemp=GameObject.Instantiate(HitEffect);
-		effectatknew.SetHitEffect(GameObjecttemp);
+		GameObject effect=GameObject.Instantiate(HitEffect);
+		effectatknew.SetHitEffect(effect);
 
 	}
 	

@@ -36,8 +36,8 @@ public class Boss08Skill_2 : MonoBehaviour {
 		CenterFPU.Getinstance.voiddel=SkillStop;
 		
 		// All damage parts of this clone share a single hit-effect instance parented to it.
-		GameObject GameObjecttemp=GameObject.Instantiate(hit);
-		GameObjecttemp.transform.parent=Clone.transform;
+		GameObject hiteffect=GameObject.Instantiate(hit);
+		hiteffect.transform.parent=Clone.transform;
 		
 		anim.SetBool("ATK2",true);
 		
@@ -46,7 +46,7 @@ public class Boss08Skill_2 : MonoBehaviour {
 		
 		effectatknews=Clone.GetComponentsInChildren<EffectAtk_New>();
 		for(int i=0;i<effectatknews.Length;i++){
-			effectatknews[i].SetHitEffect(GameObjecttemp);
+			effectatknews[i].SetHitEffect(hiteffect);
 			effectatknews[i].Setdmage(bossai.AtkValue);
 		}
 		effectatknews=null;
