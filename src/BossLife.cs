@@ -43,9 +43,9 @@ public class BossLife : MonoBehaviour {
     {
         // Reported damage is capped at the HP left, so a 50 hit on 30 HP reports 30. curhp itself
         // may go below zero.
-        int ss = curhp - dmage;
+        int rest = curhp - dmage;
         temp = dmage;
-        if (ss < 0)
+        if (rest < 0)
         {
             temp = curhp;
         }
@@ -114,9 +114,9 @@ public class BossLife : MonoBehaviour {
     /// </summary>
     void dropitem()
     {
-        GameObject obj = Instantiate(CenterFPU.Getinstance.jinbi);
-        obj.transform.position = transform.position;
-        obj.GetComponent<DropItem>().init("gold", 1);
-        obj.SetActive(true);
+        GameObject jinbi = Instantiate(CenterFPU.Getinstance.jinbi);
+        jinbi.transform.position = transform.position;
+        jinbi.GetComponent<DropItem>().init("gold", 1);
+        jinbi.SetActive(true);
     }
 }
