@@ -106,7 +106,7 @@ public class ObstacleCreate : MonoBehaviour
     /// </summary>
     public void CrateSuipian(GameObject g)
     {
-        GameObject obj = Instantiate(g);
+        GameObject clone = Instantiate(g);
         int index = UnityEngine.Random.Range(0, obstaclseparents.Length);
         int num;
         ArrayList points = new ArrayList();
@@ -134,10 +134,10 @@ public class ObstacleCreate : MonoBehaviour
                 }
             }
         }
-        obj.transform.position = obstacles[index][num].transform.position;
-        obj.transform.parent = obstacles[index][num].transform.parent;
-        obj.transform.localScale = obstacles[index][num].transform.localScale;
-        obj.SetActive(true);
+        clone.transform.position = obstacles[index][num].transform.position;
+        clone.transform.parent = obstacles[index][num].transform.parent;
+        clone.transform.localScale = obstacles[index][num].transform.localScale;
+        clone.SetActive(true);
     }
     /// <summary>
     /// 创建终点

@@ -378,10 +378,10 @@ public class TrackMange : MonoBehaviour {
 
 	void CreateSuiPian(){
 		if(!ISHaveCurve){
-			GameObject clone2=Instantiate(Suipiantemp);
-			clone2.transform.position=new Vector3(MonsterCareatePoint_X[UnityEngine.Random.Range(0,MonsterCareatePoint_X.Length)],Suipiantemp.transform.position.y,player.transform.position.z+60);
+			GameObject clone=Instantiate(Suipiantemp);
+			clone.transform.position=new Vector3(MonsterCareatePoint_X[UnityEngine.Random.Range(0,MonsterCareatePoint_X.Length)],Suipiantemp.transform.position.y,player.transform.position.z+60);
 			CreateSuipiantimeTemp=CreateSuipiantime;
-			clone2.SetActive(true);
+			clone.SetActive(true);
 		}
 	}
 
