@@ -68,7 +68,7 @@ public class ObstacleCreate : MonoBehaviour
         {
             num = Maxnum;
         }
-        int index = -1;
+        int index;
         if (_space > 0)
         {
             lanspace = _space;
@@ -84,7 +84,7 @@ public class ObstacleCreate : MonoBehaviour
             {
                 // A parent with fewer than Maxnum children wraps the pool index onto its own.
                 index = Getrandompoint() % obstacles[j].Length;
-                GameObject go = Instantiate(CenterFPU.Getinstance.jinbi) as GameObject;
+                GameObject go = Instantiate(CenterFPU.Getinstance.jinbi);
                 go.transform.position = new Vector3(obstacles[j][index].transform.position.x, go.transform.position.y,
                     obstacles[j][index].transform.position.z);
                 go.SetActive(true);
@@ -106,9 +106,9 @@ public class ObstacleCreate : MonoBehaviour
     /// </summary>
     public void CrateSuipian(GameObject g)
     {
-        GameObject obj = Instantiate(g) as GameObject;
+        GameObject clone = Instantiate(g);
         int index = UnityEngine.Random.Range(0, obstaclseparents.Length);
-        int num = 0;
+        int num;
         ArrayList points = new ArrayList();
         for (int i = 0; i < obstacles[index].Length; i++)
         {
@@ -134,10 +134,10 @@ public class ObstacleCreate : MonoBehaviour
                 }
             }
         }
-        obj.transform.position = obstacles[index][num].transform.position;
-        obj.transform.parent = obstacles[index][num].transform.parent;
-        obj.transform.localScale = obstacles[index][num].transform.localScale;
-        obj.SetActive(true);
+        clone.transform.position = obstacles[index][num].transform.position;
+        clone.transform.parent = obstacles[index][num].transform.parent;
+        clone.transform.localScale = obstacles[index][num].transform.localScale;
+        clone.SetActive(true);
     }
     /// <summary>
     /// 创建终点
@@ -192,7 +192,7 @@ public class ObstacleCreate : MonoBehaviour
                 points.Add(obstacles[index][i].transform.position);
             }
         }
-        GameObject go = Instantiate(CenterFPU.Getinstance.jinbi) as GameObject;
+        GameObject go = Instantiate(CenterFPU.Getinstance.jinbi);
         Vector3 v3 = points[UnityEngine.Random.Range(0, points.Count)];
         go.transform.position = new Vector3(v3.x, go.transform.position.y,v3.z);
         go.SetActive(true);
