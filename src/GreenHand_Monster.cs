@@ -37,7 +37,7 @@ public class GreenHand_Monster : MonoBehaviour {
 		curhp-=dmage;
 		CenterFPU.Getinstance.ComboStart();
 		if(curhp<0)curhp=0;
-		HudSprite.transform.localScale=new Vector3((float)curhp/(float)maxhp,1,1);
+		HudSprite.transform.localScale=new Vector3((float)curhp/maxhp,1,1);
 		if(curhp<=0&&!isdeath)
 		{
 			death();
@@ -50,7 +50,7 @@ public class GreenHand_Monster : MonoBehaviour {
 		CenterFPU.Getinstance.enemyReduce_greenhand(gameObject);
 		if(DeathEffect!=null)
 		{
-			GameObject g=(GameObject)Instantiate(DeathEffect);
+			GameObject g=Instantiate(DeathEffect);
 			g.transform.position=transform.position;
 			g.SetActive(true);
 		}
@@ -59,7 +59,7 @@ public class GreenHand_Monster : MonoBehaviour {
 	}
 	public void StartATK()
 	{
-		GameObject g=((GameObject)Instantiate(atkeffect));
+		GameObject g=Instantiate(atkeffect);
 		g.transform.position=tkpoint.position;
 		g.GetComponent<EffectATK>().Init(new object[]{"Player",this.moveforward,0f,10,5f});
 		g.SetActive(true);

@@ -61,7 +61,7 @@ public class MonsterAI : MonoBehaviour
         // Base damage comes from the monster id, then is scaled; with base 100 and curAtkper 1.5
         // the attack deals 150.
         this.Atkvalue = Player.GetInstance().GetMonsterHurtById(base.GetComponent<MonsterLife>().GetId());
-        this.Atkvalue = (int)((float)this.Atkvalue * curAtkper);
+        this.Atkvalue = (int)(this.Atkvalue * curAtkper);
         this.CanATK = true;
     }
     private void FixedUpdate()
@@ -86,7 +86,7 @@ public class MonsterAI : MonoBehaviour
                 this.FirstMove = true;
                 this.trackindextemp = this.GetRangeTrackIndex();
                 // Lanes are 3.2 units apart, so lane -2 maps to x = -6.4.
-                this.Distance_X = (float)this.trackindextemp * 3.2f;
+                this.Distance_X = this.trackindextemp * 3.2f;
             }
             else if (this.timetemp <= 0f && this.CanATK)
             {
@@ -94,7 +94,7 @@ public class MonsterAI : MonoBehaviour
                 // next try.
                 this.timetemp = this.ATKTime;
                 int num = UnityEngine.Random.Range(0, 10000);
-                if ((float)num > this.AttackPer * 10000f)
+                if (num > this.AttackPer * 10000f)
                 {
                     this.manim.SetBool("ATK", true);
                     this.StartAttack();

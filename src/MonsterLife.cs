@@ -40,7 +40,7 @@ public class MonsterLife : MonoBehaviour
     public void Init(float MonsterHpAddPer)
     {
         // Health comes from the id table times a multiplier; 200 with 1.25 gives 250.
-        this.maxhp = (int)((float)Player.GetInstance().GetMonsterHPById(this.Monsterid) * MonsterHpAddPer);
+        this.maxhp = (int)(Player.GetInstance().GetMonsterHPById(this.Monsterid) * MonsterHpAddPer);
         this.curhp = this.maxhp;
     }
     public int GetId()
@@ -71,13 +71,13 @@ public class MonsterLife : MonoBehaviour
         CenterFPU.Getinstance.hurtoutUpdate(this.temp);
         if (this.monstertype == MonsterLife.MonsterType.Boss)
         {
-            CenterFPU.Getinstance.BossHudUpdate((float)Mathf.Max(this.curhp, 0) / (float)this.maxhp);
+            CenterFPU.Getinstance.BossHudUpdate((float)Mathf.Max(this.curhp, 0) / this.maxhp);
         }
         if (this.curhp < 0)
         {
             this.curhp = 0;
         }
-        this.Hudsprite.transform.localScale = new Vector3((float)this.curhp / (float)this.maxhp, 1f, 1f);
+        this.Hudsprite.transform.localScale = new Vector3((float)this.curhp / this.maxhp, 1f, 1f);
         CenterFPU.Getinstance.ComboStart();
         // isdeath guards death so extra hits on a dead monster do not repeat kill counts or drops.
         if (this.curhp <= 0 && !this.isdeath)
@@ -243,7 +243,7 @@ public class MonsterLife : MonoBehaviour
             for (int i = 0; i < num2; i++)
             {
                 GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(CenterFPU.Getinstance.jinbi);
-                gameObject.transform.position = new Vector3(base.transform.position.x, gameObject.transform.position.y, base.transform.position.z + 20f + (float)(i * 2));
+                gameObject.transform.position = new Vector3(base.transform.position.x, gameObject.transform.position.y, base.transform.position.z + 20f + i * 2);
                 if (Player.GetInstance().item1xiaogouhave)
                 {
                     gameObject.GetComponent<DropItem>().init("gold", 1);
@@ -299,7 +299,7 @@ public class MonsterLife : MonoBehaviour
             for (int i = 0; i < num2; i++)
             {
                 GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(CenterFPU.Getinstance.jinbi);
-                gameObject.transform.position = new Vector3(base.transform.position.x, gameObject.transform.position.y, base.transform.position.z + 20f + (float)(i * 2));
+                gameObject.transform.position = new Vector3(base.transform.position.x, gameObject.transform.position.y, base.transform.position.z + 20f + i * 2);
                 if (Player.GetInstance().item1xiaogouhave)
                 {
                     gameObject.GetComponent<DropItem>().init("gold", 1);
