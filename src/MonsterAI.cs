@@ -93,8 +93,7 @@ public class MonsterAI : MonoBehaviour
                 // The timer resets even on a failed roll, so a miss waits a full period before the
                 // next try.
                 this.timetemp = this.ATKTime;
-                int num = UnityEngine.Random.Range(0, 10000);
-                if (num > this.AttackPer * 10000f)
+                if (UnityEngine.Random.Range(0, 10000) > this.AttackPer * 10000f)
                 {
                     this.manim.SetBool("ATK", true);
                     this.StartAttack();

@@ -159,9 +159,8 @@ public class MonsterLife : MonoBehaviour
             base.GetComponent<MonsterAI>().GameStopState(true);
             base.GetComponent<MonsterControl>().GameStopState(true);
             base.GetComponent<MonsterControl>().DestoryPlayerPoint();
-            Rigidbody component = base.GetComponent<Rigidbody>();
             // Launches the body upward and forward with force (0, 1100, 5000).
-            component.AddForce(new Vector3(0f, 1.1f, 5f) * 1000f);
+            base.GetComponent<Rigidbody>().AddForce(new Vector3(0f, 1.1f, 5f) * 1000f);
             if (this.monstertype == MonsterLife.MonsterType.Monster)
             {
                 CenterFPU.Getinstance.enemyReduce(base.gameObject);
