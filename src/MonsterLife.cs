@@ -21,7 +21,7 @@ public class MonsterLife : MonoBehaviour
     public Transform head;
     private GameObject hud;
     public Animator anim;
-    private int temp;
+    private int landedDamage;
     private bool isdeath;
     public GameObject Hud;
     private GameObject Hudsprite;
@@ -58,17 +58,17 @@ public class MonsterLife : MonoBehaviour
         {
             this.Hud.SetActive(true);
         }
-        int num = this.curhp - dmage;
-        this.temp = dmage;
-        // temp is the damage that actually landed: with 30 hp and a 50 hit it counts 30.
-        if (num < 0)
+        int hpLeft = this.curhp - dmage;
+        this.landedDamage = dmage;
+        // landedDamage is the damage that actually landed: with 30 hp and a 50 hit it counts 30.
+        if (hpLeft < 0)
         {
-            this.temp = this.curhp;
+            this.landedDamage = this.curhp;
         }
         // The floating number shows ten times the raw damage, not the capped value.
         CenterFPU.Getinstance.CreateHurtNum(this.head, dmage * 10);
         this.curhp -= dmage;
-        CenterFPU.Getinstance.hurtoutUpdate(this.temp);
+        CenterFPU.Getinstance.hurtoutUpdate(this.landedDamage);
         if (this.monstertype == MonsterLife.MonsterType.Boss)
         {
             CenterFPU.Getinstance.BossHudUpdate((float)Mathf.Max(this.curhp, 0) / this.maxhp);
@@ -84,7 +84,7 @@ public class MonsterLife : MonoBehaviour
         {
             this.death();
         }
-        this.dmage += this.temp;
+        this.dmage += this.landedDamage;
         // startdemage starts false, so this Invoke never runs unless something sets it true.
         if (this.startdemage)
         {
@@ -145,9 +145,9 @@ public class MonsterLife : MonoBehaviour
         }
         if (this.DeathEffect != null)
         {
-            GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.DeathEffect);
-            gameObject.transform.position = new Vector3(base.transform.position.x, this.DeathEffect.transform.position.y, base.transform.position.z);
-            gameObject.SetActive(true);
+            GameObject effect = UnityEngine.Object.Instantiate<GameObject>(this.DeathEffect);
+            effect.transform.position = new Vector3(base.transform.position.x, this.DeathEffect.transform.position.y, base.transform.position.z);
+            effect.SetActive(true);
         }
         Player.GetInstance().shengjiaudioplay("guaishousiwang");
         this.Hud.SetActive(false);
@@ -202,9 +202,9 @@ public class MonsterLife : MonoBehaviour
         }
         if (this.DeathEffect != null)
         {
-            GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.DeathEffect);
-            gameObject.transform.position = new Vector3(base.transform.position.x, this.DeathEffect.transform.position.y, base.transform.position.z);
-            gameObject.SetActive(true);
+            GameObject effect = UnityEngine.Object.Instantiate<GameObject>(this.DeathEffect);
+            effect.transform.position = new Vector3(base.transform.position.x, this.DeathEffect.transform.position.y, base.transform.position.z);
+            effect.SetActive(true);
         }
         if (this.Monsterid == 8)
         {
@@ -230,109 +230,109 @@ public class MonsterLife : MonoBehaviour
     private void dropitem_monster()
     {
         // Roll 0..999: 0-500 nothing, 501-900 gold, 901-940 skill3, 941-960 gem, 961-999 skill4.
-        int num = UnityEngine.Random.Range(0, 1000);
-        if (num <= 500)
+        int roll = UnityEngine.Random.Range(0, 1000);
+        if (roll <= 500)
         {
             return;
         }
-        if (500 < num && num <= 900)
+        if (500 < roll && roll <= 900)
         {
             // Range excludes 5, so 1 to 4 coins spaced 2 units apart starting 20 ahead.
-            int num2 = UnityEngine.Random.Range(1, 5);
-            for (int i = 0; i < num2; i++)
+            int coinCount = UnityEngine.Random.Range(1, 5);
+            for (int i = 0; i < coinCount; i++)
             {
-                GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(CenterFPU.Getinstance.jinbi);
-                gameObject.transform.position = new Vector3(base.transform.position.x, gameObject.transform.position.y, base.transform.position.z + 20f + i * 2);
+                GameObject coin = UnityEngine.Object.Instantiate<GameObject>(CenterFPU.Getinstance.jinbi);
+                coin.transform.position = new Vector3(base.transform.position.x, coin.transform.position.y, base.transform.position.z + 20f + i * 2);
                 if (Player.GetInstance().item1xiaogouhave)
                 {
-                    gameObject.GetComponent<DropItem>().init("gold", 1);
+                    coin.GetComponent<DropItem>().init("gold", 1);
                 }
                 else
                 {
-                    gameObject.GetComponent<DropItem>().init("gold", 1);
+                    coin.GetComponent<DropItem>().init("gold", 1);
                 }
-                gameObject.isStatic = true;
-                gameObject.SetActive(true);
+                coin.isStatic = true;
+                coin.SetActive(true);
             }
             return;
         }
-        if (num <= 940 && num > 900)
+        if (roll <= 940 && roll > 900)
         {
-            GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(CenterFPU.Getinstance.item3);
-            gameObject2.transform.position = new Vector3(base.transform.position.x, gameObject2.transform.position.y, base.transform.position.z + 20f);
-            gameObject2.GetComponent<DropItem>().init("skill3", 1);
-            gameObject2.isStatic = true;
-            gameObject2.SetActive(true);
+            GameObject item3 = UnityEngine.Object.Instantiate<GameObject>(CenterFPU.Getinstance.item3);
+            item3.transform.position = new Vector3(base.transform.position.x, item3.transform.position.y, base.transform.position.z + 20f);
+            item3.GetComponent<DropItem>().init("skill3", 1);
+            item3.isStatic = true;
+            item3.SetActive(true);
             return;
         }
-        if (num <= 960 && num > 940)
+        if (roll <= 960 && roll > 940)
         {
-            GameObject gameObject3 = UnityEngine.Object.Instantiate<GameObject>(CenterFPU.Getinstance.zuanshi);
-            gameObject3.transform.position = new Vector3(base.transform.position.x, gameObject3.transform.position.y, base.transform.position.z + 20f);
-            gameObject3.GetComponent<DropItem>().init("zuanshi", 1);
-            gameObject3.isStatic = true;
-            gameObject3.SetActive(true);
+            GameObject zuanshi = UnityEngine.Object.Instantiate<GameObject>(CenterFPU.Getinstance.zuanshi);
+            zuanshi.transform.position = new Vector3(base.transform.position.x, zuanshi.transform.position.y, base.transform.position.z + 20f);
+            zuanshi.GetComponent<DropItem>().init("zuanshi", 1);
+            zuanshi.isStatic = true;
+            zuanshi.SetActive(true);
             return;
         }
-        if (num <= 1000 && num > 960)
+        if (roll <= 1000 && roll > 960)
         {
-            GameObject gameObject4 = UnityEngine.Object.Instantiate<GameObject>(CenterFPU.Getinstance.item4);
-            gameObject4.transform.position = new Vector3(base.transform.position.x, gameObject4.transform.position.y, base.transform.position.z + 20f);
-            gameObject4.GetComponent<DropItem>().init("skill4", 1);
-            gameObject4.isStatic = true;
-            gameObject4.SetActive(true);
+            GameObject item4 = UnityEngine.Object.Instantiate<GameObject>(CenterFPU.Getinstance.item4);
+            item4.transform.position = new Vector3(base.transform.position.x, item4.transform.position.y, base.transform.position.z + 20f);
+            item4.GetComponent<DropItem>().init("skill4", 1);
+            item4.isStatic = true;
+            item4.SetActive(true);
         }
     }
     private void dropitem_boss()
     {
         // Boss roll 0..999: 0-300 nothing, 301-600 gold, 601-800 skill3, 801-900 gem, 901-999
         // skill4.
-        int num = UnityEngine.Random.Range(0, 1000);
-        if (num <= 300)
+        int roll = UnityEngine.Random.Range(0, 1000);
+        if (roll <= 300)
         {
             return;
         }
-        if (300 < num && num <= 600)
+        if (300 < roll && roll <= 600)
         {
-            int num2 = UnityEngine.Random.Range(1, 5);
-            for (int i = 0; i < num2; i++)
+            int coinCount = UnityEngine.Random.Range(1, 5);
+            for (int i = 0; i < coinCount; i++)
             {
-                GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(CenterFPU.Getinstance.jinbi);
-                gameObject.transform.position = new Vector3(base.transform.position.x, gameObject.transform.position.y, base.transform.position.z + 20f + i * 2);
+                GameObject coin = UnityEngine.Object.Instantiate<GameObject>(CenterFPU.Getinstance.jinbi);
+                coin.transform.position = new Vector3(base.transform.position.x, coin.transform.position.y, base.transform.position.z + 20f + i * 2);
                 if (Player.GetInstance().item1xiaogouhave)
                 {
-                    gameObject.GetComponent<DropItem>().init("gold", 1);
+                    coin.GetComponent<DropItem>().init("gold", 1);
                 }
                 else
                 {
-                    gameObject.GetComponent<DropItem>().init("gold", 1);
+                    coin.GetComponent<DropItem>().init("gold", 1);
                 }
-                gameObject.SetActive(true);
+                coin.SetActive(true);
             }
             return;
         }
-        if (num <= 800 && num > 600)
+        if (roll <= 800 && roll > 600)
         {
-            GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(CenterFPU.Getinstance.item3);
-            gameObject2.transform.position = new Vector3(base.transform.position.x, gameObject2.transform.position.y, base.transform.position.z + 20f);
-            gameObject2.GetComponent<DropItem>().init("skill3", 1);
-            gameObject2.SetActive(true);
+            GameObject item3 = UnityEngine.Object.Instantiate<GameObject>(CenterFPU.Getinstance.item3);
+            item3.transform.position = new Vector3(base.transform.position.x, item3.transform.position.y, base.transform.position.z + 20f);
+            item3.GetComponent<DropItem>().init("skill3", 1);
+            item3.SetActive(true);
             return;
         }
-        if (num <= 900 && num > 800)
+        if (roll <= 900 && roll > 800)
         {
-            GameObject gameObject3 = UnityEngine.Object.Instantiate<GameObject>(CenterFPU.Getinstance.zuanshi);
-            gameObject3.transform.position = new Vector3(base.transform.position.x, gameObject3.transform.position.y, base.transform.position.z + 20f);
-            gameObject3.GetComponent<DropItem>().init("zuanshi", 1);
-            gameObject3.SetActive(true);
+            GameObject zuanshi = UnityEngine.Object.Instantiate<GameObject>(CenterFPU.Getinstance.zuanshi);
+            zuanshi.transform.position = new Vector3(base.transform.position.x, zuanshi.transform.position.y, base.transform.position.z + 20f);
+            zuanshi.GetComponent<DropItem>().init("zuanshi", 1);
+            zuanshi.SetActive(true);
             return;
         }
-        if (num <= 1000 && num > 900)
+        if (roll <= 1000 && roll > 900)
         {
-            GameObject gameObject4 = UnityEngine.Object.Instantiate<GameObject>(CenterFPU.Getinstance.item4);
-            gameObject4.transform.position = new Vector3(base.transform.position.x, gameObject4.transform.position.y, base.transform.position.z + 20f);
-            gameObject4.GetComponent<DropItem>().init("skill4", 1);
-            gameObject4.SetActive(true);
+            GameObject item4 = UnityEngine.Object.Instantiate<GameObject>(CenterFPU.Getinstance.item4);
+            item4.transform.position = new Vector3(base.transform.position.x, item4.transform.position.y, base.transform.position.z + 20f);
+            item4.GetComponent<DropItem>().init("skill4", 1);
+            item4.SetActive(true);
         }
     }
     /// <summary>
@@ -350,9 +350,9 @@ public class MonsterLife : MonoBehaviour
     {
         if (this.DeathEffect != null)
         {
-            GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.DeathEffect);
-            gameObject.transform.position = new Vector3(base.transform.position.x, this.DeathEffect.transform.position.y, base.transform.position.z);
-            gameObject.SetActive(true);
+            GameObject effect = UnityEngine.Object.Instantiate<GameObject>(this.DeathEffect);
+            effect.transform.position = new Vector3(base.transform.position.x, this.DeathEffect.transform.position.y, base.transform.position.z);
+            effect.SetActive(true);
         }
     }
     public void SetTaskId(int id)
