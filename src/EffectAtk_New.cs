@@ -13,9 +13,9 @@ public class EffectAtk_New : MonoBehaviour
     private GameObject HitEffect;
     public EffectAtk_New.Voiddelgate del;
     private bool IsFrist;
-    public void SetHitEffect(GameObject Object1)
+    public void SetHitEffect(GameObject hitEffect)
     {
-        this.HitEffect = Object1;
+        this.HitEffect = hitEffect;
     }
     /// <summary>
     /// Setting damage also re-arms the trigger, so each attack must call this to hit again.

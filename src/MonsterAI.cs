@@ -184,10 +184,10 @@ public class MonsterAI : MonoBehaviour
                 // Checked because the 0.3 second delay lets the monster die before firing.
                 if (!this.monsterlife.IsDeath)
                 {
-                    GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.zidantest);
-                    this.EffectClone = gameObject;
-                    gameObject.transform.position = this.ATKPoint.position;
-                    gameObject.GetComponent<EffectAtk_Monster>().Init(new object[]
+                    GameObject bullet = UnityEngine.Object.Instantiate<GameObject>(this.zidantest);
+                    this.EffectClone = bullet;
+                    bullet.transform.position = this.ATKPoint.position;
+                    bullet.GetComponent<EffectAtk_Monster>().Init(new object[]
                     {
                         "Player",
                         this.moveforward,
@@ -197,18 +197,18 @@ public class MonsterAI : MonoBehaviour
                         this.monsterid,
                         new Vector2(0f, 0f)
                     });
-                    gameObject.SetActive(true);
+                    bullet.SetActive(true);
                     // Projectiles are registered with CenterFPU.
-                    CenterFPU.Getinstance.ZidanAdd(gameObject);
+                    CenterFPU.Getinstance.ZidanAdd(bullet);
                 }
                 break;
             case 4:
                 if (!this.monsterlife.IsDeath)
                 {
-                    GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.zidantest);
-                    this.EffectClone = gameObject2;
-                    gameObject2.transform.position = this.ATKPoint.position;
-                    gameObject2.GetComponent<EffectAtk_Monster>().Init(new object[]
+                    GameObject bullet = UnityEngine.Object.Instantiate<GameObject>(this.zidantest);
+                    this.EffectClone = bullet;
+                    bullet.transform.position = this.ATKPoint.position;
+                    bullet.GetComponent<EffectAtk_Monster>().Init(new object[]
                     {
                         "Player",
                         this.moveforward,
@@ -218,8 +218,8 @@ public class MonsterAI : MonoBehaviour
                         this.monsterid,
                         new Vector2(0f, 0f)
                     });
-                    gameObject2.SetActive(true);
-                    CenterFPU.Getinstance.ZidanAdd(gameObject2);
+                    bullet.SetActive(true);
+                    CenterFPU.Getinstance.ZidanAdd(bullet);
                 }
                 break;
         }
@@ -247,9 +247,9 @@ public class MonsterAI : MonoBehaviour
                 this.Trackindexs.Add(i);
             }
         }
-        int num = (int)this.Trackindexs[UnityEngine.Random.Range(0, this.Trackindexs.Count)];
-        this.Trackindexs.Remove(num);
-        return num;
+        int trackIndex = (int)this.Trackindexs[UnityEngine.Random.Range(0, this.Trackindexs.Count)];
+        this.Trackindexs.Remove(trackIndex);
+        return trackIndex;
     }
     public void DestoryAttackEffect()
     {

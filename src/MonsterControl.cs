@@ -85,13 +85,13 @@ public class MonsterControl : MonoBehaviour
             {
                 // Past the band it slows linearly; 10 units beyond gives 0.5 of base speed, 20 or
                 // more stops it.
-                float num = (base.transform.position.z - (this.player.transform.position.z + this.distcane + 1f)) / 20f;
-                num = 1f - num;
-                if (num < 0f)
+                float speedFactor = (base.transform.position.z - (this.player.transform.position.z + this.distcane + 1f)) / 20f;
+                speedFactor = 1f - speedFactor;
+                if (speedFactor < 0f)
                 {
-                    num = 0f;
+                    speedFactor = 0f;
                 }
-                this.curspeed = this._origalSpeed * num;
+                this.curspeed = this._origalSpeed * speedFactor;
                 if (this.Swerve)
                 {
                     this.curspeed = this._origalSpeed * 0.3f;
@@ -101,15 +101,15 @@ public class MonsterControl : MonoBehaviour
             if (!this.Swerve)
             {
                 // Behind the band it speeds up; 25 units short gives 1.5 times base speed.
-                float num2 = (this.player.transform.position.z + this.distcane - base.transform.position.z) / 50f;
-                num2 = 1f + num2;
+                float speedFactor = (this.player.transform.position.z + this.distcane - base.transform.position.z) / 50f;
+                speedFactor = 1f + speedFactor;
                 // Unreachable here since this branch has the monster behind the target point, so
                 // the factor is already at least 1.
-                if (num2 < 1f)
+                if (speedFactor < 1f)
                 {
-                    num2 = 1.2f;
+                    speedFactor = 1.2f;
                 }
-                this.curspeed = this._origalSpeed * num2;
+                this.curspeed = this._origalSpeed * speedFactor;
                 this.life.HudHide();
                 return;
             }

@@ -29,10 +29,10 @@ public class SteerPathMgr : MonoBehaviour {
 
     private float GetAngle(Vector3 One, Vector3 Other)
     {
-        var v3 = Vector3.Cross(One, Other);
+        var cross = Vector3.Cross(One, Other);
         // Positive when the cross product points up (+y). Otherwise negative, which includes
         // parallel vectors.
-        if (v3.y > 0)
+        if (cross.y > 0)
         {
             return Vector3.Angle(One, Other);
         }

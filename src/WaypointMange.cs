@@ -18,10 +18,10 @@ public class WaypointMange : MonoBehaviour
         for (int index = 0; index < pathparents.Length; index++)
         {
             var pathdic = new Dictionary<string, Transform>();
-            foreach (Transform var in pathparents[index])
+            foreach (Transform child in pathparents[index])
             {
                 // Two children with the same name under one parent make Add throw.
-                pathdic.Add(var.name, var);
+                pathdic.Add(child.name, child);
             }
             paths.Add(pathdic);
         }
