@@ -61,7 +61,7 @@ public class MonsterAI : MonoBehaviour
         // Base damage comes from the monster id, then is scaled; with base 100 and curAtkper 1.5
         // the attack deals 150.
         this.Atkvalue = Player.GetInstance().GetMonsterHurtById(base.GetComponent<MonsterLife>().GetId());
-        this.Atkvalue = (int)((float)this.Atkvalue * curAtkper);
+        this.Atkvalue = (int)(this.Atkvalue * curAtkper);
         this.CanATK = true;
     }
     private void FixedUpdate()
@@ -86,15 +86,14 @@ public class MonsterAI : MonoBehaviour
                 this.FirstMove = true;
                 this.trackindextemp = this.GetRangeTrackIndex();
                 // Lanes are 3.2 units apart, so lane -2 maps to x = -6.4.
-                this.Distance_X = (float)this.trackindextemp * 3.2f;
+                this.Distance_X = this.trackindextemp * 3.2f;
             }
             else if (this.timetemp <= 0f && this.CanATK)
             {
                 // The timer resets even on a failed roll, so a miss waits a full period before the
                 // next try.
                 this.timetemp = this.ATKTime;
-                int num = UnityEngine.Random.Range(0, 10000);
-                if ((float)num > this.AttackPer * 10000f)
+                if (UnityEngine.Random.Range(0, 10000) > this.AttackPer * 10000f)
                 {
                     this.manim.SetBool("ATK", true);
                     this.StartAttack();
@@ -185,10 +184,10 @@ public class MonsterAI : MonoBehaviour
                 // Checked because the 0.3 second delay lets the monster die before firing.
                 if (!this.monsterlife.IsDeath)
                 {
-                    GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.zidantest);
-                    this.EffectClone = gameObject;
-                    gameObject.transform.position = this.ATKPoint.position;
-                    gameObject.GetComponent<EffectAtk_Monster>().Init(new object[]
+                    GameObject bullet = UnityEngine.Object.Instantiate<GameObject>(this.zidantest);
+                    this.EffectClone = bullet;
+                    bullet.transform.position = this.ATKPoint.position;
+                    bullet.GetComponent<EffectAtk_Monster>().Init(new object[]
                     {
                         "Player",
                         this.moveforward,
@@ -198,18 +197,18 @@ public class MonsterAI : MonoBehaviour
                         this.monsterid,
                         new Vector2(0f, 0f)
                     });
-                    gameObject.SetActive(true);
+                    bullet.SetActive(true);
                     // Projectiles are registered with CenterFPU.
-                    CenterFPU.Getinstance.ZidanAdd(gameObject);
+                    CenterFPU.Getinstance.ZidanAdd(bullet);
                 }
                 break;
             case 4:
                 if (!this.monsterlife.IsDeath)
                 {
-                    GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.zidantest);
-                    this.EffectClone = gameObject2;
-                    gameObject2.transform.position = this.ATKPoint.position;
-                    gameObject2.GetComponent<EffectAtk_Monster>().Init(new object[]
+                    GameObject bullet = UnityEngine.Object.Instantiate<GameObject>(this.zidantest);
+                    this.EffectClone = bullet;
+                    bullet.transform.position = this.ATKPoint.position;
+                    bullet.GetComponent<EffectAtk_Monster>().Init(new object[]
                     {
                         "Player",
                         this.moveforward,
@@ -219,8 +218,8 @@ public class MonsterAI : MonoBehaviour
                         this.monsterid,
                         new Vector2(0f, 0f)
                     });
-                    gameObject2.SetActive(true);
-                    CenterFPU.Getinstance.ZidanAdd(gameObject2);
+                    bullet.SetActive(true);
+                    CenterFPU.Getinstance.ZidanAdd(bullet);
                 }
                 break;
         }
@@ -248,9 +247,9 @@ public class MonsterAI : MonoBehaviour
                 this.Trackindexs.Add(i);
             }
         }
-        int num = (int)this.Trackindexs[UnityEngine.Random.Range(0, this.Trackindexs.Count)];
-        this.Trackindexs.Remove(num);
-        return num;
+        int trackIndex = (int)this.Trackindexs[UnityEngine.Random.Range(0, this.Trackindexs.Count)];
+        this.Trackindexs.Remove(trackIndex);
+        return trackIndex;
     }
     public void DestoryAttackEffect()
     {
