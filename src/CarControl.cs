@@ -382,8 +382,8 @@ public class CarControl : MonoBehaviour
     }
     void StartATK1()
     {
-        GameObject temp1 = Instantiate(zidantemp1) as GameObject;
-        GameObject temp2 = Instantiate(zidantemp2) as GameObject;
+        GameObject temp1 = Instantiate(zidantemp1);
+        GameObject temp2 = Instantiate(zidantemp2);
         shot1.SetActive(true);
         shot2.SetActive(true);
         temp1.SetActive(true);

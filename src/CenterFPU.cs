@@ -1440,7 +1440,7 @@ public class CenterFPU : MonoBehaviour {
         }
         else
         {
-            GameObject effect = (GameObject)Instantiate(ObstacleDestoryEffect1);
+            GameObject effect = Instantiate(ObstacleDestoryEffect1);
             effect.SetActive(false);
             ObstacleDestoryEffecttemp.Add(effect);
             Invoke("ObstacleDestoryEffectDestory", 2);
