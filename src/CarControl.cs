@@ -841,7 +841,6 @@ public class CarControl : MonoBehaviour
                     tempx = Sidetracked_X;
                     CanLORMove = true;
                     transform.position = new Vector3(tempx, transform.position.y, transform.position.z);
-                    sidemove = Vector3.zero;
                     isrightmove = false;
                     Invoke("Anim_RightmoveStop", 0.05f);
                     _sf.distance = _sfDistace;
@@ -852,7 +851,6 @@ public class CarControl : MonoBehaviour
                     tempx = Sidetracked_X;
                     CanLORMove = true;
                     transform.position = new Vector3(tempx, transform.position.y, transform.position.z);
-                    sidemove = Vector3.zero;
                     isleftmpove = false;
                     Invoke("Anim_LeftmoveStop", 0.05f);
                     _sf.distance = _sfDistace;
