@@ -77,8 +77,7 @@ public class CameraFollow : MonoBehaviour
         }
         else if (issecond)
         {
-            Vector3 temp = CenterFPU.Getinstance.GetCenterEnemyPostion();
-            this.transform.position = temp;
+            this.transform.position = CenterFPU.Getinstance.GetCenterEnemyPostion();
             issecond = false;
             CenterFPU.Getinstance.Cameraswitch(4);//PlayAnim 镜头回归到主角周围
         }
