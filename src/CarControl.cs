@@ -382,21 +382,21 @@ public class CarControl : MonoBehaviour
     }
     void StartATK1()
     {
-        GameObject temp1 = Instantiate(zidantemp1);
-        GameObject temp2 = Instantiate(zidantemp2);
+        GameObject zidan1 = Instantiate(zidantemp1);
+        GameObject zidan2 = Instantiate(zidantemp2);
         shot1.SetActive(true);
         shot2.SetActive(true);
-        temp1.SetActive(true);
-        temp2.SetActive(true);
-        temp1.transform.position = zidantemp1.transform.position;
-        temp2.transform.position = zidantemp2.transform.position;
+        zidan1.SetActive(true);
+        zidan2.SetActive(true);
+        zidan1.transform.position = zidantemp1.transform.position;
+        zidan2.transform.position = zidantemp2.transform.position;
         Zidanmoveforward = this.transform.forward;
         // The Init array carries the target tag, the direction, a speed of max speed plus 70, the
         // damage and 0.5. Both projectiles fly along +z, not along the car's forward.
-        temp2.GetComponent<EffectATK>().Init(new object[] { "Enemy", new Vector3(0, 0, 1), _car._MaxSpeed + 70, hurt, 0.5f });
-        temp1.GetComponent<EffectATK>().Init(new object[] { "Enemy", new Vector3(0, 0, 1), _car._MaxSpeed + 70, hurt, 0.5f });
-        temp1.transform.position = new Vector3(zidantemp1.transform.position.x, zidantemp1.transform.position.y, zidantemp1.transform.position.z);
-        temp2.transform.position = new Vector3(zidantemp2.transform.position.x, zidantemp2.transform.position.y, zidantemp2.transform.position.z);
+        zidan2.GetComponent<EffectATK>().Init(new object[] { "Enemy", new Vector3(0, 0, 1), _car._MaxSpeed + 70, hurt, 0.5f });
+        zidan1.GetComponent<EffectATK>().Init(new object[] { "Enemy", new Vector3(0, 0, 1), _car._MaxSpeed + 70, hurt, 0.5f });
+        zidan1.transform.position = new Vector3(zidantemp1.transform.position.x, zidantemp1.transform.position.y, zidantemp1.transform.position.z);
+        zidan2.transform.position = new Vector3(zidantemp2.transform.position.x, zidantemp2.transform.position.y, zidantemp2.transform.position.z);
 
         Player.GetInstance().AudioPlay("chaorensheji");
     }
@@ -1006,22 +1006,22 @@ public class CarControl : MonoBehaviour
         {
             IsMoveToPoint = false;
             IsMoveToEnemy = true;
-            GameObject obj = centerfpu.GetEnemyPoint();
+            GameObject enemy = centerfpu.GetEnemyPoint();
             // GetEnemyPoint must return a non-null object. For an object with none of these three
             // tags, enemypoint and the lane index keep their old values.
-            if (obj.CompareTag("Enemy"))
+            if (enemy.CompareTag("Enemy"))
             {
-                enemypoint = obj.GetComponent<MonsterControl>().GetPlayerpoint();
-                curtrackindex = obj.GetComponent<MonsterControl>().curTrackIndex;
+                enemypoint = enemy.GetComponent<MonsterControl>().GetPlayerpoint();
+                curtrackindex = enemy.GetComponent<MonsterControl>().curTrackIndex;
             }
-            else if (obj.CompareTag("Boss"))
+            else if (enemy.CompareTag("Boss"))
             {
-                enemypoint = obj.GetComponent<BossControl>().GetPlayerpoint();
-                curtrackindex = obj.GetComponent<BossControl>().CurtrackIndex;
+                enemypoint = enemy.GetComponent<BossControl>().GetPlayerpoint();
+                curtrackindex = enemy.GetComponent<BossControl>().CurtrackIndex;
             }
-            else if (obj.CompareTag("MonsterGreenhand"))
+            else if (enemy.CompareTag("MonsterGreenhand"))
             {
-                enemypoint = obj.GetComponent<GreenHand_Monster>().GetPlayerpoint();
+                enemypoint = enemy.GetComponent<GreenHand_Monster>().GetPlayerpoint();
             }
 
 
