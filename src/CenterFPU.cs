@@ -578,9 +578,9 @@ public class CenterFPU : MonoBehaviour {
    
         using (AndroidJavaClass playerActivityContext_cls = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            using (AndroidJavaObject obj = playerActivityContext_cls.GetStatic<AndroidJavaObject>("currentActivity"))
+            using (AndroidJavaObject activity = playerActivityContext_cls.GetStatic<AndroidJavaObject>("currentActivity"))
             {
-                obj.Call("finishlevel", new object[] { curtrackid });
+                activity.Call("finishlevel", new object[] { curtrackid });
             }
         }
     }
