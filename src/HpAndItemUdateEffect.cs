@@ -49,7 +49,7 @@ public class HpAndItemUdateEffect : MonoBehaviour {
 			maxhp=player.MaxHP;
 		}
 		curhp =maxhp;
-		CenterFPU.Getinstance.HpUpdate((float)curhp/(float)maxhp);
+		CenterFPU.Getinstance.HpUpdate((float)curhp/maxhp);
 
 		Playerico.spriteName = player.chaorendatas[player.chaorenid].iconame_game;
 
@@ -61,7 +61,7 @@ public class HpAndItemUdateEffect : MonoBehaviour {
 	/// </summary>
 	public void GoldAdd(int num,Vector3 postion){
 		player.goldAdd_Temp(num);
-		GameObject clone = Instantiate(TP_goldtemp.gameObject)as GameObject;
+		GameObject clone = Instantiate(TP_goldtemp.gameObject);
 		TweenPosition clone_tf = clone.GetComponent<TweenPosition>();
 		clone.transform.parent = TP_goldtemp.transform.parent;
 		clone.transform.localScale = TP_goldtemp.transform.localScale;
@@ -170,7 +170,7 @@ public class HpAndItemUdateEffect : MonoBehaviour {
 			invincible = true;
 			Invoke("test1",1);
 		}
-		CenterFPU.Getinstance.HpUpdate((float)curhp/(float)maxhp);
+		CenterFPU.Getinstance.HpUpdate((float)curhp/maxhp);
 	}
 	void test1(){
 		flicker.StopFilcker();
@@ -181,9 +181,9 @@ public class HpAndItemUdateEffect : MonoBehaviour {
 	/// Layer 3 jumps to the new value at once, while layer 1 grows from the old value up to it.
 	/// </summary>
 	private void HudAddEffect(int add){
-		Hud3TF.GetComponent<UISprite>().fillAmount =(float)curhp/(float)maxhp;
-		Hud1TF.from =(float)(curhp-add)/(float)maxhp;
-		Hud1TF.to =(float)curhp/(float)maxhp;
+		Hud3TF.GetComponent<UISprite>().fillAmount =(float)curhp/maxhp;
+		Hud1TF.from =(float)(curhp-add)/maxhp;
+		Hud1TF.to =(float)curhp/maxhp;
 		if(Hud1TF.onFinished.Count <=0){
 			Hud1TF.SetOnFinished(delegate {
 				HudAddEffectFinish();
@@ -197,10 +197,10 @@ public class HpAndItemUdateEffect : MonoBehaviour {
 	/// trailing strip.
 	/// </summary>
 	private void HudReduceEffect(int reduce){
-		Hud1TF.GetComponent<UISprite>().fillAmount =(float)curhp/(float)maxhp;
+		Hud1TF.GetComponent<UISprite>().fillAmount =(float)curhp/maxhp;
 		Hud3TF.GetComponent<UISprite>().fillAmount =Hud1TF.GetComponent<UISprite>().fillAmount;
-		Hud2TF.from =(float)(curhp+reduce)/(float)maxhp;
-		Hud2TF.to =(float)curhp/(float)maxhp;
+		Hud2TF.from =(float)(curhp+reduce)/maxhp;
+		Hud2TF.to =(float)curhp/maxhp;
 		if(Hud2TF.onFinished.Count<=0){
 			Hud2TF.SetOnFinished(delegate{
 				HudreduceEffectFinish();
@@ -210,7 +210,7 @@ public class HpAndItemUdateEffect : MonoBehaviour {
 		Hud2TF.PlayForward();
 	}
 	private void HudAddEffectFinish(){
-		Hud1TF.GetComponent<UISprite>().fillAmount =(float)curhp/(float)maxhp;
+		Hud1TF.GetComponent<UISprite>().fillAmount =(float)curhp/maxhp;
 		Hud2TF.GetComponent<UISprite>().fillAmount =Hud1TF.GetComponent<UISprite>().fillAmount;
 	}
 	private void HudreduceEffectFinish(){
@@ -228,7 +228,7 @@ public class HpAndItemUdateEffect : MonoBehaviour {
 	}
 	
 	private void hurtLableShow(int num){
-		GameObject clone = Instantiate(Hurteffect) as GameObject;
+		GameObject clone = Instantiate(Hurteffect);
 		clone.transform.parent =Hurteffect.transform.parent;
 		clone.transform.localScale =Hurteffect.transform.localScale;
 		clone.transform.localEulerAngles =Hurteffect.transform.localEulerAngles;
@@ -252,7 +252,7 @@ public class HpAndItemUdateEffect : MonoBehaviour {
 	}
 
 	public void createHurtLabel(Transform t,int num){
-		GameObject clone = Instantiate(Hurteffect) as GameObject;
+		GameObject clone = Instantiate(Hurteffect);
 		clone.transform.parent =Hurteffect.transform.parent;
 		clone.transform.localScale =Hurteffect.transform.localScale;
 		clone.transform.localEulerAngles =Hurteffect.transform.localEulerAngles;
