@@ -246,11 +246,11 @@ public class Winui : MonoBehaviour {
                     {
                         // Here the bonuses are fixed: 200 plus 40 plus 20 gives at most 260, so
                         // they do not compound as in the 100-gold branch.
-                        goldtemp += (int)(40);
+                        goldtemp += 40;
                     }
                     if (player.GoldAdd)
                     {
-                        goldtemp += (int)(20);
+                        goldtemp += 20;
                     }
                     player.goldAdd(goldtemp);
                     g.transform.parent.Find("Award/numLabel").GetComponent<UILabel>().text = string.Format("+{0}", goldtemp);
@@ -311,11 +311,11 @@ public class Winui : MonoBehaviour {
                     int goldtemp = 200;
                     if (player.item1xiaogouhave)
                     {
-                        goldtemp += (int)(40);
+                        goldtemp += 40;
                     }
                     if (player.GoldAdd)
                     {
-                        goldtemp += (int)(20);
+                        goldtemp += 20;
                     }
                     player.goldAdd(goldtemp);
                     g.transform.parent.Find("Award/numLabel").GetComponent<UILabel>().text = string.Format("+{0}", goldtemp);
@@ -358,11 +358,11 @@ public class Winui : MonoBehaviour {
                 int goldtemp = 200;
                 if (player.item1xiaogouhave)
                 {
-                    goldtemp += (int)(40);
+                    goldtemp += 40;
                 }
                 if (player.GoldAdd)
                 {
-                    goldtemp += (int)(20);
+                    goldtemp += 20;
                 }
                 player.goldAdd(goldtemp);
                 g.transform.parent.Find("Award/numLabel").GetComponent<UILabel>().text = string.Format("+{0}", goldtemp);
@@ -380,11 +380,11 @@ public class Winui : MonoBehaviour {
                     int goldtemp = 300;
                     if (player.item1xiaogouhave)
                     {
-                        goldtemp += (int)(60);
+                        goldtemp += 60;
                     }
                     if (player.GoldAdd)
                     {
-                        goldtemp += (int)(30);
+                        goldtemp += 30;
                     }
                     player.goldAdd(goldtemp);
                     g.transform.parent.Find("Award/numLabel").GetComponent<UILabel>().text = string.Format("+{0}", goldtemp);
@@ -434,11 +434,11 @@ public class Winui : MonoBehaviour {
                 int goldtemp = 300;
                 if (player.item1xiaogouhave)
                 {
-                    goldtemp += (int)(60);
+                    goldtemp += 60;
                 }
                 if (player.GoldAdd)
                 {
-                    goldtemp += (int)(30);
+                    goldtemp += 30;
                 }
                 player.goldAdd(goldtemp);                
                 g.transform.parent.Find("Award/numLabel").GetComponent<UILabel>().text = string.Format("+{0}", goldtemp);
