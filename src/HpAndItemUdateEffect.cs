@@ -84,8 +84,8 @@ public class HpAndItemUdateEffect : MonoBehaviour {
 		player.goldAdd(num);
 		GoldLabel.text=player.NumberToString(player.gold);
 	}
-	private void GoldAddeffect1(GameObject TP_goldtemp1){
-		Destroy (TP_goldtemp1);
+	private void GoldAddeffect1(GameObject clone){
+		Destroy (clone);
 		TSGold.enabled =true;
 		// Goldaddeffect2 is called by name through Invoke, so renaming it breaks the punch effect
 		// silently.
@@ -135,29 +135,29 @@ public class HpAndItemUdateEffect : MonoBehaviour {
 
 	}
 	/// <summary>
-	/// Healing is capped at maxhp and damage is floored at 0; num1 is the amount actually applied,
+	/// Healing is capped at maxhp and damage is floored at 0; change is the amount actually applied,
 	/// used for the bar animation.
 	/// </summary>
 	public void HPUpdate(int num,bool isadd){
-		int num1 = num;
+		int change = num;
 		if(isadd){
-			// Example: curhp 190, maxhp 200, heal 20 gives curhp 200 and num1 10.
+			// Example: curhp 190, maxhp 200, heal 20 gives curhp 200 and change 10.
 			if(curhp+num >maxhp){
-				num1 = maxhp-curhp;
+				change = maxhp-curhp;
 				curhp =maxhp;
 			}else{
 				curhp +=num;
 			}
-			HudAddEffect(num1);
+			HudAddEffect(change);
 		}else if(!invincible){
 			CenterFPU.Getinstance.CameraShake();
 			if(curhp -num<=0){
-				num1 = curhp;
+				change = curhp;
 				curhp=0;
 			}else{
 				curhp -=num;
 			}
-			HudReduceEffect(num1);
+			HudReduceEffect(change);
 			// The floating number shows the full hit, not the clamped amount.
 			hurtLableShow(num);
 			if(curhp<=0){
