@@ -8,8 +8,8 @@ public class GreenHandlibao : MonoBehaviour {
 	public GameObject Btn_get;
 	public float replacetime;
 	private float timetemp;
-	private int temp1;
-	private int temp2;
+	private int frame1;
+	private int frame2;
 	private bool scenodstart;
 	private bool fristStart;
 	public int SecondPlayFrame=17;
@@ -29,21 +29,21 @@ public class GreenHandlibao : MonoBehaviour {
 			timetemp-=Time.deltaTime;
 			if(timetemp<=0)
 			{
-				textture1.mainTexture=libao1[temp1];
-				temp1++;
+				textture1.mainTexture=libao1[frame1];
+				frame1++;
 				 if(scenodstart)
 				 {
-					textture2.mainTexture=libao2[temp2];
-					temp2++;
+					textture2.mainTexture=libao2[frame2];
+					frame2++;
 				 }
 				else
-				 if(temp1>=SecondPlayFrame)
+				 if(frame1>=SecondPlayFrame)
 				 {
 					NGUITools.SetActive(textture2.gameObject,true);
 					scenodstart=true;
 				 }
 				
-				if(temp1>=libao1.Length)
+				if(frame1>=libao1.Length)
 				{
 					fristStart=false;
 				}
@@ -55,9 +55,9 @@ public class GreenHandlibao : MonoBehaviour {
 			timetemp-=Time.deltaTime;
 			if(timetemp<0f)
 			{
-				textture2.mainTexture=libao2[temp2];
-				temp2++;
-				if(temp2>=libao2.Length)
+				textture2.mainTexture=libao2[frame2];
+				frame2++;
+				if(frame2>=libao2.Length)
 				{
 					scenodstart=false;
 					Show();
