@@ -128,7 +128,7 @@ public class GreenHandPanel : MonoBehaviour {
 			IsHand1=true;
 			waittimetemp=Waittime;
 			AutoOperation=true;
-			del1=hand1operation;
+			autoOperationHandler=hand1operation;
 			break;
 		case 2:
 			gameObject.SetActive(true);
@@ -138,7 +138,7 @@ public class GreenHandPanel : MonoBehaviour {
 			IsHand2=true;
 			waittimetemp=Waittime;
 			AutoOperation=true;
-			del1=hand2operation;
+			autoOperationHandler=hand2operation;
 			break;
 		case 3:
 			CenterFPU.Getinstance.enemyAdd(monster1);
@@ -151,7 +151,7 @@ public class GreenHandPanel : MonoBehaviour {
 			CenterFPU.Getinstance.GameStop(true,"stop");
 			waittimetemp=Waittime;
 			AutoOperation=true;
-			del1=Hand3;
+			autoOperationHandler=Hand3;
 			break;
 		case 4:
 			gameObject.SetActive(true);
@@ -164,7 +164,7 @@ public class GreenHandPanel : MonoBehaviour {
 			monster6.GetComponent<GreenHand_Monster>().GameState(true);
 			waittimetemp=Waittime;
 			AutoOperation=true;
-			del1=Hand4;
+			autoOperationHandler=Hand4;
 			break;
 		case 5:
 			gameObject.SetActive(true);
@@ -177,7 +177,7 @@ public class GreenHandPanel : MonoBehaviour {
 			CenterFPU.Getinstance.GameStop(true,"stop");
 			waittimetemp=Waittime;
 			AutoOperation=true;
-			del1=Hand5;
+			autoOperationHandler=Hand5;
 			break;
 		case 6:
 			monstercreate();
@@ -188,7 +188,7 @@ public class GreenHandPanel : MonoBehaviour {
 		}
 	}
 	private delegate void voiddelegate();
-	private voiddelegate del1;
+	private voiddelegate autoOperationHandler;
 	/// <summary>
 	/// Update only runs while this panel is active. The countdown therefore only runs while a
 	/// prompt is shown.
@@ -200,11 +200,11 @@ public class GreenHandPanel : MonoBehaviour {
 			waittimetemp-=Time.deltaTime;
 			if(waittimetemp<=0)
 			{
-				if(del1!=null)
+				if(autoOperationHandler!=null)
 				{
-					del1();
+					autoOperationHandler();
 					// Cleared after the call, so an automatic action fires at most once per Show.
-					del1=null;
+					autoOperationHandler=null;
 				}
 				waittimetemp=Waittime;
 				AutoOperation=false;
