@@ -37,11 +37,11 @@ public class Setting_UI : MonoBehaviour {
     /// </summary>
     public void exit()
     {
-        using (AndroidJavaClass dd = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            using (AndroidJavaObject obj1 = dd.GetStatic<AndroidJavaObject>("currentActivity"))
+            using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
             {
-                obj1.Call("exitGame");
+                jo.Call("exitGame");
             }
         }
     }
