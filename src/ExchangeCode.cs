@@ -23,9 +23,9 @@ public class ExchangeCode : MonoBehaviour
     }
     public void sendclick()
     {
-        WWWForm abc = new WWWForm();
-        abc.AddField("str", input.value);
-        LogWrite.Log(input.value + "  " + abc.data);
+        WWWForm form = new WWWForm();
+        form.AddField("str", input.value);
+        LogWrite.Log(input.value + "  " + form.data);
 
         if (input.value.Length < 8)
         {
@@ -42,8 +42,8 @@ public class ExchangeCode : MonoBehaviour
         string[] s = Regex.Split(result, "\",\"", RegexOptions.IgnoreCase);
         if (s[0].Contains("1"))//兑换成功
         {
-            string s1 = s[1].Replace("code\":\"", string.Empty).TrimEnd('"');
-            string[] itemsarray = s1.Split('|');
+            string items = s[1].Replace("code\":\"", string.Empty).TrimEnd('"');
+            string[] itemsarray = items.Split('|');
             for (int i = 0; i < itemsarray.Length; ++i)
             {
                 itemget(itemsarray[i]);
