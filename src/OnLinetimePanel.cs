@@ -37,10 +37,10 @@ public class OnLinetimePanel : MonoBehaviour
         if (player.CurDay_Net != 0 && player.CurMouth_Net != 0 && player.CurYear_Net != 0)
         {
             LogWrite.Log(player.CurDay_Net + "  " + player.CurMouth_Net + "  " + player.CurYear_Net);
-            DateTime d1 = new DateTime(player.lastyear_OnLine, player.lastmouth_OnLine, player.lastday_OnLine);
-            DateTime d2 = new DateTime(player.CurYear_Net, player.CurMouth_Net, player.CurDay_Net);
-            TimeSpan d3 = d2.Subtract(d1);
-            int days = d3.Days;
+            DateTime last = new DateTime(player.lastyear_OnLine, player.lastmouth_OnLine, player.lastday_OnLine);
+            DateTime current = new DateTime(player.CurYear_Net, player.CurMouth_Net, player.CurDay_Net);
+            TimeSpan span = current.Subtract(last);
+            int days = span.Days;
             if (days >=1)
             {
                 player.Online_count = 0;
