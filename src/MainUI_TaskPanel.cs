@@ -316,7 +316,7 @@ public class MainUI_TaskPanel : MonoBehaviour
                     {
                         // Fill is the share of progress made. For example, 3 cleared out of 5
                         // needed gives 0.6.
-                        taskitems[index].transform.Find("progress/progress/progressSprite").GetComponent<UISprite>().fillAmount = (float)player.StoryModelcount / (float)finishneednum;
+                        taskitems[index].transform.Find("progress/progress/progressSprite").GetComponent<UISprite>().fillAmount = (float)player.StoryModelcount / finishneednum;
                         taskitems[index].transform.Find("progress/curLabel").GetComponent<UILabel>().text = player.StoryModelcount.ToString();
                     }
 
@@ -336,7 +336,7 @@ public class MainUI_TaskPanel : MonoBehaviour
                     }
                     else
                     {
-                        taskitems[index].transform.Find("progress/progress/progressSprite").GetComponent<UISprite>().fillAmount = (float)player.StoryModelcounttemp / (float)finishneednum;
+                        taskitems[index].transform.Find("progress/progress/progressSprite").GetComponent<UISprite>().fillAmount = (float)player.StoryModelcounttemp / finishneednum;
                         taskitems[index].transform.Find("progress/curLabel").GetComponent<UILabel>().text = player.StoryModelcounttemp.ToString();
                     }
 
@@ -357,7 +357,7 @@ public class MainUI_TaskPanel : MonoBehaviour
                     }
                     else
                     {
-                        taskitems[index].transform.Find("progress/progress/progressSprite").GetComponent<UISprite>().fillAmount = (float)player.UnlimitedModelcount / (float)finishneednum;
+                        taskitems[index].transform.Find("progress/progress/progressSprite").GetComponent<UISprite>().fillAmount = (float)player.UnlimitedModelcount / finishneednum;
                         taskitems[index].transform.Find("progress/curLabel").GetComponent<UILabel>().text = player.UnlimitedModelcount.ToString();
                     }
 
@@ -375,7 +375,7 @@ public class MainUI_TaskPanel : MonoBehaviour
                     }
                     else
                     {
-                        taskitems[index].transform.Find("progress/progress/progressSprite").GetComponent<UISprite>().fillAmount = (float)player.UnlimitedModelcounttemp / (float)finishneednum;
+                        taskitems[index].transform.Find("progress/progress/progressSprite").GetComponent<UISprite>().fillAmount = (float)player.UnlimitedModelcounttemp / finishneednum;
                         taskitems[index].transform.Find("progress/curLabel").GetComponent<UILabel>().text = player.UnlimitedModelcounttemp.ToString();
                     }
 
@@ -396,7 +396,7 @@ public class MainUI_TaskPanel : MonoBehaviour
                     }
                     else
                     {
-                        taskitems[index].transform.Find("progress/progress/progressSprite").GetComponent<UISprite>().fillAmount = (float)player.ChallengeModelCount / (float)finishneednum;
+                        taskitems[index].transform.Find("progress/progress/progressSprite").GetComponent<UISprite>().fillAmount = (float)player.ChallengeModelCount / finishneednum;
                         taskitems[index].transform.Find("progress/curLabel").GetComponent<UILabel>().text = player.ChallengeModelCount.ToString();
                     }
 
@@ -414,7 +414,7 @@ public class MainUI_TaskPanel : MonoBehaviour
                     }
                     else
                     {
-                        taskitems[index].transform.Find("progress/progress/progressSprite").GetComponent<UISprite>().fillAmount = (float)player.ChallengeModelCounttemp / (float)finishneednum;
+                        taskitems[index].transform.Find("progress/progress/progressSprite").GetComponent<UISprite>().fillAmount = (float)player.ChallengeModelCounttemp / finishneednum;
                         taskitems[index].transform.Find("progress/curLabel").GetComponent<UILabel>().text = player.ChallengeModelCounttemp.ToString();
                     }
 
@@ -433,7 +433,7 @@ public class MainUI_TaskPanel : MonoBehaviour
                 }
                 else
                 {
-                    taskitems[index].transform.Find("progress/progress/progressSprite").GetComponent<UISprite>().fillAmount = (float)player.equipintensifycount / (float)finishneednum;
+                    taskitems[index].transform.Find("progress/progress/progressSprite").GetComponent<UISprite>().fillAmount = (float)player.equipintensifycount / finishneednum;
                     taskitems[index].transform.Find("progress/curLabel").GetComponent<UILabel>().text = player.equipintensifycount.ToString();
                 }
 
@@ -450,7 +450,7 @@ public class MainUI_TaskPanel : MonoBehaviour
                 }
                 else
                 {
-                    taskitems[index].transform.Find("progress/progress/progressSprite").GetComponent<UISprite>().fillAmount = (float)player.xingxinghave / (float)finishneednum;
+                    taskitems[index].transform.Find("progress/progress/progressSprite").GetComponent<UISprite>().fillAmount = (float)player.xingxinghave / finishneednum;
                     taskitems[index].transform.Find("progress/curLabel").GetComponent<UILabel>().text = player.xingxinghave.ToString();
                 }
 
@@ -467,7 +467,7 @@ public class MainUI_TaskPanel : MonoBehaviour
                 }
                 else
                 {
-                    taskitems[index].transform.Find("progress/progress/progressSprite").GetComponent<UISprite>().fillAmount = (float)player.monsterkillcount / (float)finishneednum;
+                    taskitems[index].transform.Find("progress/progress/progressSprite").GetComponent<UISprite>().fillAmount = (float)player.monsterkillcount / finishneednum;
                     taskitems[index].transform.Find("progress/curLabel").GetComponent<UILabel>().text = player.monsterkillcount.ToString();
                 }
 
@@ -484,7 +484,7 @@ public class MainUI_TaskPanel : MonoBehaviour
                 }
                 else
                 {
-                    taskitems[index].transform.Find("progress/progress/progressSprite").GetComponent<UISprite>().fillAmount = (float)player.bosskillcount / (float)finishneednum;
+                    taskitems[index].transform.Find("progress/progress/progressSprite").GetComponent<UISprite>().fillAmount = (float)player.bosskillcount / finishneednum;
                     taskitems[index].transform.Find("progress/curLabel").GetComponent<UILabel>().text = player.bosskillcount.ToString();
                 }
 
@@ -773,11 +773,11 @@ public class MainUI_TaskPanel : MonoBehaviour
         // With no matching tab, awardkind stays -1, and no gold or diamond update happens.
         if (awardkind == 1)
         {
-            biaoti.goldUpdate((int)awardnum, true);
+            biaoti.goldUpdate(awardnum, true);
         }
         else if (awardkind == 2)
         {
-            biaoti.zuanshiupdate((int)awardnum, true);
+            biaoti.zuanshiupdate(awardnum, true);
         }
 
         // Player-side claim counts are recomputed before TaskTitleinit reads them. Running these
