@@ -13,40 +13,40 @@ public class TaskTipUI : MonoBehaviour {
 	public GameObject monsterkill;
 	public GameObject suipian;
 
-	UILabel labeltemp1;
-	UILabel labeltemp2;
+	UILabel curlabel;
+	UILabel maxlabel;
 	// Use this for initialization
 	public void init(int type ,params object[] args) {//如果 是-1 则不显示星星
 		xing1.SetActive(false);
 		xing2.SetActive(false);
 		xing3.SetActive(false);
-		// With -1 no counter panel is turned on, so labeltemp1 stays unset and the update methods
+		// With -1 no counter panel is turned on, so curlabel stays unset and the update methods
 		// must not be called.
 		if(type == -1){
 			xing.SetActive(false);
 		}else{
 			if(type ==1){
 				score.SetActive(true);
-				labeltemp1 = score.transform.Find("score/curscorelabel").GetComponent<UILabel>();
-				labeltemp2 = score.transform.Find("score/maxscorelabel").GetComponent<UILabel>();
-				labeltemp2.text = args[0].ToString();
-				labeltemp1.text = "0";
+				curlabel = score.transform.Find("score/curscorelabel").GetComponent<UILabel>();
+				maxlabel = score.transform.Find("score/maxscorelabel").GetComponent<UILabel>();
+				maxlabel.text = args[0].ToString();
+				curlabel.text = "0";
 			}else if(type ==2){ //碎片
 				suipian.SetActive(true);
-				labeltemp1 = suipian.transform.Find("suipian/curlabel").GetComponent<UILabel>();
-				labeltemp2 = suipian.transform.Find("suipian/maxlabel").GetComponent<UILabel>();
-				labeltemp1.text = "0";
-				labeltemp2.text = args[0].ToString();
+				curlabel = suipian.transform.Find("suipian/curlabel").GetComponent<UILabel>();
+				maxlabel = suipian.transform.Find("suipian/maxlabel").GetComponent<UILabel>();
+				curlabel.text = "0";
+				maxlabel.text = args[0].ToString();
 			}else if(type ==3){ //击杀怪物
 				monsterkill.SetActive(true);
-				labeltemp1 = monsterkill.transform.Find("monster/curlabel").GetComponent<UILabel>();
-				labeltemp2 = monsterkill.transform.Find("monster/maxlabel").GetComponent<UILabel>();
-				labeltemp1.text = "0";
-				labeltemp2.text = args[0].ToString();
+				curlabel = monsterkill.transform.Find("monster/curlabel").GetComponent<UILabel>();
+				maxlabel = monsterkill.transform.Find("monster/maxlabel").GetComponent<UILabel>();
+				curlabel.text = "0";
+				maxlabel.text = args[0].ToString();
 			}else if(type ==4){  //bosshud的更新
 				bosshud.SetActive(true);
-				labeltemp1 = bosshud.transform.Find("Sprite/Label").GetComponent<UILabel>();
-				labeltemp1.text = "100";
+				curlabel = bosshud.transform.Find("Sprite/Label").GetComponent<UILabel>();
+				curlabel.text = "100";
 			}
 		}
 	}
@@ -70,7 +70,7 @@ public class TaskTipUI : MonoBehaviour {
 	/// matching type.
 	/// </summary>
 	public void scoreupdate(int curnum){
-		labeltemp1.text = curnum.ToString();
+		curlabel.text = curnum.ToString();
 	}
 	public void bosshudupdate(int num){ 
 		// Boss HP below zero is shown as 0.
@@ -78,12 +78,12 @@ public class TaskTipUI : MonoBehaviour {
 			num=0;
 		}
 
-		labeltemp1.text = num.ToString();
+		curlabel.text = num.ToString();
 	}
 	public void monsterkillnumupdate(int num){
-		labeltemp1.text = num.ToString() ;
+		curlabel.text = num.ToString() ;
 	}
 	public void suipianupdate(int num){
-		labeltemp1.text = num.ToString();
+		curlabel.text = num.ToString();
 	}
 }
