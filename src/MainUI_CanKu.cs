@@ -13,12 +13,12 @@ public class MainUI_CanKu : MonoBehaviour {
     public GameObject[] items;
 
     /// <summary>
-    /// b sorts the pool first, as on opening the warehouse; without it the slots keep their order.
+    /// sort sorts the pool first, as on opening the warehouse; without it the slots keep their order.
     /// </summary>
-    public void ChaorenSortInit(bool b)
+    public void ChaorenSortInit(bool sort)
     {
         Player player = Player.GetInstance();
-        if (b)
+        if (sort)
         {
             player.chaorensort();
         }
@@ -29,10 +29,10 @@ public class MainUI_CanKu : MonoBehaviour {
         }
     }
 
-    public void CarSortInit(bool b)
+    public void CarSortInit(bool sort)
     {
         Player player = Player.GetInstance();
-        if (b)
+        if (sort)
         {
             player.carsort();
         }
@@ -43,10 +43,10 @@ public class MainUI_CanKu : MonoBehaviour {
         }
     }
 
-    public void WeaponSortInit(bool b)
+    public void WeaponSortInit(bool sort)
     {
         Player player = Player.GetInstance();
-        if (b)
+        if (sort)
         {
             player.weaponsort();
         }
