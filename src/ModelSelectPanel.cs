@@ -308,11 +308,11 @@ public class ModelSelectPanel : MonoBehaviour {
 
             // storymodeldatas is keyed by level number from 1, while items and guankapassrecord
             // use the 0-based page index. Page i therefore reads entry i + 1.
-            int ischallenge = player.storymodeldatas[i + 1].type;
+            int type = player.storymodeldatas[i + 1].type;
             // The type decides which label of each star row holds the target. Types 1 and 4 write
             // to Label1, and types 2 and 3 write to Label. Each branch switches the other label
             // off so only one stays visible.
-            if (ischallenge == 1)
+            if (type == 1)
             {
                 items[i].transform.Find("level1/Sprite/Label1").GetComponent<UILabel>().text = player.storymodeldatas[i + 1].Starlevel1num.ToString();
                 items[i].transform.Find("level2/Sprite/Label1").GetComponent<UILabel>().text = player.storymodeldatas[i + 1].Starlevel2num.ToString();
@@ -324,7 +324,7 @@ public class ModelSelectPanel : MonoBehaviour {
                 NGUITools.SetActive(items[i].transform.Find("level2/Sprite/Label").gameObject, false);
                 NGUITools.SetActive(items[i].transform.Find("level3/Sprite/Label").gameObject, false);
             }
-            else if (ischallenge == 2)
+            else if (type == 2)
             {
                 items[i].transform.Find("level1/Sprite/Label").GetComponent<UILabel>().text = player.storymodeldatas[i + 1].Starlevel1num.ToString();
                 items[i].transform.Find("level2/Sprite/Label").GetComponent<UILabel>().text = player.storymodeldatas[i + 1].Starlevel2num.ToString();
@@ -336,7 +336,7 @@ public class ModelSelectPanel : MonoBehaviour {
                 NGUITools.SetActive(items[i].transform.Find("level2/Sprite/Label").gameObject, true);
                 NGUITools.SetActive(items[i].transform.Find("level3/Sprite/Label").gameObject, true);
             }
-            else if (ischallenge == 3)
+            else if (type == 3)
             {
                 items[i].transform.Find("level1/Sprite/Label").GetComponent<UILabel>().text = player.storymodeldatas[i + 1].Starlevel1num.ToString();
                 items[i].transform.Find("level2/Sprite/Label").GetComponent<UILabel>().text = player.storymodeldatas[i + 1].Starlevel2num.ToString();
@@ -348,7 +348,7 @@ public class ModelSelectPanel : MonoBehaviour {
                 NGUITools.SetActive(items[i].transform.Find("level2/Sprite/Label").gameObject, true);
                 NGUITools.SetActive(items[i].transform.Find("level3/Sprite/Label").gameObject, true);
             }
-            else if (ischallenge == 4)
+            else if (type == 4)
             {
                 items[i].transform.Find("level1/Sprite/Label1").GetComponent<UILabel>().text = player.storymodeldatas[i + 1].Starlevel1num.ToString();
                 items[i].transform.Find("level2/Sprite/Label1").GetComponent<UILabel>().text = player.storymodeldatas[i + 1].Starlevel2num.ToString();
