@@ -1039,7 +1039,6 @@ public bool sdk_showKefu;
      {
          data.Load();
          ItemData itemdata;
-         itemdata = new ItemData();
          if (type == "chaoren")//装备升级操作
          {
              itemdata = Playeritems_chaoren[point];
@@ -1069,7 +1068,6 @@ public bool sdk_showKefu;
      {
          data.Load();
          ItemData itemdata;
-         itemdata = new ItemData();
          if (type == "chaoren")
          {
              itemdata = Playeritems_chaoren[point];
@@ -1166,7 +1164,6 @@ public bool sdk_showKefu;
      {
          data.Load();
          ItemData itemdata;
-         itemdata = new ItemData();
          if (type == "chaoren")
          {
              //玩家当前超人池中的物品状态变量转换为已经解锁
@@ -1238,19 +1235,16 @@ public bool sdk_showKefu;
          if (type == "chaoren")
          {
              int id = Playeritems_chaoren[point].id;
-             int level = Playeritems_chaoren[point].level;
              return chaorendatas[id].moneykind;
          }
          else if (type == "weapon")
          {
              int id = Playeritems_weapon[point].id;
-             int level = Playeritems_weapon[point].level;
              return weapondatas[id - 20].moneykind;
          }
          else if (type == "car")
          {
              int id = Playeritems_car[point].id;
-             int level = Playeritems_car[point].level;
              return carDatas[id - 10].moneykind;
          }
          return -1;
@@ -1443,7 +1437,6 @@ public bool sdk_showKefu;
      {
          data.Load();
          ItemData itemdata;
-         itemdata = default(ItemData);
          itemdata = new ItemData();
          System.Collections.Generic.List<ItemData> templist;
          System.Collections.Generic.List<ItemData> locklist;
@@ -1465,7 +1458,6 @@ public bool sdk_showKefu;
              }
          }
          ItemData swap;
-         swap = new ItemData();
          // Each pass swaps a larger id into position i, so the lists end up in descending id
          // order.
          for (int i = 0; i < templist.Count; i++)
@@ -1533,7 +1525,6 @@ public bool sdk_showKefu;
      {
          data.Load();
          ItemData itemdata;
-         itemdata = default(ItemData);
          itemdata = new ItemData();
          System.Collections.Generic.List<ItemData> templist;
          System.Collections.Generic.List<ItemData> locklist;
@@ -1555,7 +1546,6 @@ public bool sdk_showKefu;
              }
          }
          ItemData swap;
-         swap = new ItemData();
          for (int i = 0; i < templist.Count; i++)
          {
              int p = i;
@@ -1619,7 +1609,6 @@ public bool sdk_showKefu;
      {
          data.Load();
          ItemData itemdata;
-         itemdata = default(ItemData);
          itemdata = new ItemData();
          System.Collections.Generic.List<ItemData> templist;
          System.Collections.Generic.List<ItemData> locklist;
@@ -1641,7 +1630,6 @@ public bool sdk_showKefu;
              }
          }
          ItemData swap;
-         swap = new ItemData();
          for (int i = 0; i < templist.Count; i++)
          {
              int p = i;
