@@ -2232,27 +2232,22 @@ public bool sdk_showKefu;
      //数字转换成Sting类型
      public string NumberToString(int num)//将int 变量 转变成 string
      {
-         string s = num.ToString();
-         return s;
+         return num.ToString();
      }
      //装备等级表达式
      public string LevelNumToString(int level)//将级别 1到9 的级别 显示成 001 到 009，10到99级别表现成010到099，100到999表现成100到999
      {
-         string s;
          if (level < 10 && level > 0)
          {
-             s = "00" + level;
-             return s;
+             return "00" + level;
          }
          else if (level >= 10 && level < 100)
          {
-             s = "0" + level;
-             return s;
+             return "0" + level;
          }
          else if (level >= 100 && level < 1000)
          {
-             s = level.ToString();
-             return s;
+             return level.ToString();
          }
          return null;
 
@@ -2823,7 +2818,6 @@ public bool sdk_showKefu;
 
      static string GetDataPath()
      {
-         string a = UnityEngine.Application.persistentDataPath + "/";
-         return a;
+         return UnityEngine.Application.persistentDataPath + "/";
      }
 }
