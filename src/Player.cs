@@ -481,14 +481,14 @@ public bool sdk_showKefu;
      }
 
      //玩家物品的增添
-     void ItemAdd(int id, int level, bool islock, string type)
+     void ItemAdd(int id, int level, bool isunlock, string type)
      {
          data.Load();
          ItemData playeritem;
          playeritem = new ItemData();//临时存储需要添加的物品
          playeritem.id = id;
          playeritem.level = level;
-         playeritem.unlock = islock;
+         playeritem.unlock = isunlock;
          playeritem.type = type;
          //寻找玩家物品池中的可操作位置
          if (type == "chaoren")
@@ -1438,9 +1438,9 @@ public bool sdk_showKefu;
          data.Load();
          ItemData itemdata;
          itemdata = new ItemData();
-         System.Collections.Generic.List<ItemData> templist;
+         System.Collections.Generic.List<ItemData> unlocklist;
          System.Collections.Generic.List<ItemData> locklist;
-         templist = new System.Collections.Generic.List<ItemData>();
+         unlocklist = new System.Collections.Generic.List<ItemData>();
          locklist = new System.Collections.Generic.List<ItemData>();
          for (int i = 0; i < Playeritems_chaoren.Length; i++)
          {
@@ -1454,23 +1454,23 @@ public bool sdk_showKefu;
              }
              else
              {
-                 templist.Add(Playeritems_chaoren[i]);
+                 unlocklist.Add(Playeritems_chaoren[i]);
              }
          }
          ItemData swap;
          // Each pass swaps a larger id into position i, so the lists end up in descending id
          // order.
-         for (int i = 0; i < templist.Count; i++)
+         for (int i = 0; i < unlocklist.Count; i++)
          {
              int p = i;
              int j = i;
-             for (; j < templist.Count; j++)
+             for (; j < unlocklist.Count; j++)
              {
-                 if (templist[j].id > templist[p].id)
+                 if (unlocklist[j].id > unlocklist[p].id)
                  {
-                     swap = templist[j];
-                     templist[j] = templist[p];
-                     templist[p] = swap;
+                     swap = unlocklist[j];
+                     unlocklist[j] = unlocklist[p];
+                     unlocklist[p] = swap;
                  }
              }
          }
@@ -1504,9 +1504,9 @@ public bool sdk_showKefu;
          Playeritems_chaoren[0] = itemdata;
          data.gameData.Playeritems_chaoren[0] = itemdata;
          int ii = 1;
-         for (int i = 0; i < templist.Count; i++)
+         for (int i = 0; i < unlocklist.Count; i++)
          {
-             Playeritems_chaoren[ii] = templist[i];
+             Playeritems_chaoren[ii] = unlocklist[i];
              ii++;
          }
          for (int i = 0; i < locklist.Count; i++)
@@ -1526,9 +1526,9 @@ public bool sdk_showKefu;
          data.Load();
          ItemData itemdata;
          itemdata = new ItemData();
-         System.Collections.Generic.List<ItemData> templist;
+         System.Collections.Generic.List<ItemData> unlocklist;
          System.Collections.Generic.List<ItemData> locklist;
-         templist = new System.Collections.Generic.List<ItemData>();
+         unlocklist = new System.Collections.Generic.List<ItemData>();
          locklist = new System.Collections.Generic.List<ItemData>();
          for (int i = 0; i < Playeritems_weapon.Length; i++)
          {
@@ -1542,21 +1542,21 @@ public bool sdk_showKefu;
              }
              else
              {
-                 templist.Add(Playeritems_weapon[i]);
+                 unlocklist.Add(Playeritems_weapon[i]);
              }
          }
          ItemData swap;
-         for (int i = 0; i < templist.Count; i++)
+         for (int i = 0; i < unlocklist.Count; i++)
          {
              int p = i;
              int j = i;
-             for (; j < templist.Count; j++)
+             for (; j < unlocklist.Count; j++)
              {
-                 if (templist[j].id > templist[p].id)
+                 if (unlocklist[j].id > unlocklist[p].id)
                  {
-                     swap = templist[j];
-                     templist[j] = templist[p];
-                     templist[p] = swap;
+                     swap = unlocklist[j];
+                     unlocklist[j] = unlocklist[p];
+                     unlocklist[p] = swap;
                  }
              }
          }
@@ -1588,9 +1588,9 @@ public bool sdk_showKefu;
          Playeritems_weapon[0] = itemdata;
          data.gameData.Playeritems_weapon[0] = itemdata;
          int ii = 1;
-         for (int i = 0; i < templist.Count; i++)
+         for (int i = 0; i < unlocklist.Count; i++)
          {
-             Playeritems_weapon[ii] = templist[i];
+             Playeritems_weapon[ii] = unlocklist[i];
              ii++;
          }
          for (int i = 0; i < locklist.Count; i++)
@@ -1610,9 +1610,9 @@ public bool sdk_showKefu;
          data.Load();
          ItemData itemdata;
          itemdata = new ItemData();
-         System.Collections.Generic.List<ItemData> templist;
+         System.Collections.Generic.List<ItemData> unlocklist;
          System.Collections.Generic.List<ItemData> locklist;
-         templist = new System.Collections.Generic.List<ItemData>();
+         unlocklist = new System.Collections.Generic.List<ItemData>();
          locklist = new System.Collections.Generic.List<ItemData>();
          for (int i = 0; i < Playeritems_car.Length; i++)
          {
@@ -1626,21 +1626,21 @@ public bool sdk_showKefu;
              }
              else
              {
-                 templist.Add(Playeritems_car[i]);
+                 unlocklist.Add(Playeritems_car[i]);
              }
          }
          ItemData swap;
-         for (int i = 0; i < templist.Count; i++)
+         for (int i = 0; i < unlocklist.Count; i++)
          {
              int p = i;
              int j = i;
-             for (; j < templist.Count; j++)
+             for (; j < unlocklist.Count; j++)
              {
-                 if (templist[j].id > templist[p].id)
+                 if (unlocklist[j].id > unlocklist[p].id)
                  {
-                     swap = templist[j];
-                     templist[j] = templist[p];
-                     templist[p] = swap;
+                     swap = unlocklist[j];
+                     unlocklist[j] = unlocklist[p];
+                     unlocklist[p] = swap;
                  }
              }
          }
@@ -1672,9 +1672,9 @@ public bool sdk_showKefu;
          Playeritems_car[0] = itemdata;
          data.gameData.Playeritems_car[0] = itemdata;
          int ii = 1;
-         for (int i = 0; i < templist.Count; i++)
+         for (int i = 0; i < unlocklist.Count; i++)
          {
-             Playeritems_car[ii] = templist[i];
+             Playeritems_car[ii] = unlocklist[i];
              ii++;
          }
          for (int i = 0; i < locklist.Count; i++)
@@ -1750,19 +1750,19 @@ public bool sdk_showKefu;
          }
 
          int templength = Greenhandtasks.Length;
-         int temp;//任务的ID
+         int taskid;//任务的ID
          int Finishlength = 0;
          //新手任务数据排序
          for (int i = 0; i < templength; i++)
          {
-             temp = Greenhandtasks[i];
-             if (finishtasksContain(temp))
+             taskid = Greenhandtasks[i];
+             if (finishtasksContain(taskid))
              {
                  Arrayinsert("Greenhand", i, Greenhandtasks.Length - 1);
                  i--;
                  templength = templength - 1;
              }
-             else if (TaskFinishJuge(temp, "Greenhand"))
+             else if (TaskFinishJuge(taskid, "Greenhand"))
              {
                  Arrayinsert("Greenhand", i, Finishlength);
                  Finishlength++;
@@ -1772,14 +1772,14 @@ public bool sdk_showKefu;
          templength = DayTasks.Length;
          for (int i = 0; i < templength; i++)
          {
-             temp = DayTasks[i];
-             if (finishtasksContain(temp))
+             taskid = DayTasks[i];
+             if (finishtasksContain(taskid))
              {
                  Arrayinsert("Day", i, DayTasks.Length - 1);
                  i--;
                  templength = templength - 1;
              }
-             else if (TaskFinishJuge(temp, "Day"))
+             else if (TaskFinishJuge(taskid, "Day"))
              {
                  Arrayinsert("Day", i, Finishlength);
                  Finishlength++;
@@ -1790,14 +1790,14 @@ public bool sdk_showKefu;
          templength = AchievementTasks.Length;
          for (int i = 0; i < templength; i++)
          {
-             temp = AchievementTasks[i];
-             if (finishtasksContain(temp))
+             taskid = AchievementTasks[i];
+             if (finishtasksContain(taskid))
              {
                  Arrayinsert("Achievement", i, Greenhandtasks.Length - 1);
                  i--;
                  templength = templength - 1;
              }
-             else if (TaskFinishJuge(temp, "Achievement"))
+             else if (TaskFinishJuge(taskid, "Achievement"))
              {
                  Arrayinsert("Achievement", i, Finishlength);
                  Finishlength++;
@@ -1829,7 +1829,7 @@ public bool sdk_showKefu;
      /// </summary>
      private void Arrayinsert(string type, int curpoint, int targetpoint)//插入排序
      {
-         int a;
+         int taskid;
          if (type == "Greenhand")
          {
              if (targetpoint >= Greenhandtasks.Length)
@@ -1840,14 +1840,14 @@ public bool sdk_showKefu;
              {
                  return;
              }
-             a = Greenhandtasks[curpoint];
+             taskid = Greenhandtasks[curpoint];
              if (curpoint > targetpoint)
              {
                  for (int i = curpoint; i > targetpoint; i--)
                  {
                      Greenhandtasks[i] = Greenhandtasks[i - 1];
                  }
-                 Greenhandtasks[targetpoint] = a;
+                 Greenhandtasks[targetpoint] = taskid;
              }
              else
              {
@@ -1855,7 +1855,7 @@ public bool sdk_showKefu;
                  {
                      Greenhandtasks[i] = Greenhandtasks[i + 1];
                  }
-                 Greenhandtasks[targetpoint] = a;
+                 Greenhandtasks[targetpoint] = taskid;
              }
          }
          else if (type == "Day")
@@ -1868,14 +1868,14 @@ public bool sdk_showKefu;
              {
                  return;
              }
-             a = DayTasks[curpoint];
+             taskid = DayTasks[curpoint];
              if (curpoint > targetpoint)
              {
                  for (int i = curpoint; i > targetpoint; i--)
                  {
                      DayTasks[i] = DayTasks[i - 1];
                  }
-                 DayTasks[targetpoint] = a;
+                 DayTasks[targetpoint] = taskid;
              }
              else
              {
@@ -1883,7 +1883,7 @@ public bool sdk_showKefu;
                  {
                      DayTasks[i] = DayTasks[i + 1];
                  }
-                 DayTasks[targetpoint] = a;
+                 DayTasks[targetpoint] = taskid;
              }
          }
          else if (type == "Achievement")
@@ -1896,14 +1896,14 @@ public bool sdk_showKefu;
              {
                  return;
              }
-             a = AchievementTasks[curpoint];
+             taskid = AchievementTasks[curpoint];
              if (curpoint > targetpoint)
              {
                  for (int i = curpoint; i > targetpoint; i--)
                  {
                      AchievementTasks[i] = AchievementTasks[i - 1];
                  }
-                 AchievementTasks[targetpoint] = a;
+                 AchievementTasks[targetpoint] = taskid;
              }
              else
              {
@@ -1911,7 +1911,7 @@ public bool sdk_showKefu;
                  {
                      AchievementTasks[i] = AchievementTasks[i + 1];
                  }
-                 AchievementTasks[targetpoint] = a;
+                 AchievementTasks[targetpoint] = taskid;
              }
          }
      }
@@ -1991,19 +1991,19 @@ public bool sdk_showKefu;
          }
 
          int templength = Greenhandtasks.Length;
-         int temp;//任务的ID
+         int taskid;//任务的ID
          int Finishlength = 0;
          //新手任务数据排序
          for (int i = 0; i < templength; i++)
          {
-             temp = Greenhandtasks[i];
-             if (finishtasksContain(temp))
+             taskid = Greenhandtasks[i];
+             if (finishtasksContain(taskid))
              {
                  Arrayinsert("Greenhand", i, Greenhandtasks.Length - 1);
                  i--;
                  templength = templength - 1;
              }
-             else if (TaskFinishJuge(temp, "Greenhand"))
+             else if (TaskFinishJuge(taskid, "Greenhand"))
              {
                  Arrayinsert("Greenhand", i, Finishlength);
                  Finishlength++;
@@ -2013,14 +2013,14 @@ public bool sdk_showKefu;
          templength = DayTasks.Length;
          for (int i = 0; i < templength; i++)
          {
-             temp = DayTasks[i];
-             if (finishtasksContain(temp))
+             taskid = DayTasks[i];
+             if (finishtasksContain(taskid))
              {
                  Arrayinsert("Day", i, DayTasks.Length - 1);
                  i--;
                  templength = templength - 1;
              }
-             else if (TaskFinishJuge(temp, "Day"))
+             else if (TaskFinishJuge(taskid, "Day"))
              {
                  Arrayinsert("Day", i, Finishlength);
                  Finishlength++;
@@ -2031,14 +2031,14 @@ public bool sdk_showKefu;
          templength = AchievementTasks.Length;
          for (int i = 0; i < templength; i++)
          {
-             temp = AchievementTasks[i];
-             if (finishtasksContain(temp))
+             taskid = AchievementTasks[i];
+             if (finishtasksContain(taskid))
              {
                  Arrayinsert("Achievement", i, Greenhandtasks.Length - 1);
                  i--;
                  templength = templength - 1;
              }
-             else if (TaskFinishJuge(temp, "Achievement"))
+             else if (TaskFinishJuge(taskid, "Achievement"))
              {
                  Arrayinsert("Achievement", i, Finishlength);
                  Finishlength++;
@@ -2068,13 +2068,13 @@ public bool sdk_showKefu;
      /// equipcount_20 to be at least 1. Daily tasks use the daily counters and only types 1 to 3;
      /// any other type never counts as met.
      /// </summary>
-     private bool TaskFinishJuge(int id, string type1)//判断任务达成的状态
+     private bool TaskFinishJuge(int id, string type)//判断任务达成的状态
      {
-         int a = taskdatas[id].taskfinishType;
+         int finishType = taskdatas[id].taskfinishType;
          int num = taskdatas[id].asknum;
-         if (type1 != "Day")
+         if (type != "Day")
          {
-             switch (a)
+             switch (finishType)
              {
                  case 1:
                      if (StoryModelcount >= num)
@@ -2124,7 +2124,7 @@ public bool sdk_showKefu;
          else    //下面就是每天都可以重置完成次数的任务
          {
 
-             switch (a)
+             switch (finishType)
              {
                  case 1:
                      if (StoryModelcounttemp >= num)
