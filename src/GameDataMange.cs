@@ -20,10 +20,8 @@ public class GameDataMange : MonoBehaviour {
     public void Save()
     {
         string filePath = GetDataPath() + "/" + dataFileName;
-        // Although the variable is named json, the string comes from the XML serializer and goes
-        // to CreateXML.
-        string json = xs.SerializeObject(gameData, typeof(GameData));
-        xs.CreateXML(filePath, json);
+        string xml = xs.SerializeObject(gameData, typeof(GameData));
+        xs.CreateXML(filePath, xml);
     }
 
     /// <summary>
@@ -34,8 +32,8 @@ public class GameDataMange : MonoBehaviour {
         string filePath = GetDataPath() + "/" + dataFileName;
         if (xs.hasFile(filePath))
         {
-            string json = xs.LoadXML(filePath);
-            GameData gameDataInfo = xs.DeserializeObject(json, typeof(GameData)) as GameData;
+            string xml = xs.LoadXML(filePath);
+            GameData gameDataInfo = xs.DeserializeObject(xml, typeof(GameData)) as GameData;
             // A file with a different key is ignored and the fresh defaults stay in use. The file
             // is not overwritten until Save is called.
             if (gameDataInfo.key == gameData.key)
