@@ -5,12 +5,12 @@ public class LoadFaiPai_equip : MonoBehaviour {
 	void Awake(){
 		TextAsset text = Resources.Load("fanpai-zhuangbei",typeof(TextAsset)) as TextAsset;
 		// Each row except the first keeps a leading '\n' from the line break.
-		string[] temp = text.text.Split("\r"[0]);//each line is a row.     
-		Array = new string[temp.Length][];//create rows         
+		string[] rows = text.text.Split("\r"[0]);//each line is a row.     
+		Array = new string[rows.Length][];//create rows         
 		//create cols.         
-		for(int i=0;i<temp.Length;i++)
+		for(int i=0;i<rows.Length;i++)
 		{
-			Array[i]=temp[i].Split(',');
+			Array[i]=rows[i].Split(',');
 		}
 	}
 	public string GetDataByRowAndCol(int nRow,int nCol)

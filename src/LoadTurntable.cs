@@ -5,12 +5,12 @@ public class LoadTurntable : MonoBehaviour {
 	void Awake(){
 		TextAsset text = Resources.Load("TurntableData",typeof(TextAsset)) as TextAsset;
 		// Only '\r' ends a row, so the '\n' of each CRLF starts the next row.
-		string[] temp = text.text.Split("\r"[0]);//each line is a row.     
-		Array = new string[temp.Length][];//create rows         
+		string[] rows = text.text.Split("\r"[0]);//each line is a row.     
+		Array = new string[rows.Length][];//create rows         
 		//create cols.         
-		for(int i=0;i<temp.Length;i++)
+		for(int i=0;i<rows.Length;i++)
 		{
-			Array[i]=temp[i].Split(',');
+			Array[i]=rows[i].Split(',');
 		}
 	}
 	public string GetDataByRowAndCol(int nRow,int nCol)
