@@ -1,4 +1,4 @@
-// Issue 8's jobs: the fight scenes "1" and "2", story, endless and challenge, then faults they rest on.
+// The fight scenes "1" and "2", story, endless and challenge, then faults they rest on.
 using System;
 using System.Collections.Generic;
 using System.IO;

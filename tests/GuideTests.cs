@@ -1,4 +1,4 @@
-// Issue 9's jobs: the tutorial race (GreenhandScene), the menu's guide and the story stages' guides.
+// The tutorial race (GreenhandScene), the menu's guide and the story stages' guides.
 using Host;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Issue 3's jobs: MainUI's menu and header, the equipment warehouse, suits and settings, played by taps.
+// MainUI's menu and header, the equipment warehouse, suits and settings, played by taps.
 using Host;
 using UnityEngine;
 using Xunit;

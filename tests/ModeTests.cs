@@ -1,4 +1,4 @@
-// Issue 7's jobs: the mode select, the stage select, and buying items and plays.
+// The mode select, the stage select, and buying items and plays.
 using System;
 using Host;
 using UnityEngine;
@@ -60,7 +60,7 @@ public class ModeTests
             Assert.Equal("10", Text(Modes + "Unlimited/mask/Label"));
             Assert.Equal("20", Text(Modes + "Challenge/mask/Label"));
             Assert.True(On("UI Root/ModelSelect") && !On("UI Root/UseItemBuy") && !On("UI Root/Panel_ModelSelect"));
-            // Back closes the mode select, then back again leaves the menu (issue 15).
+            // Back closes the mode select, then back again leaves the menu.
             run.Do(Back, "wait 1");
             Assert.True(!On("UI Root/ModelSelect") && On("UI Root/Panel_Menu"));
             run.Do(Back, "wait 4");
@@ -113,7 +113,7 @@ public class ModeTests
             Assert.Equal(gold - 1000, p.gold);
             Assert.Equal(1, p.item2num);
 
-            // A start on a locked stage starts nothing and does not use up the start (issue 15).
+            // A start on a locked stage starts nothing and does not use up the start.
             string output = run.Do("tap " + Page1 + "guanka3", "tap " + Stages + "Btn_StartGame", "wait 2");
             Assert.DoesNotContain("startlevel", output);
             Assert.Equal("MainUI", Application.loadedLevelName);

@@ -1,4 +1,4 @@
-// Issue 5's jobs: NetIO and the game server stand-in (odds, flag and network date at startup, the prize
+// NetIO and the game server stand-in (odds, flag and network date at startup, the prize
 // wheel, gift codes, complaints), then the branches they rest on.
 using System;
 using Host;

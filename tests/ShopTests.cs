@@ -1,4 +1,4 @@
-// Issue 4's jobs: the shop, gift packs, the billing stand-in (always unpaid), paid answers played as the
+// The shop, gift packs, the billing stand-in (always unpaid), paid answers played as the
 // activity sends them, the activity's own rewards and the monthly pass.
 using System.IO;
 using Host;

@@ -1,4 +1,4 @@
-// Issue 2's jobs: launch, the profile, the start screen.
+// Launch, the profile, the start screen.
 using System.Globalization;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Issue 6's jobs: tasks, the daily check-in, online-time rewards and the crystal exchange.
+// Tasks, the daily check-in, online-time rewards and the crystal exchange.
 using System;
 using UnityEngine;
 using Xunit;

@@ -1,5 +1,5 @@
 // MainUI's mode select (story, endless, challenge), the stage select with its item row and models, and
-// the item and play purchase pop-up (issue 7).
+// the item and play purchase pop-up.
 using System.Collections.Generic;
 using UnityEngine;
 using static Host.SceneKit;

@@ -1,4 +1,4 @@
-// MainUI's task panel, daily check-in, online-time rewards and crystal exchange (issue 6), each button
+// MainUI's task panel, daily check-in, online-time rewards and crystal exchange, each button
 // joined to its handler.
 using System.Collections.Generic;
 using UnityEngine;
