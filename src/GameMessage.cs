@@ -77,7 +77,7 @@ public class GameMessage : MonoBehaviour {
     }
 
     public void IsDH(string str) {
-        Player player = Player.GetInstance();
+        Player.GetInstance();
     }
 
     public void UpDataSprite()

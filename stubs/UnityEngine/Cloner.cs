@@ -47,7 +47,6 @@ namespace UnityEngine
                 Component cc = (Component)c.ShallowCopy();
                 cc.go = go;
                 cc.destroyed = false;
-                Behaviour b = cc as Behaviour;
                 MonoBehaviour mb = cc as MonoBehaviour;
                 if (mb != null) Engine.ResetBehaviour(mb);
                 go.components.Add(cc);
