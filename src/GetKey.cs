@@ -281,23 +281,23 @@ public class GetKey : MonoBehaviour
         LogWrite.Log(str);
         try
         {
-            string[] a = Regex.Split(str, ",\"", RegexOptions.IgnoreCase);
-            if (a[0].Contains("-1"))
+            string[] parts = Regex.Split(str, ",\"", RegexOptions.IgnoreCase);
+            if (parts[0].Contains("-1"))
             {
-                LogWrite.Log(a[0]);
+                LogWrite.Log(parts[0]);
                 Player.GetInstance().canchoujiang = true;
             }
             else
             {
-                LogWrite.Log(a[0]);
+                LogWrite.Log(parts[0]);
                 Player.GetInstance().canchoujiang = false;
             }
-            string ss = a[1];
-            ss = ss.Replace("Probability\":[", string.Empty);
-            ss = ss.Replace("]}", string.Empty);
-            Debug.Log(ss);
+            string weights = parts[1];
+            weights = weights.Replace("Probability\":[", string.Empty);
+            weights = weights.Replace("]}", string.Empty);
+            Debug.Log(weights);
             string[] strarray;
-            strarray = ss.Split(',');
+            strarray = weights.Split(',');
             if (strarray.Length >= 8)
             {
                 int zs = 0;
@@ -308,69 +308,69 @@ public class GetKey : MonoBehaviour
 
                 var p = Player.GetInstance();
 
-                Truntable ttnew3;
-                ttnew3 = new Truntable();
-                ttnew3.id = p.truntabledatas[0].id;
-                ttnew3.max = p.truntabledatas[0].max;
-                ttnew3.min = p.truntabledatas[0].min;
-                ttnew3.probability = float.Parse(strarray[5]) / zs;
-                p.truntabledatas[0] = ttnew3;
+                Truntable entry0;
+                entry0 = new Truntable();
+                entry0.id = p.truntabledatas[0].id;
+                entry0.max = p.truntabledatas[0].max;
+                entry0.min = p.truntabledatas[0].min;
+                entry0.probability = float.Parse(strarray[5]) / zs;
+                p.truntabledatas[0] = entry0;
 
-                Truntable ttnew4;
-                ttnew4 = new Truntable();
-                ttnew4.id = p.truntabledatas[1].id;
-                ttnew4.max = p.truntabledatas[1].max;
-                ttnew4.min = p.truntabledatas[1].min;
-                ttnew4.probability = float.Parse(strarray[6]) / zs;
-                p.truntabledatas[1] = ttnew4;
+                Truntable entry1;
+                entry1 = new Truntable();
+                entry1.id = p.truntabledatas[1].id;
+                entry1.max = p.truntabledatas[1].max;
+                entry1.min = p.truntabledatas[1].min;
+                entry1.probability = float.Parse(strarray[6]) / zs;
+                p.truntabledatas[1] = entry1;
 
-                Truntable ttnew1;
-                ttnew1 = new Truntable();
-                ttnew1.id = p.truntabledatas[2].id;
-                ttnew1.max = p.truntabledatas[2].max;
-                ttnew1.min = p.truntabledatas[2].min;
-                ttnew1.probability = float.Parse(strarray[0]) / zs;
-                p.truntabledatas[2] = ttnew1;
+                Truntable entry2;
+                entry2 = new Truntable();
+                entry2.id = p.truntabledatas[2].id;
+                entry2.max = p.truntabledatas[2].max;
+                entry2.min = p.truntabledatas[2].min;
+                entry2.probability = float.Parse(strarray[0]) / zs;
+                p.truntabledatas[2] = entry2;
 
-                Truntable ttnew2;
-                ttnew2 = new Truntable();
-                ttnew2.id = p.truntabledatas[3].id;
-                ttnew2.max = p.truntabledatas[3].max;
-                ttnew2.min = p.truntabledatas[3].min;
-                ttnew2.probability = float.Parse(strarray[4]) / zs;
-                p.truntabledatas[3] = ttnew2;
+                Truntable entry3;
+                entry3 = new Truntable();
+                entry3.id = p.truntabledatas[3].id;
+                entry3.max = p.truntabledatas[3].max;
+                entry3.min = p.truntabledatas[3].min;
+                entry3.probability = float.Parse(strarray[4]) / zs;
+                p.truntabledatas[3] = entry3;
 
-                Truntable ttnew;
-                ttnew = new Truntable();
-                ttnew.id = p.truntabledatas[4].id;
-                ttnew.max = p.truntabledatas[4].max;
-                ttnew.min = p.truntabledatas[4].min;
-                ttnew.probability = float.Parse(strarray[2]) / zs;
-                p.truntabledatas[4] = ttnew;
+                Truntable entry4;
+                entry4 = new Truntable();
+                entry4.id = p.truntabledatas[4].id;
+                entry4.max = p.truntabledatas[4].max;
+                entry4.min = p.truntabledatas[4].min;
+                entry4.probability = float.Parse(strarray[2]) / zs;
+                p.truntabledatas[4] = entry4;
 
-                Truntable ttnew7;
-                ttnew7 = new Truntable();
-                ttnew7.id = p.truntabledatas[5].id;
-                ttnew7.max = p.truntabledatas[5].max;
-                ttnew7.min = p.truntabledatas[5].min;
-                ttnew7.probability = float.Parse(strarray[7]) / zs;
-                p.truntabledatas[5] = ttnew7;
+                Truntable entry5;
+                entry5 = new Truntable();
+                entry5.id = p.truntabledatas[5].id;
+                entry5.max = p.truntabledatas[5].max;
+                entry5.min = p.truntabledatas[5].min;
+                entry5.probability = float.Parse(strarray[7]) / zs;
+                p.truntabledatas[5] = entry5;
 
-                Truntable ttnew6;
-                ttnew6 = new Truntable();
-                ttnew6.id = p.truntabledatas[6].id;
-                ttnew6.max = p.truntabledatas[6].max;
-                ttnew6.min = p.truntabledatas[6].min;
-                ttnew6.probability = float.Parse(strarray[3]) / zs;
-                p.truntabledatas[6] = ttnew6;
+                Truntable entry6;
+                entry6 = new Truntable();
+                entry6.id = p.truntabledatas[6].id;
+                entry6.max = p.truntabledatas[6].max;
+                entry6.min = p.truntabledatas[6].min;
+                entry6.probability = float.Parse(strarray[3]) / zs;
+                p.truntabledatas[6] = entry6;
 
-                Truntable ttnew5;
-                ttnew5 = new Truntable();
-                ttnew5.id = p.truntabledatas[7].id;
-                ttnew5.max = p.truntabledatas[7].max;
-                ttnew5.min = p.truntabledatas[7].min;
-                ttnew5.probability = float.Parse(strarray[1]) / zs;
-                p.truntabledatas[7] = ttnew5;
+                Truntable entry7;
+                entry7 = new Truntable();
+                entry7.id = p.truntabledatas[7].id;
+                entry7.max = p.truntabledatas[7].max;
+                entry7.min = p.truntabledatas[7].min;
+                entry7.probability = float.Parse(strarray[1]) / zs;
+                p.truntabledatas[7] = entry7;
                 for (int i = 0; i < p.truntabledatas.Count; i++)
                 {
                     LogWrite.Log(p.truntabledatas[i].probability * zs);
