@@ -7,12 +7,12 @@ public class StartUmeng : MonoBehaviour {
         if (!Player.GetInstance().Isstart)
         {
             Player.GetInstance().Isstart = true;
-            string str = string.Empty;
+            string channelId = string.Empty;
             using (AndroidJavaClass pluginClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
             {
                 using (AndroidJavaObject jo = pluginClass.GetStatic<AndroidJavaObject>("currentActivity"))
                 {
-                    str = jo.Call<string>("getChannelId");
+                    channelId = jo.Call<string>("getChannelId");
                 }
             }
 
@@ -23,7 +23,7 @@ public class StartUmeng : MonoBehaviour {
                     jo.Call("IsMain");
                 }
             }
-            Umeng.Analytics.StartWithAppKeyAndChannelId("YOUR_UMENG_APP_KEY", str);
+            Umeng.Analytics.StartWithAppKeyAndChannelId("YOUR_UMENG_APP_KEY", channelId);
             Umeng.Analytics.SetLogEnabled(true);
         }
     }
