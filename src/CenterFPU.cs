@@ -287,7 +287,7 @@ public class CenterFPU : MonoBehaviour {
             if (Player.GetInstance().curtrackid == 4 && Player.GetInstance().IsBossKillTishi == false
                 && Player.GetInstance().ISGreenHand_bossFrist == false)
             {
-                GreenhandPanel.Resure();        //鏂版墜寮曞
+                GreenhandPanel.Resure();        //新手引导
                 EndCreate = true;
                 isjiesuan = true;
 
