@@ -77,7 +77,7 @@ public class GameMessage : MonoBehaviour {
     }
 
     public void IsDH(string str) {
-        Player.GetInstance();
+        Player player = Player.GetInstance();
     }
 
     public void UpDataSprite()
